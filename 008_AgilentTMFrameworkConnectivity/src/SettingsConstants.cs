@@ -1,0 +1,33 @@
+using Agilent.TMFramework.ApplicationUtilities;
+using Agilent.TMFramework.InstrumentIO;
+using IO = Agilent.TMFramework.Connectivity.IoConfiguration;
+
+namespace Agilent.TMFramework.Connectivity
+{
+    // this class holds the names and default values for the application settings of this interface agent.  The
+    // static function to initialize the settings is located at the end of the file.
+    internal sealed class SettingsConstants
+    {
+        public const string ExpandedPropertyView = "IocAgentRemoteUsb.ExpandedPropertyView";
+        private const string ExpandedPropertyView_DefaultValue = "false";
+        private const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.UserScope;
+
+        // adds the Settings defined above to the settings object if they are not there yet
+        public static void InitializeSettings(SettingsManager settings)
+        {
+            // Only a missing setting gets the default "false", so a value the user already saved
+            // survives every start.
+            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.UserScope))
+            {
+                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.UserScope);
+            }
+
+            // The same setting is also ensured in machine scope, again through UserSettings, with
+            // the same default.
+            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.MachineScope))
+            {
+                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.MachineScope);
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Agilent.TMFramework.Connectivity
+{
+	/// <summary>
+	/// Handler signature for events that carry IocElementEventArgs.
+	/// </summary>
+	public delegate void IocElementEventHandler(object sender, IocElementEventArgs e);
+}

@@ -1,0 +1,3 @@
+namespace Agilent.TMFramework.Lxi.Event
+{
+}

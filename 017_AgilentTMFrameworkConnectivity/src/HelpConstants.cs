@@ -1,0 +1,10 @@
+namespace Agilent.TMFramework.Connectivity
+{
+    internal sealed class HelpConstants
+    {
+        /// <summary>
+        /// Help anchor name.
+        /// </summary>
+        public const string ExampleHelpLink = "#ExampleHelpLink";
+    }
+}

@@ -1,0 +1,38 @@
+namespace Agilent.TMFramework.Connectivity
+{
+    // internal class SettingsConstants
+    // Description:
+    //    This class manages the settings in this agent
+    internal sealed class SettingsConstants
+    {
+        #region Settings names
+
+        /// <summary>
+        /// Registered under both user and system scope by InitializeSettings, each only when that
+        /// scope lacks it, so existing values are never overwritten.
+        /// </summary>
+        public const string ExpandedPropertyView = "IocAgentUsb.ExpandedPropertyView";
+        const string ExpandedPropertyView_DefaultValue = "false";
+        const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.User;
+
+        #endregion ExpandedPropertyView Setting
+
+        #region InitializeSettings
+
+        public static void InitializeSettings(SettingsManager settings)
+        {
+            // if values are missing, add them
+            if (false == settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.User))
+            {
+                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.User);
+            }
+            // Checked separately from the user scope because either entry may exist without the
+            // other, yet the add for this scope still goes through UserSettings.
+            if (false == settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.System))
+            {
+                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.System);
+            }
+        }
+        #endregion InitializeSettings
+    }
+}
