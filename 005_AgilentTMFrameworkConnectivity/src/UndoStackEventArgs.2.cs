@@ -11,12 +11,6 @@ namespace Agilent.TMFramework.Connectivity
 	/// <param name="e"></param>
 	public delegate void UndoStackEventHandler(object sender, UndoStackEventArgs e);
 
-	/// <summary>
-	/// Undo Action handler
-	/// </summary>
-	/// <param name="PayLoad"></param>
-	public delegate void UndoActionHandler(Object PayLoad);
-
 	#endregion
 
 	#region Enums
@@ -29,6 +23,7 @@ namespace Agilent.TMFramework.Connectivity
 		/// Unknown is 0, so an unset action type is treated as invalid.
 		/// </summary>
 		Unknown,				// Invalid marker value
+		NoAction,				// Dropped by UndoStack.Add
 		Undo,					// Regular undo action
 		/// <summary>
 		/// BeginMarker and EndMarker bracket a group of Undo actions so they are undone together.
