@@ -59,29 +59,29 @@ namespace Agilent.TMFramework.Connectivity
             // Not on a different thread, just process...
             switch (e.Type)
             {
-                // PhaseStarted only changes the phase label; the progress bar is left as it is.
-                case ProgressEventType.PhaseStarted:
+                // Phase only changes the phase label; the progress bar is left as it is.
+                case ProgressEventType.Phase:
                     PhaseDescription(e.Message);
                     break;
                 case ProgressEventType.Progress:
                     ProgressUpdate(e.Message, e.Progress, e.Minimum, e.Maximum);
                     break;
-                // Executed, CancelComplete and ErrorComplete close the form.
-                case ProgressEventType.Executed:
+                // Completed, Cancelled and Aborted close the form.
+                case ProgressEventType.Completed:
                     ProgressTerminated(e.Message);
                     break;
-                // Error and Cancel keep the form open so the message stays visible, and they
+                // Aborting and Cancelling keep the form open so the message stays visible, and they
                 // disable the cancel button. Event types not listed here are ignored.
-                case ProgressEventType.Error:
+                case ProgressEventType.Aborting:
                     ProgressTerminating(e.Message);
                     break;
-                case ProgressEventType.Cancel:
+                case ProgressEventType.Cancelling:
                     ProgressTerminating(e.Message);
                     break;
-                case ProgressEventType.CancelComplete:
+                case ProgressEventType.Cancelled:
                     ProgressTerminated(e.Message);
                     break;
-                case ProgressEventType.ErrorComplete:
+                case ProgressEventType.Aborted:
                     ProgressTerminated(e.Message);
                     break;
                 default:
@@ -314,8 +314,8 @@ namespace Agilent.TMFramework.Connectivity
 
         private void m_cancelButton_Click(object sender, EventArgs e)
         {
-            // This only reports the request. The form stays open until a CancelComplete or
-            // ErrorComplete event arrives or CloseSplash is called.
+            // This only reports the request. The form stays open until a Cancelled or
+            // Aborted event arrives or CloseSplash is called.
             OnProgressEvent(new ProgressEventArgs(ProgressEventType.CancelRequested, string.Empty, 0, 0, 0));
         }
 
