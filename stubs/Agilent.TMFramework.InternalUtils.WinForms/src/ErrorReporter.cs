@@ -76,7 +76,7 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
             report.Multiline = true;
             report.ReadOnly = true;
             report.ScrollBars = ScrollBars.Both;
-            report.Text = reporter.Report.Replace("\n", Environment.NewLine);
+            report.Text = reporter.Report;
             report.SetBounds(10, 48, 500, 245);
             Button send = new Button();
             send.Text = "Send Report";
