@@ -1,7 +1,7 @@
 namespace Agilent.TMFramework.Connectivity
 {
 	/// <summary>
-	/// Values are implicit, running 0 to 21 in declaration order. Inserting or reordering members
+	/// Values are implicit, running 0 to 39 in declaration order. Inserting or reordering members
 	/// changes the number of every later member.
 	/// </summary>
 	public enum IocExplorerEventType
@@ -27,6 +27,25 @@ namespace Agilent.TMFramework.Connectivity
 		DeleteElement,
         AddInstrument,
         AddInterface,
-        InstrumentWebInterface
+        InstrumentWebInterface,
+        // Names the instrument explorer view (part 003) also switches on.
+        UpdateRebootStatus,
+        IoConfigFileChanged,
+        TestServerReferencedIoResourcesChanged,
+        ExportIoResource,
+        ValidateConfigSetItem,
+        ImportIoResource,
+        LoadConfigSetItem,
+        CompareLiveWithConfigSet,
+        CompareConfigSetWithLive,
+        SelectItemInIoExplorer,
+        PersistLanSettingsToDevice,
+        DownloadTransferFile,
+        UploadTransferFile,
+        TestServerIoResourcesReloaded,
+        SaveConfigSetItem,
+        DeleteTransferFile,
+        RenameTransferFile,
+        ShowTestServerStatus
 	}
 }
