@@ -130,14 +130,14 @@ namespace Agilent.TMFramework.Connectivity
                     {
                         return;
                     }
-                case IocExplorerEventType.PromptToReboot:
+                case IocExplorerEventType.ShowRebootDialog:
                     {
                         // The payload must be a bool here. Any other payload makes the cast throw.
                         bool undoButton = (bool)e.EventPayload;
                         ShowRebootDialog(undoButton);
                         break;
                     }
-                case IocExplorerEventType.SelectedIocElementChanged:
+                case IocExplorerEventType.UpdateSelectedNode:
                     {
                         // The payload must be an IxTreeNode here.
                         IxTreeNode node = (IxTreeNode)e.EventPayload;
@@ -145,13 +145,13 @@ namespace Agilent.TMFramework.Connectivity
                         UpdateRefreshAllBtnState();
                         break;
                     }
-                case IocExplorerEventType.RefreshProperties:
+                case IocExplorerEventType.UpdatePropertiesView:
                     {
                         UpdatePropertiesView();
                         UpdateRefreshAllBtnState();
                         break;
                     }
-                case IocExplorerEventType.UpdateIocExplorerStatus:
+                case IocExplorerEventType.UpdateExplorerStatus:
                     {
                         UpdateExplorerStatus();
                         UpdateRefreshAllBtnState();
@@ -268,6 +268,31 @@ namespace Agilent.TMFramework.Connectivity
                             ApplicationEventType.ShowTestServerStatus, e.EventPayload));
                         break;
                     }
+                // The explorer's context menu and properties view commands go on under their
+                // own names, with the node they act on as the payload.
+                case IocExplorerEventType.RefreshAll:
+                case IocExplorerEventType.RefreshInterface:
+                case IocExplorerEventType.RefreshInstrument:
+                case IocExplorerEventType.ModifyInstrument:
+                case IocExplorerEventType.ModifyInterface:
+                case IocExplorerEventType.ModifyVisaAlias:
+                case IocExplorerEventType.DisableInstrument:
+                case IocExplorerEventType.DisableInterface:
+                case IocExplorerEventType.EnableInstrument:
+                case IocExplorerEventType.EnableInterface:
+                case IocExplorerEventType.ClearResource:
+                case IocExplorerEventType.AddVisaAlias:
+                case IocExplorerEventType.RenameResource:
+                case IocExplorerEventType.DeleteElement:
+                case IocExplorerEventType.AddInstrument:
+                case IocExplorerEventType.AddInterface:
+                case IocExplorerEventType.InstrumentWebInterface:
+                case IocExplorerEventType.Show488Options:
+                    {
+                        OnApplicationEvent(this, new ApplicationEventArgs((ApplicationEventType)Enum.Parse(
+                            typeof(ApplicationEventType), e.EventType.ToString()), e.EventPayload));
+                        break;
+                    }
             }
         }
 
@@ -375,7 +400,7 @@ namespace Agilent.TMFramework.Connectivity
             int treePanelHeight = 406;
 
             //save settings before deconstructing
-            m_settings.UserSettings.SetValue("InstrumentExplorerView.PropertiesViewDetailedViewEnabled",
+            m_settings.UserSettings.SetValue("IoConfiguration.PropertiesViewDetailedViewEnabled",
                 IocElementPropertiesView.DetailedViewPersistentState.ToString());
             treePanelWidth = (TreePanelSize.Width <= maxTreeWidth) ? TreePanelSize.Width : 200;
             m_settings.UserSettings.SetValue("Application.TreePanelWidth",

@@ -8,7 +8,7 @@ namespace Agilent.TMFramework.Connectivity
         // example
         public const string ExampleUserSetting = "ApplicationSupport.ExampleUserSetting";
         private const string ExampleUserSetting_InitialValue = "true";
-        private const SettingsScope ExampleUserSetting_SettingsScope = SettingsScope.PerUser;
+        private const SettingsScope ExampleUserSetting_SettingsScope = SettingsScope.UserAppData;
 
 
         // example

@@ -107,12 +107,12 @@ namespace Agilent.TMFramework.Connectivity
                         ApplicationEventArgs newArgs = null;
                         switch (element.PrimaryElementType)
                         {
-                            case IocElementType.RemoteInterface:
+                            case IocElementType.Interface:
                                 newArgs = new ApplicationEventArgs(ApplicationEventType.DeleteInterface, null);
                                 break;
                             case IocElementType.Instrument:
-                            case IocElementType.LanDevice:
-                            case IocElementType.IOLibrary:
+                            case IocElementType.Device:
+                            case IocElementType.Element:
                                 newArgs = new ApplicationEventArgs(ApplicationEventType.DeleteInstrument, null);
                                 break;
                             case IocElementType.VisaAlias:
@@ -138,12 +138,12 @@ namespace Agilent.TMFramework.Connectivity
                         ApplicationEventArgs newArgs = null;
                         switch (element.PrimaryElementType)
                         {
-                            case IocElementType.RemoteInterface:
+                            case IocElementType.Interface:
                                 newArgs = new ApplicationEventArgs(ApplicationEventType.DisableInterface, null);
                                 break;
                             case IocElementType.Instrument:
-                            case IocElementType.LanDevice:
-                            case IocElementType.IOLibrary:
+                            case IocElementType.Device:
+                            case IocElementType.Element:
                                 newArgs = new ApplicationEventArgs(ApplicationEventType.DisableInstrument, null);
                                 break;
                         }
@@ -177,12 +177,12 @@ namespace Agilent.TMFramework.Connectivity
                         ApplicationEventArgs newArgs = null;
                         switch (element.PrimaryElementType)
                         {
-                            case IocElementType.RemoteInterface:
+                            case IocElementType.Interface:
                                 newArgs = new ApplicationEventArgs(ApplicationEventType.EnableInterface, null);
                                 break;
                             case IocElementType.Instrument:
-                            case IocElementType.LanDevice:
-                            case IocElementType.IOLibrary:
+                            case IocElementType.Device:
+                            case IocElementType.Element:
                                 newArgs = new ApplicationEventArgs(ApplicationEventType.EnableInstrument, null);
                                 break;
                         }
@@ -194,7 +194,7 @@ namespace Agilent.TMFramework.Connectivity
                     }
                     case "Refresh":
                     {
-                        ApplicationEventArgs newArgs = new ApplicationEventArgs(ApplicationEventType.Refresh,null);
+                        ApplicationEventArgs newArgs = new ApplicationEventArgs(ApplicationEventType.RefreshItem,null);
                         this.OnApplicationEvent(newArgs);
                         return;
                     }

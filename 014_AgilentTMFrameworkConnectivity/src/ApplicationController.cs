@@ -1056,7 +1056,7 @@ namespace Agilent.TMFramework.Connectivity
 
 		private AgilentVisaStatus UpdateInstallInformation(ref string installInfo, ref string otherVisa)
 		{
-			// Both outputs are reset first, so NoVisaInstalled and any status not listed return
+			// Both outputs are reset first, so NotInstalled and any status not listed return
 			// two empty strings.
 			installInfo = string.Empty;
 			otherVisa = string.Empty;
@@ -1069,44 +1069,44 @@ namespace Agilent.TMFramework.Connectivity
 			// Determine info form the registry and set the displayed fields accordingly
 			switch (visaStatus)
 			{
-				case AgilentVisaStatus.AgilentVisaPrimaryButOther32DllPresent:
+				case AgilentVisaStatus.Primary:
 					installInfo = ResMgr.GetString("Status_AgilentVisaPrimary");
 					otherVisa =
 							ResMgr.GetString("Status_OtherVisaNotInstalledOroverwritten");
 					break;
 
-				case AgilentVisaStatus.BrokenNonAgilentVisaPrimaryInstall:
+				case AgilentVisaStatus.PrimaryAsSecondary:
 					installInfo =
 							ResMgr.GetString("Status_InstalledAsPrimaryVisaButOverWritten");
 					otherVisa = ResMgr.GetString("Status_InstalledAsPrimaryVisa");
 					break;
 
-				case AgilentVisaStatus.BrokenAgilentVisaPrimaryFinishInstall:
+				case AgilentVisaStatus.PrimaryNoVisa32:
 					installInfo = ResMgr.GetString(
 						"Status_InstalledAsPrimaryVisaButVisa32Missing");
 					otherVisa =
 							ResMgr.GetString("Status_OtherVisaNotInstalledOroverwritten");
 					break;
 
-				case AgilentVisaStatus.BrokenSecondaryInstall:
+				case AgilentVisaStatus.SecondaryNoVisa32:
 					installInfo = ResMgr.GetString("Status_AgilentVisaSecondary");
 					otherVisa =
 							ResMgr.GetString("Status_InstalledAsPrimaryVisa");
 					break;
 
-				case AgilentVisaStatus.BrokenNonAgilentSecondarySetPrimary:
+				case AgilentVisaStatus.SecondaryAsPrimary:
 					installInfo = ResMgr.GetString(
 						"Status_InstalledAsSecondaryOperatingAsPrimary");
 					otherVisa = ResMgr.GetString(
 										"Status_InstalledAsPrimaryVisaButOverWritten");
 					break;
 
-				case AgilentVisaStatus.AgilentVisaSecondaryButOther32DllPresent:
+				case AgilentVisaStatus.Secondary:
 					installInfo = ResMgr.GetString("Status_InstalledAsSecondaryVisa");
 					otherVisa = ResMgr.GetString("Status_OtherVisaNotInstalled");
 					break;
 
-				case AgilentVisaStatus.NoVisaInstalled:
+				case AgilentVisaStatus.NotInstalled:
 				default:
 					break;
 			}
@@ -1708,7 +1708,7 @@ namespace Agilent.TMFramework.Connectivity
 		{
 			// Only changes to the stack's contents refresh the toolbar, keeping undo availability
 			// in step.
-			if ((sender is UndoStack) && (e.EventType == UndoStackEventType.StackContentsChanged))
+			if ((sender is UndoStack) && (e.EventType == UndoStackEventType.StackEmpty))
 			{
 				m_applicationWindow.UpdateToolbarContext();
 			}

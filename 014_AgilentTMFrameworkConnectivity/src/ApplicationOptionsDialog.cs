@@ -437,9 +437,9 @@ namespace Agilent.TMFramework.Connectivity
         {
             // Set GPP Viewer logging & lockwait:
             if (m_loggingEViewerRadioButton.Checked)
-                VisaOption.Logging = LoggingValue.EViewer;
+                VisaOption.Logging = LoggingValue.EventViewer;
             else if (m_loggingDWindowRadioButton.Checked)
-                VisaOption.Logging = LoggingValue.Immediately;
+                VisaOption.Logging = LoggingValue.DebugWindow;
             else
                 VisaOption.Logging = LoggingValue.Off;
 
@@ -451,9 +451,9 @@ namespace Agilent.TMFramework.Connectivity
             this.Set488State();
 
             // Save the Auto Discovery Enabled flag.
-            m_settings.UserSettings.SetValue("ApplicationUtilities.AutoDiscoveryEnabled", m_optionDlgAutoDiscoveryCheckBox.Checked.ToString(), SettingsScope.Machine);
+            m_settings.UserSettings.SetValue("ApplicationUtilities.AutoDiscoveryEnabled", m_optionDlgAutoDiscoveryCheckBox.Checked.ToString(), SettingsScope.CommonAppData);
             // Save the Auto Configuration Enabled flag.
-            m_settings.UserSettings.SetValue("ApplicationUtilities.AutoConfigurationEnabled", m_optionDlgAutoConfigCheckBox.Checked.ToString(), SettingsScope.Machine);
+            m_settings.UserSettings.SetValue("ApplicationUtilities.AutoConfigurationEnabled", m_optionDlgAutoConfigCheckBox.Checked.ToString(), SettingsScope.CommonAppData);
 
             // DialogResult is set and CloseOptionsDialog is raised before DestroyDialog disposes
             // the form, so handlers still see a live dialog.
@@ -554,9 +554,9 @@ namespace Agilent.TMFramework.Connectivity
                 m_falseLockwaitRadioButton.Checked = true;
 
             // Any logging value other than Immediately or EViewer shows as Off.
-            if (VisaOption.Logging == LoggingValue.Immediately)
+            if (VisaOption.Logging == LoggingValue.DebugWindow)
                 m_loggingDWindowRadioButton.Checked = true;
-            else if (VisaOption.Logging == LoggingValue.EViewer)
+            else if (VisaOption.Logging == LoggingValue.EventViewer)
                 m_loggingEViewerRadioButton.Checked = true;
             else
                 m_loggingOffRadioButton.Checked = true;

@@ -1425,22 +1425,22 @@ namespace Agilent.TMFramework.Connectivity
                     string agilentVisaString = ResMgr.GetString("Status_AgilentVisa");
                     switch (m_visaStatus)
                     {
-                        case AgilentVisaStatus.AgilentVisaPrimary:
+                        case AgilentVisaStatus.Primary:
                             visaStatusPart = string.Format(visaString, agilentVisaString, ResMgr.GetString("Status_AgilentVisaPrimary"));
                             break;
-                        case AgilentVisaStatus.AgilentVisaPrimaryButVisa32Missing:
+                        case AgilentVisaStatus.PrimaryNoVisa32:
                             visaStatusPart = string.Format(visaString, agilentVisaString, ResMgr.GetString("Status_InstalledAsPrimaryVisaButVisa32Missing"));
                             break;
-                        case AgilentVisaStatus.AgilentVisaSecondaryButVisa32Missing:
+                        case AgilentVisaStatus.SecondaryNoVisa32:
                             visaStatusPart = string.Format(visaString, agilentVisaString, ResMgr.GetString("Status_InstalledAsSecondaryVisaButVisa32Missing"));
                             break;
-                        case AgilentVisaStatus.AgilentVisaSecondary:
+                        case AgilentVisaStatus.Secondary:
                             visaStatusPart = string.Format(visaString, agilentVisaString, ResMgr.GetString("Status_AgilentVisaSecondary"));
                             break;
-                        case AgilentVisaStatus.AgilentVisaPrimaryButOverWritten:
+                        case AgilentVisaStatus.PrimaryAsSecondary:
                             visaStatusPart = string.Format(visaString, agilentVisaString, ResMgr.GetString("Status_InstalledAsPrimaryVisaButOverWritten"));
                             break;
-                        case AgilentVisaStatus.AgilentVisaUnknown:
+                        case AgilentVisaStatus.SecondaryAsPrimary:
                             visaStatusPart = string.Format(visaString, agilentVisaString, ResMgr.GetString("Status_InstalledAsSecondaryOperatingAsPrimary"));
                             break;
                     }
