@@ -23,9 +23,9 @@ internal class VersionedLauncher
         Process process = new Process();
         ProcessStartInfo startInfo = new ProcessStartInfo();
         startInfo.WorkingDirectory = Application.StartupPath;
-        // The relative path resolves against the startup folder, not the caller's current
-        // directory.
-        startInfo.FileName = Path.Combine(buildFolder, "va.exe");
+        // Rooted at the startup folder: a relative name would resolve against the caller's
+        // current directory under Mono.
+        startInfo.FileName = Path.Combine(startInfo.WorkingDirectory, Path.Combine(buildFolder, "va.exe"));
 
         string arguments = string.Empty;
         for (int index = 0; index < args.Length; index++)

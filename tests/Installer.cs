@@ -1,0 +1,25 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+// Before any test runs: this checkout's own HKLM (bin/registry, unless MONO_REGISTRY_PATH is set), seeded by the
+// installer stand-in stubs/installer/seed-registry.sh. Programs the tests start inherit the variable.
+internal static class Installer
+{
+    internal static readonly string Root = Path.GetDirectoryName(Path.GetDirectoryName(typeof(Installer).Assembly.Location));
+
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void Seed()
+    {
+        if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "bin", "registry"));
+        using (Process seed = Process.Start(new ProcessStartInfo("bash", "stubs/installer/seed-registry.sh") { WorkingDirectory = Root, UseShellExecute = false }))
+            seed.WaitForExit();
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute { }
+}
