@@ -21,6 +21,18 @@ namespace Agilent.TMFramework.InstrumentIO
 
 		#endregion
 
+		#region Constants
+
+		// Standard VISA values of the status codes, attribute and flags that callers read.
+		public const int VI_SUCCESS = 0;
+		public const int VI_SUCCESS_TERM_CHAR = 0x3FFF0005;
+		public const int VI_SUCCESS_MAX_CNT = 0x3FFF0006;
+		public const int VI_ATTR_TERMCHAR_EN = 0x3FFF0038;
+		public const int VI_TRUE = 1;
+		public const int VI_READ_BUF = 1;
+
+		#endregion
+
 		#region VISA Resource Management Operations
 
 		/// <summary>
