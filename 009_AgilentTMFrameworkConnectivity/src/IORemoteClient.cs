@@ -26,6 +26,17 @@ namespace Agilent.TMFramework.Connectivity
     private const int SiclError = 128;
     private const int ViErrorSystemError = -1073807360;
 
+    /// <summary>
+    /// VISA attributes of VXI instruments that callers read through ViGetAttribute.
+    /// </summary>
+    public enum VisaAttribs
+    {
+      VI_ATTR_MANF_ID = 0x3FFF00D9,
+      VI_ATTR_MODEL_CODE = 0x3FFF00DF,
+      VI_ATTR_SLOT = 0x3FFF00E8,
+      VI_ATTR_DEV_CLASS = 0x3FFF006C,
+    }
+
     private System.Diagnostics.Process mServer = null;
     private string mPortName;
     private AgilentIOServerInterface mIORemoteClient = null;

@@ -277,8 +277,8 @@ namespace Agilent.TMFramework.Connectivity
                     //
                     controller._commandCompletedEventHandle =
                         GlobalObjectsNative.OpenEvent(
-                            GlobalObjectsNative.DesiredAccess.EVENT_MODIFY_STATE |
-                            GlobalObjectsNative.DesiredAccess.SYNCHRONIZE,
+                            GlobalObjectsNative.EVENT_MODIFY_STATE |
+                            GlobalObjectsNative.SYNCHRONIZE,
                             false,
                             IOServiceController.CommandCompletedEventName);
 
@@ -291,8 +291,8 @@ namespace Agilent.TMFramework.Connectivity
 
                     controller._commandSuccessfulEventHandle =
                         GlobalObjectsNative.OpenEvent(
-                            GlobalObjectsNative.DesiredAccess.EVENT_MODIFY_STATE |
-                            GlobalObjectsNative.DesiredAccess.SYNCHRONIZE,
+                            GlobalObjectsNative.EVENT_MODIFY_STATE |
+                            GlobalObjectsNative.SYNCHRONIZE,
                             false,
                             IOServiceController.CommandSuccessfulEventName);
 
@@ -303,8 +303,8 @@ namespace Agilent.TMFramework.Connectivity
 
                     controller._commandMutexHandle =
                         GlobalObjectsNative.OpenMutex(
-                            GlobalObjectsNative.DesiredAccess.MUTEX_MODIFY_STATE |
-                            GlobalObjectsNative.DesiredAccess.SYNCHRONIZE,
+                            GlobalObjectsNative.MUTEX_MODIFY_STATE |
+                            GlobalObjectsNative.SYNCHRONIZE,
                             false,
                             IOServiceController.CommandMutexName);
 

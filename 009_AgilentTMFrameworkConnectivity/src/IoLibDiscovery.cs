@@ -1,9 +1,7 @@
-using Agilent.TMFramework.Connectivity.Common.Core;
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Threading;
-using Agilent.TMFramework.Connectivity.ApplicationServices;
 using System.Collections;
 
 namespace Agilent.TMFramework.Connectivity

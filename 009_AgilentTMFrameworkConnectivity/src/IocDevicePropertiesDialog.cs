@@ -3,11 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using System.Resources;
-using Agilent.BS.Logging;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
-using Agilent.BS.TMConfig.Interfaces;
-using Agilent.TMFramework.ConnectivityServer;
-using Agilent.TMFramework.ConnectivityClient;
 
 namespace Agilent.TMFramework.Connectivity
 {

@@ -210,10 +210,10 @@ namespace Agilent.TMFramework.Connectivity
             // Only cancel has an effect; the abort handler is empty.
             switch (e.Type)
             {
-                case ProgressEventType.CancelRequest:
+                case ProgressEventType.CancelRequested:
                     DiscoveryCancelRequested();
                     break;
-                case ProgressEventType.AbortRequest:
+                case ProgressEventType.AbortRequested:
                     DiscoveryAbortRequested();
                     break;
             }
@@ -906,7 +906,7 @@ namespace Agilent.TMFramework.Connectivity
 
                 // tell user that cancel request was received
                 OnProgressEvent(new ProgressEventArgs(
-                    ProgressEventType.CancelNotify, "Cancelling...",
+                    ProgressEventType.Cancelling, "Cancelling...",
                     0, 0, 0));
 
                 // termination subcomponents
@@ -924,7 +924,7 @@ namespace Agilent.TMFramework.Connectivity
         private void DiscoveryPhase(string message)
         {
             OnProgressEvent(new ProgressEventArgs(
-                ProgressEventType.PhaseDeclaration, message, -1, -1, -1));
+                ProgressEventType.Phase, message, -1, -1, -1));
         }
 
 

@@ -1,7 +1,6 @@
 using System.Xml.XPath;
 using System.Windows.Forms;
 using Ivi.ConfigServer.Interop;
-using Agilent.TMFramework.Common;
 
 
 

@@ -114,7 +114,7 @@ namespace Agilent.TMFramework.Connectivity
                     // Sub-states not listed here fall through to the VerifiedNothing text.
                     if (verifiedState == IocElementVerifiedSubState.NoSubState)
                         statusString = ResMgr.GetString("Element_TextForIcon_Verified");
-                    else if (verifiedState == IocElementVerifiedSubState.AllThreeVerified)
+                    else if (verifiedState == IocElementVerifiedSubState.FullyVerified)
                         statusString = ResMgr.GetString("Element_TextForIcon_FullyVerified");
                     else if (verifiedState == IocElementVerifiedSubState.ListenerCheckOnly)
                         statusString = ResMgr.GetString("Element_TextForIcon_VerifiedListner");

@@ -1,5 +1,4 @@
 using System;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 
 namespace Agilent.TMFramework.Connectivity {
 
@@ -1144,7 +1143,7 @@ namespace Agilent.TMFramework.Connectivity {
 
     public void ReceiveIocElementPropertiesViewEvent(object sender, IocElementPropertiesViewEventArgs e){
       if( sender == null || e == null ){ return; }
-      if( e.EventType == IocElementPropertiesViewEventType.Modify ){
+      if( e.EventType == IocElementPropertiesViewEventType.ModifyProperties ){
 				this.OnIocExplorerEvent(this,new IocExplorerEventArgs(IocExplorerEventType.ModifyInstrument,this.m_ixTreeView.SelectedIxTreeNode));
       } else if( e.EventType == IocElementPropertiesViewEventType.Modify488Properties ){
         this.Modify488InterfaceResource(this.m_ixTreeView.SelectedIxTreeNode);
@@ -1699,7 +1698,7 @@ namespace Agilent.TMFramework.Connectivity {
 			if( action == IxUndoActionType.UndoUnknown ){ return; }
 			if( this.m_undoRecordingDisabled ){ return; }
 			
-			UndoActionType actionType= UndoActionType.UndoActionGeneric;
+			UndoActionType actionType= UndoActionType.Undo;
 			UndoActionHandler undoHandler= new UndoActionHandler(this.UndoPerformAction);
 		
 			bool reboot= IocUtility.RebootRequired;

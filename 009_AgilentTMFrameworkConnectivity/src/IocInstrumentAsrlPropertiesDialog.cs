@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Agilent.TMFramework.Connectivity.Model;
 using Agilent.TMFramework.Connectivity.Model.DerivedElements;
-using Agilent.TMFramework.Connectivity.UtilityLocal;
 
 namespace Agilent.TMFramework.Connectivity
 {

@@ -144,7 +144,7 @@ namespace Agilent.TMFramework.Connectivity
                     instrument.Verified = true;
                     // Only these two verified substates count as the instrument handshaking. Any
                     // other substate clears the flag.
-                    if ((subState == IocElementVerifiedSubState.Verified) || (subState == IocElementVerifiedSubState.ListenerCheckOnly))
+                    if ((subState == IocElementVerifiedSubState.FullyVerified) || (subState == IocElementVerifiedSubState.ListenerCheckOnly))
                     {
                         instrument.InstrumentHandshakes = true;
                     }

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 
 namespace Agilent.TMFramework.Connectivity
 {

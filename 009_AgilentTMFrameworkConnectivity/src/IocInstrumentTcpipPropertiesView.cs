@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
-using Tmf.Settings;
 
 namespace Agilent.TMFramework.Connectivity
 {

@@ -1,5 +1,4 @@
 using System;
-using Agilent.TMFramework.Connectivity.LanServerDiscovery;
 using System.Net.Sockets;
 using System.Text;			//StringBuilder
 
@@ -139,7 +138,7 @@ namespace Agilent.TMFramework.Connectivity {
         /// Returns the appropriate virgin verified state based upon whether or
         /// not this object has IDN information. 
         /// </summary>
-        public override IocElement.IocElementVerifiedSubState VerifiedState {
+        public override IocElementVerifiedSubState VerifiedState {
             get {
                 // With IDN data only an IDN check is expected; without it, plug-and-play
                 // verification is the best state available.

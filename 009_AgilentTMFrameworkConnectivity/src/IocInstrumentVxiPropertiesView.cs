@@ -4,11 +4,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Agilent.TMFramework.Common;
 
 using Ivi.ConfigServer.Interop;
 
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 
 namespace Agilent.TMFramework.Connectivity 
 {

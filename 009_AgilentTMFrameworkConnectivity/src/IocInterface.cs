@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Agilent.TMFramework.Connectivity.LanServerDiscovery;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 
 namespace Agilent.TMFramework.Connectivity
 {
@@ -31,45 +29,45 @@ namespace Agilent.TMFramework.Connectivity
         /// This function parses the status that the connection test function returns and turns
         /// it into the string that we want to display to the user.
         /// </summary>
-        public static string TestConnectionInterfaceResultString(IocInterface.TestStatus status, VisaInterfaceType interfaceType)
+        public static string TestConnectionInterfaceResultString(TestStatus status, VisaInterfaceType interfaceType)
         {
             string returnString;
 
             switch (status)
             {
-                case IocInterface.TestStatus.Present:
+                case TestStatus.Present:
                     returnString = ResMgr.GetString("ConnectionTest_Interface_Present");
                     break;
-                case IocInterface.TestStatus.ResourceNotFound:
+                case TestStatus.ResourceNotFound:
                     returnString = ResMgr.GetString("ConnectionTest_Interface_ResourceNotFound");
                     break;
-                case IocInterface.TestStatus.HostNotFound:
+                case TestStatus.HostNotFound:
                     returnString = ResMgr.GetString("ConnectionTest_Interface_HostNotFound");
                     break;
-                case IocInterface.TestStatus.RemoteNameNotFound:
+                case TestStatus.RemoteNameNotFound:
                     returnString = ResMgr.GetString("ConnectionTest_Interface_RemoteNameNotFound");
                     break;
-                case IocInterface.TestStatus.RemoteNameNotSupported:
+                case TestStatus.RemoteNameNotSupported:
                     returnString = ResMgr.GetString("ConnectionTest_RemoteNameNotSupported");
                     break;
-                case IocInterface.TestStatus.ProtocolNotSupported:
+                case TestStatus.ProtocolNotSupported:
                     returnString = ResMgr.GetString("ConnectionTest_Interface_ProtocolNotSupported");
                     break;
-                case IocInterface.TestStatus.CannotConnect:
+                case TestStatus.CannotConnect:
                     returnString = ResMgr.GetString("ConnectionTest_CannotConnect");
                     break;
-                case IocInterface.TestStatus.InterfaceTypeMismatch:
+                case TestStatus.InterfaceTypeMismatch:
                     // This resource is a format string: {0} is filled with the display name of the
                     // given interface type.
                     string displayString = ResMgr.GetString("ConnectionTest_Interface_InterfaceTypeMismatch");
                     returnString = string.Format(displayString, VisaInfo.GetVisaInterfaceTypeString(interfaceType));
                     break;
-                case IocInterface.TestStatus.NotInterface:
+                case TestStatus.NotInterface:
                     returnString = ResMgr.GetString("ConnectionTest_Interface_NotInterface");
                     break;
                 // Unknown and any status value not listed here both fall through to the generic
                 // error text, and are also written to the error log.
-                case IocInterface.TestStatus.Unknown:
+                case TestStatus.Unknown:
                 default:
                     returnString = ResMgr.GetString("ConnectionTest_UnexpectedError");
                     IoLog.Error(returnString, "IocInterface.TestConnectionInterfaceResultString");
@@ -639,7 +637,7 @@ namespace Agilent.TMFramework.Connectivity
                     m_visaInterfaceId = sourceElement.m_visaInterfaceId;
                 }
 
-                if (m_visaInterfaceType == VisaInterfaceType.UNDEFINED)
+                if (m_visaInterfaceType == VisaInterfaceType.unknown)
                 {
                     m_visaInterfaceType = sourceElement.m_visaInterfaceType;
                 }

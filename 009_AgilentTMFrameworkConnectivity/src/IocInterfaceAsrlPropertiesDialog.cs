@@ -1,6 +1,5 @@
 namespace Agilent.TMFramework.Connectivity
 {
-    using Agilent.TMFramework.Connectivity.ApplicationUtilities;
     using System;
     using System.ComponentModel;
     using System.Drawing;
@@ -87,7 +86,7 @@ namespace Agilent.TMFramework.Connectivity
             this.m_siclNameLabel = new System.Windows.Forms.Label();
             this.m_visaNameComboBox = new System.Windows.Forms.ComboBox();
             this.m_visaNameLabel = new System.Windows.Forms.Label();
-            this.m_horizontalRuleControl1 = new Agilent.TMFramework.Connectivity.ApplicationUtilities.HorizontalRuleControl();
+            this.m_horizontalRuleControl1 = new Agilent.TMFramework.Connectivity.HorizontalRuleControl();
             this.m_logicalUnitLabel = new System.Windows.Forms.Label();
             this.m_stopBitsLabel = new System.Windows.Forms.Label();
             this.m_parityLabel = new System.Windows.Forms.Label();

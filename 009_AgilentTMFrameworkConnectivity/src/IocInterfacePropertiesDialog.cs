@@ -5,10 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using System.Text.RegularExpressions;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
-using Agilent.BS.TMConfig.Interfaces;
-using Agilent.TMFramework.ConnectivityServer;
-using Agilent.TMFramework.ConnectivityClient;
 using System.Resources;
 
 namespace Agilent.TMFramework.Connectivity

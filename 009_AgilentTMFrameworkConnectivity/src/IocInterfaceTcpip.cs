@@ -286,7 +286,7 @@ namespace Agilent.TMFramework.Connectivity
 		public override IocInstrument NewInstrument()
 		{
 			IocInstrument instrument = new IocInstrumentTcpip();
-			return InitializeNewDevice( instrument );
+			return (IocInstrument)InitializeNewDevice( instrument );
 		}
 
 		public override IocElementPropertiesView CreateDefaultPropertiesView( IocModel model, ApplicationServices services )

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 
 namespace Agilent.TMFramework.Connectivity
 {
@@ -62,7 +61,7 @@ namespace Agilent.TMFramework.Connectivity
 		{
 			base.UpdatePropertiesView();
 
-			string viewTitle = this.ResMgr.GetString("InterfaceTcpip_ViewTitle");
+			string viewTitle = ResMgr.GetString("InterfaceTcpip_ViewTitle");
 			viewTitle = this.FormatPropertyViewTitleWithDisplayName(viewTitle, m_iocInterfaceLan);
 			this.ViewTitle = viewTitle;
 

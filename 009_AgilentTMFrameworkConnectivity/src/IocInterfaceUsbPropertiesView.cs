@@ -1,4 +1,3 @@
-using Agilent.TMFramework.Connectivity.SettingsClient;
 using System;
 using System.Windows.Forms;
 

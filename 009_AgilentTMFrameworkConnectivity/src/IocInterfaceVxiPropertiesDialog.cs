@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
 using System.Resources;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
-using Agilent.TMFramework.ConnectivityClient;
 
 namespace Agilent.TMFramework.Connectivity
 {

@@ -1,6 +1,5 @@
 namespace Agilent.TMFramework.Connectivity
 {
-    using Ivi.Visa.Interop;
 
     public class IocLogicalName : IocElement
     {

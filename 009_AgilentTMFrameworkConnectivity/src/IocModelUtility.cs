@@ -574,7 +574,7 @@ namespace Agilent.TMFramework.Connectivity
 			{
 				// Interfaces of Unknown type are never collected, even when Unknown is the type
 				// requested.
-				if ((VisaInterfaceType.Unknown != intf.VisaInterfaceType) && (intf.VisaInterfaceType == visaInterfaceType))
+				if ((VisaInterfaceType.unknown != intf.VisaInterfaceType) && (intf.VisaInterfaceType == visaInterfaceType))
 				{
 					// Add to list with text used to generated unique name if
 					// it isn't already included.
@@ -1075,7 +1075,7 @@ namespace Agilent.TMFramework.Connectivity
 			Hashtable siclInterfaceIdsUsed = new Hashtable();
 			foreach (IocInterface intf in model.GetInterfaces())
 			{
-				if ((intf.VisaInterfaceType != VisaInterfaceType.Unknown) && (intf.VisaInterfaceType == visaInterfaceType))
+				if ((intf.VisaInterfaceType != VisaInterfaceType.unknown) && (intf.VisaInterfaceType == visaInterfaceType))
 				{
 					if (!(siclInterfaceIdsUsed.ContainsKey(intf.SiclInterfaceId)))
 					{

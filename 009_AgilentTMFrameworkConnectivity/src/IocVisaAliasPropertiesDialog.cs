@@ -7,11 +7,6 @@ using System.Data;
 using System.Text.RegularExpressions;
 using System.Resources;
 using System.Collections.Generic;
-using Agilent.BS.Logging;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
-using Agilent.BS.TMConfig.Interfaces;
-using Agilent.TMFramework.ConnectivityServer;
-using Agilent.TMFramework.ConnectivityClient;
 
 namespace Agilent.TMFramework.Connectivity
 {

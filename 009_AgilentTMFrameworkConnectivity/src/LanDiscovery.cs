@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.Resources;
 using System.Collections;
 using System.Collections.Generic;
-using Ivi.AgilentIOServerInterface20;
-using Ivi.ConfigServerInterface10;
 
 namespace Agilent.TMFramework.Connectivity
 {
@@ -594,7 +592,7 @@ namespace Agilent.TMFramework.Connectivity
             IoLog.Message(progressString, "Progress");
 
             ProgressEventArgs progressEventArgs = new ProgressEventArgs(
-                ProgressEventType.StatusEvent, description, count, min, max);
+                ProgressEventType.Progress, description, count, min, max);
             // This is raised on whichever thread logs, including the thread-pool threads that run
             // probes and searches.
             if (null != SendProgressEvent)

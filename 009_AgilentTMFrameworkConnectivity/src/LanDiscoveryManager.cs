@@ -54,11 +54,11 @@ namespace Agilent.TMFramework.Connectivity
     {
       switch (e.Type)
       {
-        case ProgressEventType.Cancel:
+        case ProgressEventType.CancelRequested:
           this.DiscoveryCancelRequested();
           break;
 
-        case ProgressEventType.Abort:
+        case ProgressEventType.AbortRequested:
           this.DiscoveryAbortRequested();
           break;
 
@@ -389,12 +389,12 @@ namespace Agilent.TMFramework.Connectivity
 
     private void DiscoveryPhase(string message)
     {
-      this.OnProgressEvent(new ProgressEventArgs(ProgressEventType.Update, message, -1, -1, -1));
+      this.OnProgressEvent(new ProgressEventArgs(ProgressEventType.Phase, message, -1, -1, -1));
     }
 
     private void DiscoveryCompleted()
     {
-      this.OnProgressEvent(new ProgressEventArgs(ProgressEventType.Complete, "Completed!", -1, -1, -1));
+      this.OnProgressEvent(new ProgressEventArgs(ProgressEventType.Completed, "Completed!", -1, -1, -1));
       // Setting the event releases the wait in PerformThreadedDiscovery.
       this.m_discoveryThreadCompleted.Set();
     }
@@ -403,9 +403,9 @@ namespace Agilent.TMFramework.Connectivity
     {
       if (this.m_discoveryCancelRequested)
       {
-        // Cancelling reports Finished rather than Complete and still sets the completion event, so
+        // Cancelling reports Cancelled rather than Completed and still sets the completion event, so
         // the waiting caller is released.
-        this.OnProgressEvent(new ProgressEventArgs(ProgressEventType.Finished, "Cancelled!", -1, -1, -1));
+        this.OnProgressEvent(new ProgressEventArgs(ProgressEventType.Cancelled, "Cancelled!", -1, -1, -1));
         this.m_discoveryThreadCompleted.Set();
       }
       return this.m_discoveryCancelRequested;

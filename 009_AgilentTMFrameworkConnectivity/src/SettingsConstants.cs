@@ -11,7 +11,7 @@ namespace Agilent.TMFramework.Connectivity
     /// </summary>
     public const string UserSetting_PropertiesViewDetailedViewEnabled = "IoConfiguration.PropertiesViewDetailedViewEnabled";
     private const string UserSetting_PropertiesViewDetailedViewEnabled_DefaultValue = "true";
-    private const SettingsScope UserSetting_PropertiesViewDetailedViewEnabled_SettingsScope = SettingsScope.TestMonitor;
+    private const SettingsScope UserSetting_PropertiesViewDetailedViewEnabled_SettingsScope = SettingsScope.CommonAppData;
 
     public const string ConfigSetting_NonResponsiveHostTimeoutSeconds = "LanDiscovery.NonResponsiveHostTimeoutSeconds";
     private const string ConfigSetting_NonResponsiveHostTimeoutSeconds_DefaultValue = "10";

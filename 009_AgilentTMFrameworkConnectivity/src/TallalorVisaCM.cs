@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Agilent.TMFramework.Connectivity.DelegateQueue;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities.BugReporting;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities.Logging;
+using Agilent.TMFramework.Connectivity.IoConfiguration;
 
 namespace Agilent.TMFramework.Connectivity
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using Agilent.TMFramework.Connectivity.IoConfiguration;
 
 namespace Agilent.TMFramework.Connectivity {
     /// <summary>

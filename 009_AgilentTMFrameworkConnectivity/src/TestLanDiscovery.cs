@@ -1,4 +1,3 @@
-using Agilent.TMFramework.SmartUiInterface;
 
 namespace Agilent.TMFramework.Connectivity
 {

@@ -333,7 +333,7 @@ namespace Agilent.TMFramework.Connectivity
                 }
             }
             IoLog.Message(message, "Progress");
-            ProgressEventArgs ppea = new ProgressEventArgs(ProgressEventType.Info,
+            ProgressEventArgs ppea = new ProgressEventArgs(ProgressEventType.Progress,
                                                            description, count, min, max);
             // The event is raised on whichever thread called this method, which includes the
             // discovery worker thread.

@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Text;
-using Agilent.TMFramework.Connectivity.VisaWindows;
 
 namespace Agilent.TMFramework.Connectivity
 {
@@ -116,7 +115,7 @@ namespace Agilent.TMFramework.Connectivity
             {
                 // Only instrument and socket resources become rows; others are skipped without
                 // using an index, so IDs stay contiguous from 0 across the rows actually added.
-                if (vors.ResourceClass == VisaResource.ResourceClassEnum.Instrument || vors.ResourceClass == VisaResource.ResourceClassEnum.Socket)
+                if (vors.ResourceClass == VisaResource.ResourceClassEnum.Instr || vors.ResourceClass == VisaResource.ResourceClassEnum.Socket)
                 {
                     string visaId = vors.ResourceDescriptor;
                     string relatedVisaId = vors.AlternateResourceDescriptor;

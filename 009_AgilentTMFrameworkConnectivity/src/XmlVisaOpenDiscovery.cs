@@ -5,9 +5,7 @@ using Microsoft.Win32.SafeHandles ;
 using Agilent.TMFramework.Connectivity.Model; 
 using Agilent.TMFramework.Connectivity.Explorer;
 using Agilent.TMFramework.Connectivity.Explorer.Dialogs;
-using Agilent.TMFramework.Connectivity.LanServerDiscovery;
 using Agilent.TMFramework.Connectivity.Model.DerivedElements;
-using Agilent.TMFramework.Connectivity.UtilityLocal;
 
 
 namespace Agilent.TMFramework.Connectivity

@@ -5,10 +5,8 @@ using Microsoft.Win32;
 
 using Agilent.TMFramework.Connectivity.Explorer;
 using Agilent.TMFramework.Connectivity.Explorer.Dialogs;
-using Agilent.TMFramework.Connectivity.LanServerDiscovery;
 using Agilent.TMFramework.Connectivity.Model;
 using Agilent.TMFramework.Connectivity.Model.DerivedElements;
-using Agilent.TMFramework.Connectivity.UtilityLocal;
 
 namespace Agilent.TMFramework.Connectivity
 {

@@ -1,6 +1,5 @@
 namespace Agilent.TMFramework.Connectivity.DelegateQueue
 {
-    using Agilent.TMFramework.Connectivity.ApplicationUtilities.BugReporting;
     using System;
     using System.Windows.Forms;
 

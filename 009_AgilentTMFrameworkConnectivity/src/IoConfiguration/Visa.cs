@@ -1818,7 +1818,7 @@ namespace Agilent.TMFramework.Connectivity.IoConfiguration
             short accMode, int suggested, out int address)
         {
            if (Is64bit) return Visa64.viMapAddress(vi, mapSpace, mapOffset, mapSize, accMode, suggested, out address);
-           else return Visa64.viMapAddress(vi, mapSpace, mapOffset, mapSize, accMode, suggested, out address);
+           else return Visa32.viMapAddress(vi, mapSpace, mapOffset, mapSize, accMode, suggested, out address);
         }
 
         ///<summary>
@@ -1826,7 +1826,7 @@ namespace Agilent.TMFramework.Connectivity.IoConfiguration
         /// </summary>
         /// <param name="vi">Unique logical identifier to the session.</param>
         public static int viUnmapAddress(int vi)
-        { if (Is64bit) return Visa64.viUnmapAddress(vi); else return Visa64.viUnmapAddress(vi); }
+        { if (Is64bit) return Visa64.viUnmapAddress(vi); else return Visa32.viUnmapAddress(vi); }
 
         ///<summary>
         /// Reads one byte from an address previously mapped with viMapAddress.
@@ -2228,7 +2228,7 @@ namespace Agilent.TMFramework.Connectivity.IoConfiguration
         {
             if (Is64bit) return Visa64.viMapAddressEx(vi, mapSpace, mapOffset, mapSize, accMode,
                 suggested, out address);
-            else return Visa64.viMapAddressEx(vi, mapSpace, mapOffset, mapSize, accMode,
+            else return Visa32.viMapAddressEx(vi, mapSpace, mapOffset, mapSize, accMode,
                 suggested, out address);
         }
 

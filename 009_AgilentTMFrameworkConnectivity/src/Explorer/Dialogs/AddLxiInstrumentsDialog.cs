@@ -2574,7 +2574,7 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 				this.btnSearch.Invoke(showPing, new object[]{foundItem, index, ipRange});
 				return;
 			}
-			if (action == NonLocalServerSearch.Reason.Probing || 
+			if (action == NonLocalServerSearch.Reason.Checking || 
 				action == NonLocalServerSearch.Reason.Skipping)
 			{
 				ConfigureSearchBeginDelegate searchStatusUpdateProbeSkip = new ConfigureSearchBeginDelegate(ConfigureSearchBegin);

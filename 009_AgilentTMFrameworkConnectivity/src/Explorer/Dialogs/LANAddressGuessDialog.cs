@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Net;
 using IO = System.IO;
 using Agilent.TMFramework.Connectivity.Model.Controls;
-using Agilent.TMFramework.Connectivity.Explorer.Presentation;
-using Agilent.TMFramework.Connectivity.Tools;
 
 namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 {
@@ -391,7 +389,7 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
             this.ipAddressEditorControlEnd.Label = "End address:";
             this.ipAddressEditorControlEnd.Name = "ipAddressEditorControlEnd";
             this.ipAddressEditorControlEnd.ReadOnly = true;
-            this.ipAddressEditorControlEnd.ToolTip = global::Agilent.TMFramework.Connectivity.Properties.Res.InterfaceAsrl_AutoDiscoverTooltip;
+            this.ipAddressEditorControlEnd.ToolTip = global::Agilent.TMFramework.Connectivity.Res.InterfaceAsrl_AutoDiscoverTooltip;
             this.m_toolTips.SetToolTip(this.ipAddressEditorControlEnd, resources.GetString("ipAddressEditorControlEnd.ToolTip"));
             // 
             // ipAddressEditorControlStart
@@ -402,7 +400,7 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
             this.ipAddressEditorControlStart.Label = "Start address:";
             this.ipAddressEditorControlStart.Name = "ipAddressEditorControlStart";
             this.ipAddressEditorControlStart.ReadOnly = true;
-            this.ipAddressEditorControlStart.ToolTip = global::Agilent.TMFramework.Connectivity.Properties.Res.InterfaceAsrl_AutoDiscoverTooltip;
+            this.ipAddressEditorControlStart.ToolTip = global::Agilent.TMFramework.Connectivity.Res.InterfaceAsrl_AutoDiscoverTooltip;
             this.m_toolTips.SetToolTip(this.ipAddressEditorControlStart, resources.GetString("ipAddressEditorControlStart.ToolTip"));
             // 
             // btnMore

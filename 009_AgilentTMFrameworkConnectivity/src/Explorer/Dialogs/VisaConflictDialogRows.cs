@@ -1,7 +1,6 @@
 using System.Resources;
 using System.Windows.Forms;
 
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 using Agilent.TMFramework.Connectivity.Explorer;
 using Agilent.TMFramework.Connectivity.Explorer.Dialogs;
 

@@ -5,12 +5,9 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Agilent.TMFramework.ApplicationUtilities;
 using Agilent.TMFramework.Connectivity;
-using Agilent.TMFramework.Connectivity.Instruments.Internal;
 using Agilent.TMFramework.Connectivity.Model.DerivedElements;
 using Agilent.TMFramework.Connectivity.Model;
-using Agilent.TMFramework.Connectivity.User.Instruments.Standard.LowLevel;
 
 namespace Agilent.TMFramework.Connectivity.Model.DerivedElements
 {
