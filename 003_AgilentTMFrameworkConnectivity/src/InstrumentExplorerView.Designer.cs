@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Agilent.TMFramework.ApplicationUtilities;
-using Agilent.TMFramework.InstrumentIO;
 
 namespace Agilent.TMFramework.Connectivity
 {

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Security.Permissions;
 using System.Windows.Forms;
 using System.Drawing;
-using Agilent.TMFramework.ApplicationUtilities;
-using Agilent.TMFramework.InstrumentIO;
-using Agilent.TMFramework.InstrumentIO.SourceCode.Discoveries;
 using Agilent.TMFramework.Connectivity;
 
 namespace Agilent.TMFramework.Connectivity

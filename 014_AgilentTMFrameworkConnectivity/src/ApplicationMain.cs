@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.IO;
 using Microsoft.Win32;
-using Agilent.TMFramework.Connectivity.LanServerDiscovery;
 
 
 namespace Agilent.TMFramework.Connectivity

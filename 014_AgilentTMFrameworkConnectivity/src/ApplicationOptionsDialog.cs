@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 using Agilent.TMFramework.InternalUtils.WinForms;
 
 namespace Agilent.TMFramework.Connectivity
