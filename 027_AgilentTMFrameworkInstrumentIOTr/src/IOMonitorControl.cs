@@ -308,7 +308,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
             resources.ApplyResources(this.headerSource, "headerSource");
             resources.ApplyResources(this.headerFunction, "headerFunction");
             resources.ApplyResources(this.headerAddress, "headerAddress");
-            this.imagesParmXtraData.ImageStream = (ImageListStreamer)resources.GetObject("imagesParmXtraData.ImageStream");
+            AddImages(this.imagesParmXtraData, resources, "imagesParmXtraData");
             this.imagesParmXtraData.TransparentColor = Color.Transparent;
             this.imagesParmXtraData.Images.SetKeyName(0, "");
             this.imagesParmXtraData.Images.SetKeyName(1, "");
@@ -412,13 +412,13 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
             this.listviewMessages.UseCompatibleStateImageBehavior = false;
             this.listviewMessages.View = View.Details;
             this.listviewMessages.SelectedIndexChanged += new EventHandler(this.lvMain_SelectedIndexChanged);
-            this.imagesEventStatus.ImageStream = (ImageListStreamer)resources.GetObject("imagesEventStatus.ImageStream");
+            AddImages(this.imagesEventStatus, resources, "imagesEventStatus");
             this.imagesEventStatus.TransparentColor = Color.Transparent;
             this.imagesEventStatus.Images.SetKeyName(0, "");
             this.imagesEventStatus.Images.SetKeyName(1, "");
             this.imagesEventStatus.Images.SetKeyName(2, "");
             this.imagesEventStatus.Images.SetKeyName(3, "");
-            this.imagesStartInfoLabel.ImageStream = (ImageListStreamer)resources.GetObject("imagesStartInfoLabel.ImageStream");
+            AddImages(this.imagesStartInfoLabel, resources, "imagesStartInfoLabel");
             this.imagesStartInfoLabel.TransparentColor = Color.Transparent;
             this.imagesStartInfoLabel.Images.SetKeyName(0, "Run.ico");
             this.timer.Interval = 500;
@@ -437,6 +437,18 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
             this.panelParameter.ResumeLayout(false);
             this.panelParameterLabel.ResumeLayout(false);
             this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// The ImageLists' pictures are kept in the .resx one entry a picture ("&lt;list&gt;.Image0",
+        /// "&lt;list&gt;.Image1", ...), since an ImageListStreamer can't be written to a .resx here.
+        /// </summary>
+        private static void AddImages(ImageList list, ComponentResourceManager resources, string name)
+        {
+            for (int i = 0; resources.GetObject(name + ".Image" + i) is Image image; i++)
+            {
+                list.Images.Add(image);
+            }
         }
 
         /// <summary>

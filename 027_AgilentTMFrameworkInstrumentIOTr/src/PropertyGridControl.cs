@@ -1,6 +1,4 @@
 #region Using Directives
-using Agilent.TMFramework.Common.GUI;
-using Agilent.TMFramework.Common.Formatting;
 using System.Windows.Forms;
 using Agilent.TMFramework.InstrumentIO.Tracing;
 #endregion

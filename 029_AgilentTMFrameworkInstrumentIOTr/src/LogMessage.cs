@@ -472,9 +472,9 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 				// than being omitted.
 				writer.WriteAttributeString("TraceSource", message.MessageSource);
 				writer.WriteAttributeString("MethodName", message.MethodName);
-				// The formatted DateTimeString is written back, not the raw input timestamp
-				// string.
-				writer.WriteAttributeString("Timestamp", message.TimeStamp.DateTimeString);
+				// The raw input timestamp string is written back: it is the call's key, which a
+				// reader parses as a number.
+				writer.WriteAttributeString("Timestamp", message.TimeStamp.InputTimeStampString);
 				writer.WriteAttributeString("AppName", message.AppName);
 				writer.WriteAttributeString("ThreadID", message.ThreadID.ToString());
 				writer.WriteAttributeString("ProcessID", message.ProcessID.ToString());
@@ -482,10 +482,10 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 				writer.WriteAttributeString("ParamCount", message.ParamCount.ToString());
 				if (message.IsExit)
 				{
-					// HRESULT is written only for exit records from "visa" or "visacom". It holds
+					// HRESULT is written only for exit records from the two VISA sources. It holds
 					// ReturnCode, so a non-negative VISA code is written as 0 rather than its
 					// original value.
-					if (message.MessageSource.ToLower() == "visa" || message.MessageSource.ToLower() == "visacom")
+					if (message.MessageSource.ToLower() == "agilent visa" || message.MessageSource.ToLower() == "visacom")
 					{
 						writer.WriteAttributeString("HRESULT", message.ReturnCode.ToString());
 					}

@@ -1,5 +1,3 @@
-using IOMonitorMessage;
-
 namespace Agilent.TMFramework.InstrumentIO.Tracing
 {
     /// <summary>

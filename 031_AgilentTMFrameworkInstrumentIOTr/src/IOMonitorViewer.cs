@@ -430,8 +430,14 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 			// Add the event handler for handling UI thread exceptions to the event.
 			Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(exceptionHandler.ThreadExceptionHandler);
 
-			// Create and show IOMonitorViewer
-			Application.Run(new IOMonitorViewer());
+			// Create and show IOMonitorViewer. IO Monitor hands a log file's path over as the
+			// arguments (split at its spaces), which are joined again and the file opened.
+			IOMonitorViewer viewer = new IOMonitorViewer();
+			if (args.Length > 0)
+			{
+				viewer.LoadFromFile(string.Join(" ", args));
+			}
+			Application.Run(viewer);
 		}
 		#endregion
 
@@ -442,7 +448,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 		public IOMonitorViewer()
 		{
 			// read the settings
-			m_settings = new IOMonitorSettings(CallingProgram.MessageTraceViewer);
+			m_settings = new IOMonitorSettings(CallingProgram.IoMonitorViewer);
 			m_settings.Read();
 
 			// the main form initializes the components
@@ -531,7 +537,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 		private void reader_LogMessageRead(object source, LogMessageEventArgs args)
 		{
 			//merge returns an index of where messages were merged, -1 if it is not found
-			//and uses ref to set the message to the existing message
+			//and uses out to set the message to the existing message
 
 			// if it is a Log Entry, determine if we need to merge it.
 			switch (args.message.Type)
@@ -565,9 +571,9 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 					// See if we need to display the message.  If we do, update the associated ListViewItem.
 					
 					IMessage mergedMessage = null;
-					// Merge hands back the stored message through ref. A null result means nothing
+					// Merge hands back the stored message through out. A null result means nothing
 					// was merged, and the list view is left alone.
-					int mergedIndex = m_messageCollection.Merge(args.message, ref mergedMessage);
+					int mergedIndex = m_messageCollection.Merge(args.message, out mergedMessage);
 					if ((mergedMessage != null) && (m_messageCollection.Count > 0))
 					{
 						// if the message we were called to record was not found,
@@ -750,7 +756,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 			dlg.Title = ResMgr.GetString("DlgMsg_OpenLogFile");   // NLS
 			// Starts in the folder of the configured log file; for example, "C:\logs\trace.log"
 			// gives "C:\logs".
-			dlg.InitialDirectory = m_settings.LogFile.Substring(0, m_settings.LogFile.LastIndexOf(@"\"));
+			dlg.InitialDirectory = m_settings.LogFile.Substring(0, m_settings.LogFile.LastIndexOfAny(@"\/".ToCharArray()));
 			dlg.RestoreDirectory = true;
 			dlg.ValidateNames = true;
 
