@@ -13,7 +13,6 @@ using System.Text;
 
 using Agilent.TMFramework.InternalUtils.WinForms;
 using Agilent.TMFramework.Connectivity;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 using Agilent.TMFramework.DevApps;
 
 namespace Agilent.TMFramework.InstrumentIO.Tracing
@@ -99,7 +98,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 		public IOMonitor()
 		{
 			// settings
-			m_settings = new IOMonitorSettings(CallingProgram.CallingProgramViewer);
+			m_settings = new IOMonitorSettings(CallingProgram.IoMonitor);
 			m_settings.Read();
 
 			// ui
@@ -1440,11 +1439,11 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 			SaveFileDialog fileDlg = new SaveFileDialog();
 			// LogFile is expected to hold a directory and name split by a backslash. For example,
 			// "C:\logs\a.xml" gives name "a.xml" and directory "C:\logs".
-			fileDlg.FileName = m_settings.LogFile.Substring(m_settings.LogFile.LastIndexOf("\\") + 1);
+			fileDlg.FileName = m_settings.LogFile.Substring(m_settings.LogFile.LastIndexOfAny(@"\/".ToCharArray()) + 1);
 			fileDlg.Filter = ResMgr.GetString("DlgMsg_OpenFileFilter");
 			fileDlg.OverwritePrompt = true;
 			fileDlg.Title = ResMgr.GetString("DlgMsg_LogToFileAs");
-			fileDlg.InitialDirectory = m_settings.LogFile.Substring(0, m_settings.LogFile.LastIndexOf("\\"));
+			fileDlg.InitialDirectory = m_settings.LogFile.Substring(0, m_settings.LogFile.LastIndexOfAny(@"\/".ToCharArray()));
 			fileDlg.RestoreDirectory = true;
 			fileDlg.ValidateNames = true;
 
