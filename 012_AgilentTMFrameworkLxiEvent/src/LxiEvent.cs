@@ -471,7 +471,7 @@ namespace Agilent.TMFramework.Lxi.Event
             int elapsedTime = 0;
             int timeout = 2000;
 
-            Process[] procs = Process.GetProcessesByName(c_serverName);
+            Process[] procs = GetServerProcesses();
             if (procs == null || procs.Length == 0)
             {
                 // Make sure LxiTcpServer is running with Ipc resources.
@@ -492,7 +492,7 @@ namespace Agilent.TMFramework.Lxi.Event
                 do
                 {
                     // Wait for server to start.
-                    procs = Process.GetProcessesByName(c_serverName);
+                    procs = GetServerProcesses();
                     if (procs != null && procs.Length != 0)
                     {
                         break;
@@ -561,11 +561,22 @@ namespace Agilent.TMFramework.Lxi.Event
             }
         }
 
+        // Under Mono every managed process takes the runtime's name: find the server by its command line too.
+        private static Process[] GetServerProcesses()
+        {
+            Process[] procs = Process.GetProcessesByName(c_serverName);
+            if (procs.Length == 0 && Directory.Exists("/proc"))
+            {
+                procs = Array.FindAll(Process.GetProcesses(), p => { try { return File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(c_serverName + ".exe"); } catch (IOException) { return false; } });
+            }
+            return procs;
+        }
+
         private string GetTcpServerFilePath()
         {
             // Check the directory of the currently executing assembly.
             string assemblyDir = Path.GetDirectoryName(this.GetType().Assembly.Location);
-            string assemblyDirTcpServer = assemblyDir + @"\" + c_serverName + ".exe";
+            string assemblyDirTcpServer = Path.Combine(assemblyDir, c_serverName + ".exe");
             if (File.Exists(assemblyDirTcpServer))
             {
                 return assemblyDirTcpServer;
@@ -583,7 +594,7 @@ namespace Agilent.TMFramework.Lxi.Event
 
             if (assemblyDir != string.Empty)
             {
-                assemblyDirTcpServer = assemblyDir + @"\bin\" + c_serverName + ".exe";
+                assemblyDirTcpServer = Path.Combine(Path.Combine(assemblyDir, "bin"), c_serverName + ".exe");
                 if (File.Exists(assemblyDirTcpServer))
                 {
                     return assemblyDirTcpServer;

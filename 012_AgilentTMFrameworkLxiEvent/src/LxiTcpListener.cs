@@ -7,7 +7,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Collections;
 using System.Collections.Generic;
-using Agilent.TMFramework.Lxi.Timing.PtpManager;
 
 namespace Agilent.TMFramework.Lxi.Event
 {

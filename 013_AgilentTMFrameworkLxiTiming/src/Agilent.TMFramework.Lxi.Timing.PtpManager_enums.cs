@@ -108,6 +108,7 @@ namespace Agilent.TMFramework.Lxi.Timing
         NotSettable = 5,
         NotSupported = 6,
         NoSuchId = 2,
+        Okay = 0,
         ResponseTooBig = 1,
         WrongLength = 3,
         WrongValue = 4
