@@ -999,7 +999,7 @@ namespace Agilent.TMFramework.Connectivity
             }
 
             // IF it is not a valid IP address, go ahead and try to use DNS server to get an IP
-            if (ip.AddressType == IPAddressEX.AddressTypeEnum.V6OnlyAddress &&
+            if (!ip.IsValidIpAddress &&
                 !ip.LookupIpAddressV4())
             {
                 return TcpipPingStatus.CouldNotResolveHostname;

@@ -27,7 +27,6 @@ namespace Agilent.TMFramework.Connectivity
 			Hostname = 2,
 			HostName = Hostname,
 			HostnameIpAddress = 3,
-			V6OnlyAddress = 4,
 		}
 
 		/// <summary>The LAN protocol a server answered with.</summary>
@@ -284,7 +283,7 @@ namespace Agilent.TMFramework.Connectivity
 		{
 			get
 			{
-				if (m_addressType > AddressTypeEnum.IpAddress && IsValidHostname)
+				if (m_addressType > AddressTypeEnum.IpAddress && m_hostname.Length > 0)
 					return m_hostname;
 				if (IsValidIpAddress)
 					return IpAddressString;
