@@ -54,7 +54,9 @@ namespace Agilent.TMFramework.Connectivity
                     // The flag is reset after the silent run returns normally. If the run throws
                     // past this point, the flag stays "1".
                     result = (int)RunApplicationSilent(args);
-                    ioRegistry.SetValue(silentConfigurationActive, "0");
+                    // Written through a key of its own: under Mono a key held open while other
+                    // keys of the same path are opened and closed can no longer be written.
+                    IoRegistry.SetValueStatic(silentConfigurationActive, "0");
                 }
             }
 

@@ -15,7 +15,7 @@ namespace Agilent.TMFramework.Connectivity
         {
             get
             {
-                if (s_splashScreen == null)
+                if (s_splashScreen == null || s_splashScreen.IsDisposed)
                 {
                     s_splashScreen = new SplashScreen();
                 }

@@ -1,0 +1,330 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Agilent.TMFramework.Connectivity;
+using Agilent.TMFramework.InternalUtils.WinForms;
+using Microsoft.Win32;
+using Xunit;
+
+// The main program (part 014 with 002, 003, 004): silent mode run as the user runs Ace.exe; the window run through
+// ApplicationMain.Main on a thread of this process, so that its menus can be driven, while a watcher closes the
+// dialogs they open (answering Cancel) and notes which ones appeared.
+[Collection("MainProgram")]
+public class MainProgramTests
+{
+    private static readonly string Bin = Path.Combine(Installer.Root, "bin");
+    private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+    private static int RunAce(string workDir, params string[] args)
+    {
+        ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "Ace.exe") + "\" " + string.Join(" ", args))
+            { WorkingDirectory = workDir, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+        using (Process p = Process.Start(psi))
+        {
+            p.StandardOutput.ReadToEndAsync(); p.StandardError.ReadToEndAsync();
+            if (!p.WaitForExit(60000)) { p.Kill(); throw new TimeoutException("Ace.exe " + string.Join(" ", args)); }
+            return p.ExitCode;
+        }
+    }
+
+    private static string CurrentVersionValue(string name)
+    {
+        using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Agilent\IO Libraries\CurrentVersion"))
+            return key == null ? null : key.GetValue(name) as string;
+    }
+
+    [Fact]
+    public void SilentAutoConfiguresWritesTheSummaryAndExitsWithItsStatus()
+    {
+        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ace-auto-" + Guid.NewGuid().ToString("N"))).FullName;
+        int rc = RunAce(dir, "auto", "write_configuration");
+        Assert.Contains(rc, new[] { 0, 1 });
+        Assert.Contains("<IoResourceSummary", File.ReadAllText(Path.Combine(dir, "IoConfigurationSummary.xml")));
+        Assert.Equal("0", CurrentVersionValue("SilentConfigurationActive"));
+    }
+
+    [Fact]
+    public void SilentRemoveAllRemovesTheConfiguration()
+    {
+        try
+        {
+            Assert.Equal(0, RunAce(Bin, "remove_all"));
+            Assert.Null(CurrentVersionValue("BaseDir"));
+        }
+        finally
+        {
+            Installer.Seed();
+        }
+    }
+
+    private static Process StartAce(params string[] args)
+    {
+        ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "Ace.exe") + "\" " + string.Join(" ", args))
+            { WorkingDirectory = Bin, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+        Process p = Process.Start(psi);
+        p.StandardOutput.ReadToEndAsync(); p.StandardError.ReadToEndAsync();
+        return p;
+    }
+
+    /// <summary>Waits until a window with each title is shown; then closes them until the processes end.</summary>
+    private static void CloseWindowsWhenShown(string[] titles, params Process[] processes)
+    {
+        DateTime until = DateTime.Now.AddSeconds(40);
+        while (titles.Any(t => X11Windows.Find(t).Count == 0) && DateTime.Now < until) Thread.Sleep(200);
+        Assert.All(titles, t => Assert.NotEmpty(X11Windows.Find(t)));
+        while (processes.Any(p => !p.HasExited) && DateTime.Now < until) { foreach (string t in titles) X11Windows.Close(t); Thread.Sleep(300); }
+        foreach (Process p in processes) { if (!p.HasExited) p.Kill(); Assert.True(p.WaitForExit(10000)); }
+    }
+
+    private const string Title = "IO Configuration";
+
+    [Fact]
+    public void UnknownArgumentShowsTheHelpAndExits5()
+    {
+        using (Process ace = StartAce("foo"))
+        {
+            CloseWindowsWhenShown(new[] { Title }, ace);
+            Assert.Equal(5, ace.ExitCode);
+        }
+    }
+
+    [Fact]
+    public void SecondStartIsRefused()
+    {
+        // The first copy holds the start lock while it shows its command-line help. A second copy does not start:
+        // the code tells a running copy (3) from a lock it can't get (6) by counting processes named like itself,
+        // and Mono names the other copies mono-sgen, so here the refusal comes as 6 with its message.
+        using (Process first = StartAce("foo"))
+        {
+            DateTime until = DateTime.Now.AddSeconds(40);
+            while (X11Windows.Find(Title).Count < 1 && DateTime.Now < until) Thread.Sleep(200);
+            Assert.Contains(RunAce(Bin, "auto"), new[] { 3, 6 });
+            using (Process second = StartAce())
+            {
+                CloseWindowsWhenShown(new[] { Title + " cannot start" }, second);
+                Assert.Contains(second.ExitCode, new[] { 3, 6 });
+            }
+            CloseWindowsWhenShown(new[] { Title }, first);
+            Assert.Equal(5, first.ExitCode);
+        }
+    }
+
+    [Fact]
+    public void NoArgumentStartShowsTheWindowAndEveryMenuItemReachesItsHandler()
+    {
+        List<string> seen = new List<string>();
+        int rc = RunMain(new string[0], seen, window =>
+        {
+            Control view = window.ActiveOperationalView;
+            InstrumentExplorerView explorer = Assert.IsType<InstrumentExplorerView>(view);
+            Assert.NotNull(OnUi(window, () => explorer.IocExplorer.RootIxTreeNode));
+            Assert.NotNull(OnUi(window, () => explorer.ActivePropertiesView));
+            Assert.True(OnUi(window, () => window.GuideVisible && window.ActiveGuideView.Visible));
+            StatusBar status = (StatusBar)Field(window, "m_statusbar");
+            Assert.True(OnUi(window, () => status.Visible && status.Panels.Count == 4));
+
+            // Each menu item and toolbar button: its controller case runs (no "Unrecognized" line in the log).
+            string[] expectDialog = { "m_helpAboutMenuItem_Click:AboutBoxForm", "m_toolsOptionsMenuItem_Click:ApplicationOptionsDialog",
+                "m_toolsTallalor488MenuItem_Click:ApplicationOptionsDialog", "m_viewWelcomeWindowMenuItem_Click:WelcomeWindow",
+                "m_interfaceAddMenuItem_Click:AddInterfaceDialog" };
+            foreach (MethodInfo handler in typeof(ApplicationWindow).GetMethods(Any).Where(m => m.Name.EndsWith("_Click") && m.Name != "m_fileExitMenuItem_Click"))
+            {
+                lock (seen) seen.Clear();
+                Drive(window, handler.Name, () => handler.Invoke(window, new object[] { window, EventArgs.Empty }));
+                string dialog = expectDialog.Where(d => d.StartsWith(handler.Name + ":")).Select(d => d.Split(':')[1]).FirstOrDefault();
+                if (dialog != null) Assert.Contains(dialog, seen);
+            }
+            ToolBar toolbar = (ToolBar)Field(window, "m_toolbar");
+            MethodInfo click = typeof(ApplicationWindow).GetMethod("m_toolbar_ButtonClick", Any);
+            foreach (ToolBarButton button in toolbar.Buttons)
+                Drive(window, "toolbar " + button.Text, () => click.Invoke(window, new object[] { toolbar, new ToolBarButtonClickEventArgs(button) }));
+            bool guide = OnUi(window, () => window.GuideVisible);
+            Drive(window, "View>Task Guide", () => typeof(ApplicationWindow).GetMethod("m_viewTaskGuideMenuItem_Click", Any).Invoke(window, new object[] { null, EventArgs.Empty }));
+            Assert.NotEqual(guide, OnUi(window, () => window.GuideVisible));
+        });
+        Assert.Contains("SplashScreen", seen.Concat(s_startForms));
+        Assert.DoesNotContain("ErrorReporterForm", seen);
+        Assert.Equal(0, rc);
+    }
+
+    [Fact]
+    public void TaskGuideShowsThePageForTheSelectionAndItsLocalLinksAct()
+    {
+        List<string> seen = new List<string>();
+        RunMain(new string[0], seen, window =>
+        {
+            Control guide = window.ActiveGuideView;
+            Assert.Contains(OnUi(window, () => Descendants(guide).OfType<Label>().Select(l => l.Text).ToList()), t => t == "Your computer");
+            LinkLabel add = OnUi(window, () => Descendants(guide).OfType<LinkLabel>().First(l => l.Text == "Add an interface"));
+            lock (seen) seen.Clear();
+            Drive(window, "guide link", () => typeof(LinkLabel).GetMethod("OnLinkClicked", Any).Invoke(add, new object[] { new LinkLabelLinkClickedEventArgs(add.Links[0]) }));
+            Assert.Contains("AddInterfaceDialog", seen);
+        });
+    }
+
+    [Fact]
+    public void WindowLayoutPersists()
+    {
+        List<string> seen = new List<string>();
+        RunMain(new string[0], seen, window => OnUi(window, () => { window.WindowState = FormWindowState.Normal; window.Size = new Size(610, 430); window.Location = new Point(7, 9); return 0; }));
+        Size size = Size.Empty;
+        RunMain(new string[0], seen, window => size = OnUi(window, () => window.Size));
+        Assert.Equal(new Size(610, 430), size);
+    }
+
+    [Fact]
+    public void OptionsDialogWritesWhatItShows()
+    {
+        ApplicationServices services = new ApplicationServices();
+        services.SettingsManager.UserSettings.LoadSettings();
+        services.SettingsManager.InitializeSettings();
+        bool discovery = Convert.ToBoolean(services.SettingsManager.UserSettings.GetValue("ApplicationUtilities.AutoDiscoveryEnabled"));
+        try
+        {
+            RunOnSta(() =>
+            {
+                using (ApplicationOptionsDialog dlg = new ApplicationOptionsDialog(services, null))
+                {
+                    dlg.Show();
+                    ((CheckBox)Field(dlg, "m_optionDlgAutoDiscoveryCheckBox")).Checked = !discovery;
+                    ((RadioButton)Field(dlg, "m_loggingEViewerRadioButton")).Checked = true;
+                    typeof(ApplicationOptionsDialog).GetMethod("m_optionDlgOkButton_Click", Any).Invoke(dlg, new object[] { null, EventArgs.Empty });
+                }
+                using (ApplicationOptionsDialog dlg = new ApplicationOptionsDialog(services, null))
+                {
+                    Assert.Equal(!discovery, ((CheckBox)Field(dlg, "m_optionDlgAutoDiscoveryCheckBox")).Checked);
+                    Assert.True(((RadioButton)Field(dlg, "m_loggingEViewerRadioButton")).Checked);
+                }
+            });
+            Assert.Equal((!discovery).ToString(), services.SettingsManager.UserSettings.GetValue("ApplicationUtilities.AutoDiscoveryEnabled"));
+            Assert.Equal(LoggingValue.EventViewer, VisaOption.Logging);
+        }
+        finally
+        {
+            services.SettingsManager.UserSettings.SetValue("ApplicationUtilities.AutoDiscoveryEnabled", discovery.ToString());
+            VisaOption.Logging = LoggingValue.Off;
+        }
+    }
+
+    // ---- running the program in this process ----
+
+    private static List<string> s_startForms = new List<string>();
+
+    /// <summary>
+    /// Runs ApplicationMain.Main on an STA thread. A watcher notes every form that opens and closes those that wait
+    /// for an answer; once the main window has started, drive runs (on this thread) and File>Exit ends the program.
+    /// </summary>
+    private static int RunMain(string[] args, List<string> seen, Action<ApplicationWindow> drive)
+    {
+        int rc = -1;
+        Exception failure = null;
+        Thread main = new Thread(() => rc = ApplicationMain.Main(args));
+        main.SetApartmentState(ApartmentState.STA);
+        bool stop = false;
+        s_startForms.Clear();
+        Thread watcher = new Thread(() => { while (!stop) { Watch(seen); Thread.Sleep(20); } }) { IsBackground = true };
+        watcher.Start();
+        main.Start();
+        try
+        {
+            if (drive != null)
+            {
+                ApplicationWindow window = null;
+                DateTime until = DateTime.Now.AddSeconds(60);
+                while ((window = Started()) == null && main.IsAlive && DateTime.Now < until) Thread.Sleep(100);
+                Assert.NotNull(window);
+                s_startForms.AddRange(seen);
+                try { drive(window); } catch (Exception ex) { failure = ex; }
+                window.BeginInvoke((Action)(() => typeof(ApplicationWindow).GetMethod("m_fileExitMenuItem_Click", Any).Invoke(window, new object[] { null, EventArgs.Empty })));
+            }
+            Assert.True(main.Join(60000), "the program did not end");
+        }
+        finally
+        {
+            stop = true;
+        }
+        if (failure != null) throw new Exception(failure.Message, failure);
+        return rc;
+    }
+
+    /// <summary>The window once its start-up (discovery, selection of the root) is done.</summary>
+    private static ApplicationWindow Started()
+    {
+        ApplicationWindow window = (ApplicationWindow)typeof(ApplicationMain).GetField("m_applicationWindow", Any).GetValue(null);
+        if (window == null || !window.IsHandleCreated) return null;
+        try { return OnUi(window, () => window.Visible && window.Controller.SelectedIxTreeNode != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal)) ? window : null; }
+        catch (InvalidOperationException) { return null; }
+    }
+
+    private static void Watch(List<string> seen)
+    {
+        Form[] forms;
+        try { forms = Application.OpenForms.Cast<Form>().ToArray(); } catch (InvalidOperationException) { return; }
+        foreach (Form form in forms)
+        {
+            string name = form.GetType().Name;
+            lock (seen) if (!seen.Contains(name)) seen.Add(name);
+            if (form.Modal && form.IsHandleCreated && !(form is ProgressDialog))
+            {
+                try { form.BeginInvoke((Action)(() => { if (!form.IsDisposed) { form.DialogResult = DialogResult.Cancel; form.Close(); } })); }
+                catch (InvalidOperationException) { }
+            }
+        }
+    }
+
+    /// <summary>Runs one menu action on the window's thread, waits for it (dialogs are closed by the watcher),
+    /// and checks that the log got no line about an event nobody handles.</summary>
+    private static void Drive(ApplicationWindow window, string what, Action action)
+    {
+        string log = Path.Combine(IoPaths.IoLogPath, "Ace.log");
+        long start = new FileInfo(log).Length;
+        ManualResetEvent done = new ManualResetEvent(false);
+        window.BeginInvoke((Action)(() => { try { action(); } finally { done.Set(); } }));
+        Assert.True(done.WaitOne(30000), what + " did not return");
+        OnUi(window, () => 0);
+        string added;
+        using (FileStream fs = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+        {
+            fs.Seek(start, SeekOrigin.Begin);
+            added = new StreamReader(fs).ReadToEnd();
+        }
+        Assert.False(added.Contains("Unrecognized") || added.Contains("Unknown action"), what + ": " + added);
+    }
+
+    private static T OnUi<T>(Control control, Func<T> f)
+    {
+        return (T)control.Invoke(f);
+    }
+
+    private static object Field(object o, string name)
+    {
+        return o.GetType().GetField(name, Any).GetValue(o);
+    }
+
+    private static IEnumerable<Control> Descendants(Control c)
+    {
+        foreach (Control child in c.Controls)
+        {
+            yield return child;
+            foreach (Control d in Descendants(child)) yield return d;
+        }
+    }
+
+    private static void RunOnSta(Action action)
+    {
+        Exception failure = null;
+        Thread t = new Thread(() => { try { action(); } catch (Exception ex) { failure = ex; } });
+        t.SetApartmentState(ApartmentState.STA);
+        t.Start();
+        Assert.True(t.Join(30000));
+        if (failure != null) throw new Exception(failure.Message, failure);
+    }
+}

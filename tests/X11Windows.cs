@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+// Test helper: finds the top-level X windows of the test display by title and asks them to close
+// (WM_DELETE_WINDOW), as a window manager's close button does, for programs the tests start.
+internal static class X11Windows
+{
+    private const string Lib = "libX11.so.6";
+    [DllImport(Lib)] private static extern IntPtr XOpenDisplay(IntPtr name);
+    [DllImport(Lib)] private static extern int XCloseDisplay(IntPtr display);
+    [DllImport(Lib)] private static extern IntPtr XDefaultRootWindow(IntPtr display);
+    [DllImport(Lib)] private static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out uint count);
+    [DllImport(Lib)] private static extern int XFetchName(IntPtr display, IntPtr window, out IntPtr name);
+    [DllImport(Lib)] private static extern int XFree(IntPtr data);
+    [DllImport(Lib)] private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+    [DllImport(Lib)] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref ClientMessage e);
+    [DllImport(Lib)] private static extern int XFlush(IntPtr display);
+
+    [StructLayout(LayoutKind.Sequential, Size = 192)]
+    private struct ClientMessage
+    {
+        public int type; public IntPtr serial; public int sendEvent; public IntPtr display; public IntPtr window;
+        public IntPtr messageType; public int format; public IntPtr l0, l1, l2, l3, l4;
+    }
+
+    internal static List<IntPtr> Find(string title)
+    {
+        List<IntPtr> found = new List<IntPtr>();
+        Each(title, (d, w) => found.Add(w));
+        return found;
+    }
+
+    internal static void Close(string title)
+    {
+        Each(title, (d, w) =>
+        {
+            ClientMessage e = new ClientMessage { type = 33, window = w, messageType = XInternAtom(d, "WM_PROTOCOLS", false),
+                format = 32, l0 = XInternAtom(d, "WM_DELETE_WINDOW", false) };
+            XSendEvent(d, w, false, IntPtr.Zero, ref e);
+        });
+    }
+
+    private static void Each(string title, Action<IntPtr, IntPtr> action)
+    {
+        IntPtr d = XOpenDisplay(IntPtr.Zero);
+        if (d == IntPtr.Zero) return;
+        try
+        {
+            IntPtr root, parent, children; uint count;
+            XQueryTree(d, XDefaultRootWindow(d), out root, out parent, out children, out count);
+            for (int i = 0; i < count; i++)
+            {
+                IntPtr w = Marshal.ReadIntPtr(children, i * IntPtr.Size), name;
+                if (XFetchName(d, w, out name) == 0 || name == IntPtr.Zero) continue;
+                string text = Marshal.PtrToStringAnsi(name);
+                XFree(name);
+                if (text == title) action(d, w);
+            }
+            if (children != IntPtr.Zero) XFree(children);
+            XFlush(d);
+        }
+        finally
+        {
+            XCloseDisplay(d);
+        }
+    }
+}
