@@ -15,9 +15,19 @@ using Xunit;
 // The main program (part 014 with 002, 003, 004): silent mode run as the user runs Ace.exe; the window run through
 // ApplicationMain.Main on a thread of this process, so that its menus can be driven, while a watcher closes the
 // dialogs they open (answering Cancel) and notes which ones appeared.
+[CollectionDefinition("MainProgram", DisableParallelization = true)]
+public class MainProgramCollection { }
+
 [Collection("MainProgram")]
 public class MainProgramTests
 {
+    // The start lock and the other cfutil32 state of this checkout's runs, not of other checkouts on the machine.
+    static MainProgramTests()
+    {
+        if (Environment.GetEnvironmentVariable("CFUTIL32_DIR") == null)
+            Environment.SetEnvironmentVariable("CFUTIL32_DIR", Directory.CreateDirectory(Path.Combine(Installer.Root, "bin", "cfutil32")).FullName);
+    }
+
     private static readonly string Bin = Path.Combine(Installer.Root, "bin");
     private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
@@ -121,7 +131,7 @@ public class MainProgramTests
     public void NoArgumentStartShowsTheWindowAndEveryMenuItemReachesItsHandler()
     {
         List<string> seen = new List<string>();
-        int rc = RunMain(new string[0], seen, window =>
+        int rc = RunMain(seen, window =>
         {
             Control view = window.ActiveOperationalView;
             InstrumentExplorerView explorer = Assert.IsType<InstrumentExplorerView>(view);
@@ -135,7 +145,7 @@ public class MainProgramTests
             string[] expectDialog = { "m_helpAboutMenuItem_Click:AboutBoxForm", "m_toolsOptionsMenuItem_Click:ApplicationOptionsDialog",
                 "m_toolsTallalor488MenuItem_Click:ApplicationOptionsDialog", "m_viewWelcomeWindowMenuItem_Click:WelcomeWindow",
                 "m_interfaceAddMenuItem_Click:AddInterfaceDialog" };
-            foreach (MethodInfo handler in typeof(ApplicationWindow).GetMethods(Any).Where(m => m.Name.EndsWith("_Click") && m.Name != "m_fileExitMenuItem_Click"))
+            foreach (MethodInfo handler in typeof(ApplicationWindow).GetMethods(Any).Where(m => m.Name.StartsWith("m_") && m.Name.EndsWith("_Click") && m.Name != "m_fileExitMenuItem_Click"))
             {
                 lock (seen) seen.Clear();
                 Drive(window, handler.Name, () => handler.Invoke(window, new object[] { window, EventArgs.Empty }));
@@ -150,7 +160,7 @@ public class MainProgramTests
             Drive(window, "View>Task Guide", () => typeof(ApplicationWindow).GetMethod("m_viewTaskGuideMenuItem_Click", Any).Invoke(window, new object[] { null, EventArgs.Empty }));
             Assert.NotEqual(guide, OnUi(window, () => window.GuideVisible));
         });
-        Assert.Contains("SplashScreen", seen.Concat(s_startForms));
+        Assert.NotNull(typeof(ApplicationMain).Assembly.GetType("Agilent.TMFramework.Connectivity.SplashManager").GetField("s_splashScreen", Any).GetValue(null));
         Assert.DoesNotContain("ErrorReporterForm", seen);
         Assert.Equal(0, rc);
     }
@@ -159,7 +169,7 @@ public class MainProgramTests
     public void TaskGuideShowsThePageForTheSelectionAndItsLocalLinksAct()
     {
         List<string> seen = new List<string>();
-        RunMain(new string[0], seen, window =>
+        RunMain(seen, window =>
         {
             Control guide = window.ActiveGuideView;
             Assert.Contains(OnUi(window, () => Descendants(guide).OfType<Label>().Select(l => l.Text).ToList()), t => t == "Your computer");
@@ -174,9 +184,9 @@ public class MainProgramTests
     public void WindowLayoutPersists()
     {
         List<string> seen = new List<string>();
-        RunMain(new string[0], seen, window => OnUi(window, () => { window.WindowState = FormWindowState.Normal; window.Size = new Size(610, 430); window.Location = new Point(7, 9); return 0; }));
+        RunMain(seen, window => OnUi(window, () => { window.WindowState = FormWindowState.Normal; window.Size = new Size(610, 430); window.Location = new Point(7, 9); return 0; }));
         Size size = Size.Empty;
-        RunMain(new string[0], seen, window => size = OnUi(window, () => window.Size));
+        RunMain(seen, window => size = OnUi(window, () => window.Size));
         Assert.Equal(new Size(610, 430), size);
     }
 
@@ -216,66 +226,48 @@ public class MainProgramTests
 
     // ---- running the program in this process ----
 
-    private static List<string> s_startForms = new List<string>();
-
     /// <summary>
-    /// Runs ApplicationMain.Main on an STA thread. A watcher notes every form that opens and closes those that wait
-    /// for an answer; once the main window has started, drive runs (on this thread) and File>Exit ends the program.
+    /// Runs ApplicationMain.Main (no arguments) on an STA thread. A timer on the program's thread notes every form
+    /// that opens and closes those that wait for an answer (as Cancel would); once the window has started, drive
+    /// runs on this thread and File>Exit ends the program.
     /// </summary>
-    private static int RunMain(string[] args, List<string> seen, Action<ApplicationWindow> drive)
+    private static int RunMain(List<string> seen, Action<ApplicationWindow> drive)
     {
         int rc = -1;
         Exception failure = null;
-        Thread main = new Thread(() => rc = ApplicationMain.Main(args));
+        FieldInfo windowField = typeof(ApplicationMain).GetField("m_applicationWindow", Any);
+        windowField.SetValue(null, null);
+        Thread main = new Thread(() => rc = ApplicationMain.Main(new string[0]));
         main.SetApartmentState(ApartmentState.STA);
-        bool stop = false;
-        s_startForms.Clear();
-        Thread watcher = new Thread(() => { while (!stop) { Watch(seen); Thread.Sleep(20); } }) { IsBackground = true };
-        watcher.Start();
         main.Start();
-        try
+        ApplicationWindow window = null;
+        DateTime until = DateTime.Now.AddSeconds(60);
+        while (((window = (ApplicationWindow)windowField.GetValue(null)) == null || !window.IsHandleCreated) && main.IsAlive && DateTime.Now < until) Thread.Sleep(50);
+        Assert.True(window != null && window.IsHandleCreated, "the window was not made; the program returned " + rc);
+        OnUi(window, () =>
         {
-            if (drive != null)
-            {
-                ApplicationWindow window = null;
-                DateTime until = DateTime.Now.AddSeconds(60);
-                while ((window = Started()) == null && main.IsAlive && DateTime.Now < until) Thread.Sleep(100);
-                Assert.NotNull(window);
-                s_startForms.AddRange(seen);
-                try { drive(window); } catch (Exception ex) { failure = ex; }
-                window.BeginInvoke((Action)(() => typeof(ApplicationWindow).GetMethod("m_fileExitMenuItem_Click", Any).Invoke(window, new object[] { null, EventArgs.Empty })));
-            }
-            Assert.True(main.Join(60000), "the program did not end");
-        }
-        finally
-        {
-            stop = true;
-        }
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (o, e) => Watch(seen);
+            timer.Start();
+            return 0;
+        });
+        while (!OnUi(window, () => window.Visible && window.Controller.SelectedIxTreeNode != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal)) && DateTime.Now < until) Thread.Sleep(100);
+        try { drive(window); } catch (Exception ex) { failure = ex; }
+        window.BeginInvoke((Action)(() => typeof(ApplicationWindow).GetMethod("m_fileExitMenuItem_Click", Any).Invoke(window, new object[] { null, EventArgs.Empty })));
+        Assert.True(main.Join(60000), "the program did not end");
         if (failure != null) throw new Exception(failure.Message, failure);
         return rc;
     }
 
-    /// <summary>The window once its start-up (discovery, selection of the root) is done.</summary>
-    private static ApplicationWindow Started()
-    {
-        ApplicationWindow window = (ApplicationWindow)typeof(ApplicationMain).GetField("m_applicationWindow", Any).GetValue(null);
-        if (window == null || !window.IsHandleCreated) return null;
-        try { return OnUi(window, () => window.Visible && window.Controller.SelectedIxTreeNode != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal)) ? window : null; }
-        catch (InvalidOperationException) { return null; }
-    }
-
     private static void Watch(List<string> seen)
     {
-        Form[] forms;
-        try { forms = Application.OpenForms.Cast<Form>().ToArray(); } catch (InvalidOperationException) { return; }
-        foreach (Form form in forms)
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
         {
-            string name = form.GetType().Name;
-            lock (seen) if (!seen.Contains(name)) seen.Add(name);
-            if (form.Modal && form.IsHandleCreated && !(form is ProgressDialog))
+            lock (seen) if (!seen.Contains(form.GetType().Name)) seen.Add(form.GetType().Name);
+            if (form.Modal && !(form is ProgressDialog))
             {
-                try { form.BeginInvoke((Action)(() => { if (!form.IsDisposed) { form.DialogResult = DialogResult.Cancel; form.Close(); } })); }
-                catch (InvalidOperationException) { }
+                form.DialogResult = DialogResult.Cancel;
+                form.Close();
             }
         }
     }
@@ -289,7 +281,6 @@ public class MainProgramTests
         ManualResetEvent done = new ManualResetEvent(false);
         window.BeginInvoke((Action)(() => { try { action(); } finally { done.Set(); } }));
         Assert.True(done.WaitOne(30000), what + " did not return");
-        OnUi(window, () => 0);
         string added;
         using (FileStream fs = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
         {

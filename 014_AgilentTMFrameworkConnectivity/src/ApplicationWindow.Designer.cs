@@ -301,6 +301,7 @@ namespace Agilent.TMFramework.Connectivity
         private void m_fileExitMenuItem_Click(object sender, System.EventArgs e)
         {
             this.SaveApplicationWindowSettings();
+            m_quitSent = true;
             this.OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.Quit));
         }
 
@@ -1093,6 +1094,13 @@ namespace Agilent.TMFramework.Connectivity
         /// <param name="e">An EventArgs instance.</param>
         private void ApplicationWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            // The Application.Exit that Quit ends in closes this window again under Mono (unlike .NET,
+            // it raises Closing for it): once Quit is sent, the window closes.
+            if (m_quitSent)
+            {
+                return;
+            }
+            m_quitSent = true;
             this.SendApplicationEvent.Invoke(this, new ApplicationEventArgs(ApplicationEventType.Quit));
             SaveApplicationWindowSettings();
             e.Cancel = true;	
@@ -1144,6 +1152,8 @@ namespace Agilent.TMFramework.Connectivity
         /// <param name="sender">Reference to the object sending this event.</param>
         /// <param name="e">An ApplicationEventArgs</param>
         public delegate void DelegateForReceiveApplicationEvent(object sender, ApplicationEventArgs e);
+
+        private bool m_quitSent = false;
 
         #endregion 
 		

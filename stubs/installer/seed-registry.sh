@@ -22,3 +22,4 @@ key "agilent/io libraries" mfgName string Agilent keyName string "IO Libraries"
 key "agilent/io libraries/currentversion" BaseDir string "$bin" CurrentVersion string 1.0 CustomBuild string stand-in \
   IOLibrariesVisaPresent int 1
 key "vxipnp_alliance/vxipnp/currentversion" FrameworkPath string "$bin" VXIPNPPATH string "$bin"
+key "agilent/io libraries/currentversion/visainfo" Logging string OFF DefaultLockWait int 0
