@@ -16,7 +16,8 @@ public class VisaStandInTests
             byte[] query = Encoding.ASCII.GetBytes("*IDN?\n");
             Assert.Equal(VisaInterop.VI_SUCCESS, VisaInterop.viWrite(vi, query, query.Length, ref count));
             byte[] answer = new byte[256];
-            Assert.True(VisaInterop.viRead(vi, answer, answer.Length, ref count) >= VisaInterop.VI_SUCCESS);
+            int status = VisaInterop.viRead(vi, answer, answer.Length, ref count);
+            Assert.True(status >= VisaInterop.VI_SUCCESS, status.ToString("X"));
             Assert.Equal("Acme,Meter,42,2.1\n", Encoding.ASCII.GetString(answer, 0, count));
             VisaInterop.viClose(rm);
         }

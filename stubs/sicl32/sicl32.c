@@ -52,7 +52,6 @@ static int connect_port(uint32_t host, int port)
 {
 	struct sockaddr_in to = { 0 };
 	int fd = socket(AF_INET, SOCK_STREAM, 0);
-	struct pollfd pfd = { fd, POLLOUT, 0 };
 	int err = 0;
 	socklen_t len = sizeof(err);
 	to.sin_family = AF_INET;
@@ -60,7 +59,7 @@ static int connect_port(uint32_t host, int port)
 	to.sin_addr.s_addr = host;
 	fcntl(fd, F_SETFL, O_NONBLOCK);
 	if (connect(fd, (struct sockaddr *)&to, sizeof(to)) != 0 &&
-	    (errno != EINPROGRESS || poll(&pfd, 1, s_connect_timeout) != 1 ||
+	    (errno != EINPROGRESS || !ready(fd, POLLOUT, s_connect_timeout) ||
 	     getsockopt(fd, SOL_SOCKET, SO_ERROR, &err, &len) != 0 || err != 0)) {
 		close(fd);
 		return -1;

@@ -8,7 +8,28 @@
 #include <stdint.h>
 #include <string.h>
 #include <sys/socket.h>
+#include <time.h>
 #include <unistd.h>
+
+/* poll() for one socket, carried on across the signals Mono's runtime sends: 1 ready, 0 timed out. */
+static int ready(int fd, short events, int timeout)
+{
+	struct pollfd pfd = { fd, events, 0 };
+	struct timespec now, end;
+	clock_gettime(CLOCK_MONOTONIC, &end);
+	end.tv_sec += timeout / 1000;
+	end.tv_nsec += (timeout % 1000) * 1000000L;
+	for (;;) {
+		int left = -1, rc;
+		if (timeout >= 0) {
+			clock_gettime(CLOCK_MONOTONIC, &now);
+			left = (int)((end.tv_sec - now.tv_sec) * 1000 + (end.tv_nsec - now.tv_nsec) / 1000000);
+			left = left < 0 ? 0 : left;
+		}
+		if ((rc = poll(&pfd, 1, left)) >= 0 || errno != EINTR)
+			return rc == 1;
+	}
+}
 
 /* The GETPORT call; the TCP form starts with its record mark. */
 static int pmap_request(unsigned char *out, int tcp, uint32_t xid, uint32_t prog, uint32_t vers, uint32_t prot)
@@ -41,15 +62,13 @@ static unsigned short pmap_port(uint32_t host, uint32_t prog, uint32_t vers, uin
 	unsigned char buf[256];
 	uint32_t xid = (uint32_t)getpid() ^ prog ^ host;
 	int fd = socket(AF_INET, tcp ? SOCK_STREAM : SOCK_DGRAM, 0), len, got = 0, port = -1;
-	struct pollfd pfd = { fd, POLLOUT, 0 };
 	to.sin_family = AF_INET;
 	to.sin_port = htons(111);
 	to.sin_addr.s_addr = host;
 	fcntl(fd, F_SETFL, O_NONBLOCK);
-	if ((connect(fd, (struct sockaddr *)&to, sizeof(to)) == 0 || (errno == EINPROGRESS && poll(&pfd, 1, timeout) == 1)) &&
+	if ((connect(fd, (struct sockaddr *)&to, sizeof(to)) == 0 || (errno == EINPROGRESS && ready(fd, POLLOUT, timeout))) &&
 	    send(fd, buf, pmap_request(buf, tcp, xid, prog, vers, prot), MSG_NOSIGNAL) > 0) {
-		pfd.events = POLLIN;
-		while (port < 0 && poll(&pfd, 1, timeout) == 1 && (len = recv(fd, buf + got, sizeof(buf) - got, 0)) > 0) {
+		while (port < 0 && ready(fd, POLLIN, timeout) && (len = recv(fd, buf + got, sizeof(buf) - got, 0)) > 0) {
 			got += len;
 			port = tcp ? (got > 4 ? pmap_reply(buf + 4, got - 4, xid) : -1) : pmap_reply(buf, got, xid);
 			got = tcp ? got : 0;

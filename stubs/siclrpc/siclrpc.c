@@ -33,7 +33,6 @@ int pmap_getlist(struct pmap map, int timeout, int loops, int maxCount, uint32_t
 	socklen_t fromlen = sizeof(from);
 	uint32_t xid = (uint32_t)getpid() ^ map.pm_prog;
 	int fd = socket(AF_INET, SOCK_DGRAM, 0), on = 1, count = 0, len;
-	struct pollfd pfd = { fd, POLLIN, 0 };
 	memset(svrlist, 0, maxCount * sizeof(uint32_t));
 	setsockopt(fd, SOL_SOCKET, SO_BROADCAST, &on, sizeof(on));
 	to.sin_family = AF_INET;
@@ -41,7 +40,7 @@ int pmap_getlist(struct pmap map, int timeout, int loops, int maxCount, uint32_t
 	to.sin_addr.s_addr = htonl(INADDR_BROADCAST);
 	for (int loop = 0; loop < loops; loop++) {
 		sendto(fd, buf, pmap_request(buf, 0, xid, map.pm_prog, map.pm_vers, map.pm_prot), 0, (struct sockaddr *)&to, sizeof(to));
-		while (count < maxCount - 1 && poll(&pfd, 1, timeout) == 1 &&
+		while (count < maxCount - 1 && ready(fd, POLLIN, timeout) &&
 		       (len = recvfrom(fd, buf, sizeof(buf), 0, (struct sockaddr *)&from, &fromlen)) > 0) {
 			int seen = 0;
 			for (int i = 0; i < count; i++)

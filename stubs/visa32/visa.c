@@ -18,6 +18,7 @@
 #include <string.h>
 #include <strings.h>
 #include <sys/socket.h>
+#include <time.h>
 #include <unistd.h>
 
 #define VI_SUCCESS 0
@@ -145,6 +146,26 @@ static int parse(const char *name, short *num, char *cls, char *host, char *port
 	return type;
 }
 
+/* poll() for one socket, carried on across the signals Mono's runtime sends: 1 ready, 0 timed out. */
+static int ready(int fd, short events, int timeout)
+{
+	struct pollfd pfd = { fd, events, 0 };
+	struct timespec now, end;
+	clock_gettime(CLOCK_MONOTONIC, &end);
+	end.tv_sec += timeout / 1000;
+	end.tv_nsec += (timeout % 1000) * 1000000L;
+	for (;;) {
+		int left = -1, rc;
+		if (timeout >= 0) {
+			clock_gettime(CLOCK_MONOTONIC, &now);
+			left = (int)((end.tv_sec - now.tv_sec) * 1000 + (end.tv_nsec - now.tv_nsec) / 1000000);
+			left = left < 0 ? 0 : left;
+		}
+		if ((rc = poll(&pfd, 1, left)) >= 0 || errno != EINTR)
+			return rc == 1;
+	}
+}
+
 /* A TCP connection to host:port, or -1 when nothing answers within timeout milliseconds. */
 static int connect_to(const char *host, const char *port, int timeout)
 {
@@ -158,8 +179,7 @@ static int connect_to(const char *host, const char *port, int timeout)
 	fd = socket(AF_INET, SOCK_STREAM, 0);
 	fcntl(fd, F_SETFL, O_NONBLOCK);
 	if (connect(fd, ai->ai_addr, ai->ai_addrlen) != 0) {
-		struct pollfd pfd = { fd, POLLOUT, 0 };
-		if (errno != EINPROGRESS || poll(&pfd, 1, timeout) != 1 ||
+		if (errno != EINPROGRESS || !ready(fd, POLLOUT, timeout) ||
 		    getsockopt(fd, SOL_SOCKET, SO_ERROR, &err, &len) != 0 || err != 0) {
 			close(fd);
 			fd = -1;
@@ -252,8 +272,7 @@ int viClose(int vi)
 /* Waits for the socket to be ready: 1 ready, 0 timed out. */
 static int wait_for(session *ss, short events)
 {
-	struct pollfd pfd = { ss->fd, events, 0 };
-	return poll(&pfd, 1, ss->tmo == 0xFFFFFFFFu ? -1 : (int)ss->tmo) == 1;
+	return ready(ss->fd, events, ss->tmo == 0xFFFFFFFFu ? -1 : (int)ss->tmo);
 }
 
 int viWrite(int vi, const unsigned char *buf, int cnt, int *ret)
@@ -268,8 +287,9 @@ int viWrite(int vi, const unsigned char *buf, int cnt, int *ret)
 		ssize_t k;
 		if (!wait_for(ss, POLLOUT))
 			return VI_ERROR_TMO;
-		if ((k = send(ss->fd, buf + n, cnt - n, MSG_NOSIGNAL)) <= 0)
+		if ((k = send(ss->fd, buf + n, cnt - n, MSG_NOSIGNAL)) == 0 || (k < 0 && errno != EINTR))
 			return VI_ERROR_CONN_LOST;
+		k = k < 0 ? 0 : k;
 		n += k;
 		if (ret)
 			*ret = n;
@@ -305,9 +325,9 @@ static int read_bytes(session *ss, unsigned char *buf, int cnt, int *ret, int fo
 		if (!wait_for(ss, POLLIN))
 			return VI_ERROR_TMO;
 		ssize_t got = recv(ss->fd, ss->buf, sizeof(ss->buf), 0);
-		if (got <= 0)
+		if (got == 0 || (got < 0 && errno != EINTR))
 			return VI_ERROR_CONN_LOST;
-		ss->len = (int)got;
+		ss->len = got < 0 ? 0 : (int)got;
 	}
 }
 
