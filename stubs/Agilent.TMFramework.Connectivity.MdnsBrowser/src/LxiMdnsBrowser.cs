@@ -2,6 +2,8 @@
 // It sends PTR queries for the chosen service types to 224.0.0.251:5353 from an ordinary UDP port,
 // so responders answer it directly (RFC 6762 6.7), repeats them every few seconds while monitoring,
 // and raises LxiMdnsServiceChanged for each service instance once its PTR and SRV are known.
+// Queries leave through the interface whose address the environment setting MDNS_INTERFACE_ADDRESS
+// names; unset, that is loopback (127.0.0.1), so nothing is sent off this machine.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -35,7 +37,7 @@ namespace Agilent.TMFramework.Connectivity.MdnsBrowser
 
 		/// <summary>
 		/// Chooses the service types to report and starts browsing. interfaceIndex/interfaceAddress
-		/// (0, empty) mean all interfaces; the stand-in always uses the default route.
+		/// (0, empty) mean all interfaces; the stand-in uses the interface MDNS_INTERFACE_ADDRESS names.
 		/// </summary>
 		public static void ConfigureServiceMonitoring(int interfaceIndex, byte[] interfaceAddress, LxiMdnsServiceType serviceTypes)
 		{
@@ -45,6 +47,9 @@ namespace Agilent.TMFramework.Connectivity.MdnsBrowser
 				if (s_client == null)
 				{
 					s_client = new UdpClient(new IPEndPoint(IPAddress.Any, 0));
+					string address = Environment.GetEnvironmentVariable("MDNS_INTERFACE_ADDRESS");
+					s_client.Client.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.MulticastInterface,
+						BitConverter.ToInt32(IPAddress.Parse(string.IsNullOrEmpty(address) ? "127.0.0.1" : address).GetAddressBytes(), 0));
 					s_receiveThread = new Thread(ReceiveLoop);
 					s_receiveThread.IsBackground = true;
 					s_receiveThread.Name = "LxiMdnsBrowser";
