@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using Agilent.TMFramework.Connectivity;
-using Microsoft.Win32;
 using Xunit;
 
 // The configuration jobs that rest on the native configuration library (stubs/cfutil32) and kernel32's
@@ -19,16 +18,8 @@ public class NativeConfigTests
     public NativeConfigTests()
     {
         // A folder of our own for the library's locks, tables and queue, so a running program doesn't meet ours.
+        // The registry (SOFTWARE\Agilent\IO Libraries) is seeded by Installer before any test.
         Environment.SetEnvironmentVariable("CFUTIL32_DIR", Path.Combine(Path.GetTempPath(), "cfutil32-tests"));
-        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Agilent\IO Libraries"))
-        {
-            if (key.GetValue("mfgName") == null)
-            {
-                key.SetValue("mfgName", "Agilent");
-                key.SetValue("keyName", "IO Libraries");
-            }
-            Registry.LocalMachine.CreateSubKey(string.Format(@"SOFTWARE\{0}\{1}\CurrentVersion", key.GetValue("mfgName"), key.GetValue("keyName"))).Close();
-        }
     }
 
     private static string RunAceLockHolder()
