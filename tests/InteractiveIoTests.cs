@@ -2,9 +2,6 @@
 // stand-in instrument's socket resource, through the VISA stand-in.
 using System;
 using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Agilent.TMFramework.InstrumentIO;
@@ -13,28 +10,20 @@ using Xunit;
 public class InteractiveIoTests : IDisposable
 {
     private const int VI_ERROR_TMO = unchecked((int)0xBFFF0015);
-    private readonly Process m_instrument;
+    private readonly Instrument m_instrument = new Instrument("Maker", "Model", "1234", "2.0");
     private readonly InteractiveIOForm m_window;
 
     public InteractiveIoTests()
     {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        m_instrument = Process.Start(new ProcessStartInfo("mono", Path.Combine(Installer.Root, "bin", "ScpiInstrument.exe") + " " + port + " Maker Model 1234 2.0")
-            { UseShellExecute = false, RedirectStandardOutput = true });
-        m_instrument.StandardOutput.ReadLine();    // listening
         // As the main program starts it: InteractiveIO.exe <VISA address>; the window connects when it loads.
-        m_window = new InteractiveIOForm("TCPIP0::127.0.0.1::" + port + "::SOCKET");
+        m_window = new InteractiveIOForm(m_instrument.Address);
         m_window.Show();
     }
 
     public void Dispose()
     {
         m_window.Dispose();
-        m_instrument.Kill();
-        m_instrument.WaitForExit();
+        m_instrument.Dispose();
     }
 
     private T Find<T>(string name) where T : Control
