@@ -7,6 +7,9 @@ using System.Windows.Forms;
 using Agilent.TMFramework.InstrumentIO;
 using Xunit;
 
+// Mono's Windows Forms drive one X display connection: test classes that show windows share this collection so
+// that they don't run in parallel.
+[Collection("Windows Forms")]
 public class InteractiveIoTests : IDisposable
 {
     private const int VI_ERROR_TMO = unchecked((int)0xBFFF0015);
