@@ -74,4 +74,17 @@ public class Part009ResourcesTests
         }
         Assert.Empty(failures);
     }
+
+    [Fact]
+    public void StringTableHoldsEveryKeyResMgrNames()
+    {
+        var asm = typeof(IocExplorer).Assembly;
+        var rm = new System.Resources.ResourceManager("Agilent.TMFramework.Connectivity.Res", asm);
+        var keys = asm.GetType("Agilent.TMFramework.Connectivity.ResMgr").GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
+            .Where(f => f.IsLiteral && f.FieldType == typeof(string)).Select(f => (string)f.GetValue(null)).ToList();
+        Assert.True(keys.Count > 400);
+        Assert.Empty(keys.Where(k => rm.GetString(k) == null));
+        Assert.Equal("-", rm.GetString("MenuText_Separator"));
+        Assert.NotNull(rm.GetObject("Icon_Interface_Gpib_Verified_Shared") as System.Drawing.Icon);
+    }
 }
