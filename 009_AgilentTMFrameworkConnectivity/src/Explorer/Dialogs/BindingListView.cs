@@ -109,8 +109,9 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
             set
             {
                 // The filter is trimmed and upper-cased with the current culture, so the delegate
-                // always gets upper-case text. A null value throws.
-                _filter = value.Trim().ToUpper();
+                // always gets upper-case text. Mono's BindingSource passes its own null Filter when it
+                // takes this list as data source; null means no filter.
+                _filter = (value ?? string.Empty).Trim().ToUpper();
                 FilterCurrentData();
 
                 OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
