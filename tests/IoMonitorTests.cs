@@ -164,3 +164,113 @@ public class IoMonitorViewerTests
         finally { viewer.Close(); }
     }
 }
+
+public class IoMonitorTests
+{
+    static IOMonitor NewMonitor()
+    {
+        File.Delete(IoMon.SettingsFile("IOMonitorSettings.xml"));
+        IOMonitor monitor = new IOMonitor();
+        monitor.Show();
+        Application.DoEvents();
+        return monitor;
+    }
+
+    static void Pump(Func<bool> done, int milliseconds = 10000)
+    {
+        DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+        while (!done() && DateTime.Now < end)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(20);
+        }
+    }
+
+    /// <summary>The stand-in VISA tracing sends one session (viOpen, viWrite, viRead, viClose).</summary>
+    static void TraceSession(Form monitor, int rowsAfter)
+    {
+        Assert.Equal(0, VisaTraceSource.Main(new string[0]));
+        Pump(() => IoMon.List(monitor).Items.Count >= rowsAfter && IoMon.List(monitor).Items[rowsAfter - 1].SubItems[6].Text != "--");
+    }
+
+    static string[] Rows(Form form)
+    {
+        return IoMon.List(form).Items.Cast<ListViewItem>().Select(i => IoMon.Row(i) + "|" + i.SubItems[8].Text).ToArray();
+    }
+
+    [Fact]
+    public void StartCapturesSessionWithEntriesMergedWithExits()
+    {
+        IOMonitor monitor = NewMonitor();
+        try
+        {
+            IoMon.Click(monitor, "mnuMonitorStart_Click");
+            TraceSession(monitor, 4);
+            ListView list = IoMon.List(monitor);
+            Assert.Equal("viOpen viWrite viRead viClose", string.Join(" ", list.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text)));
+            Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.Equal(3, i.ImageIndex));
+            Assert.StartsWith(@"Agilent VISA|viWrite|*IDN?\n|VI_SUCCESS|", IoMon.Row(list.Items[1]));
+            Assert.StartsWith(@"Agilent VISA|viRead|FAKE,Instrument,0,1.0\n|VI_SUCCESS_TERM_CHAR|", IoMon.Row(list.Items[2]));
+            IoMon.Click(monitor, "mnuMonitorStop_Click");
+        }
+        finally { monitor.Close(); }
+    }
+
+    [Fact]
+    public void StopEndsCapture()
+    {
+        IOMonitor monitor = NewMonitor();
+        try
+        {
+            IoMon.Click(monitor, "mnuMonitorStart_Click");
+            IoMon.Click(monitor, "mnuMonitorStop_Click");
+            Assert.Equal(0, VisaTraceSource.Main(new string[0]));
+            Pump(() => false, 1500);
+            Assert.Empty(IoMon.List(monitor).Items);
+        }
+        finally { monitor.Close(); }
+    }
+
+    [Fact]
+    public void LogToNewFileWritesLogTheViewerOpensWithSameRows()
+    {
+        string log = Path.GetTempFileName();
+        IOMonitor monitor = NewMonitor();
+        string[] captured;
+        try
+        {
+            IoMon.WhenShown<LoggingDialog>(d => { IoMon.Get<TextBox>(d, "txtLogFile").Text = log; IoMon.Get<Button>(d, "btnOK").PerformClick(); });
+            IoMon.Click(monitor, "mnuMonitorStartLogToNew_Click");
+            TraceSession(monitor, 4);
+            IoMon.Click(monitor, "mnuMonitorStopAndClose_Click");
+            captured = Rows(monitor);
+        }
+        finally { monitor.Close(); }
+
+        File.Delete(IoMon.SettingsFile("IOMonitorViewerSettings.xml"));
+        IOMonitorViewer viewer = new IOMonitorViewer();
+        try
+        {
+            IoMon.Call(viewer, "LoadFromFile", log);
+            Assert.Equal(4, captured.Length);
+            Assert.Equal(captured, Rows(viewer));
+        }
+        finally { viewer.Dispose(); }
+    }
+
+    [Fact]
+    public void OptionsHidesSourceRows()
+    {
+        IOMonitor monitor = NewMonitor();
+        try
+        {
+            IoMon.Click(monitor, "mnuMonitorStart_Click");
+            TraceSession(monitor, 4);
+            IoMon.Click(monitor, "mnuMonitorStop_Click");
+            IoMon.WhenShown<OptionsDialog>(d => IoMon.SetDisplayed(d, "Agilent VISA", false));
+            IoMon.Click(monitor, "mnuToolsOptions_Click");
+            Assert.Empty(IoMon.List(monitor).Items);
+        }
+        finally { monitor.Close(); }
+    }
+}
