@@ -11,12 +11,17 @@ static class IoMon
 {
     const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
-    public static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field, Any).GetValue(o); }
+    public static T Get<T>(object o, string field)
+    {
+        Type type = o.GetType();
+        while (type.GetField(field, Any) == null) type = type.BaseType;
+        return (T)type.GetField(field, Any).GetValue(o);
+    }
 
     public static object Call(object o, string method, params object[] args)
     {
         try { return o.GetType().GetMethod(method, Any).Invoke(o, args); }
-        catch (TargetInvocationException ex) { throw ex.InnerException; }
+        catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); throw; }
     }
 
     public static void Click(object form, string handler) { Call(form, handler, form, EventArgs.Empty); }
@@ -27,7 +32,7 @@ static class IoMon
     }
 
     /// <summary>Acts on the next shown dialog of type T, then closes it if the act did not.</summary>
-    public static void WhenShown<T>(Action<T> act) where T : Form
+    public static void WhenShown<T>(Action<T> act, Func<T, bool> match = null) where T : Form
     {
         Timer timer = new Timer { Interval = 50 };
         DateTime end = DateTime.Now.AddSeconds(10);
@@ -35,7 +40,7 @@ static class IoMon
         {
             foreach (Form f in Application.OpenForms)
             {
-                if (f is T dialog && dialog.Visible)
+                if (f is T dialog && dialog.Visible && (match == null || match(dialog)))
                 {
                     timer.Dispose();
                     try { act(dialog); } finally { if (dialog.Visible) dialog.Close(); }
@@ -253,6 +258,39 @@ public class IoMonitorTests
         {
             IoMon.Call(viewer, "LoadFromFile", log);
             Assert.Equal(4, captured.Length);
+            Assert.Equal(captured, Rows(viewer));
+        }
+        finally { viewer.Dispose(); }
+    }
+
+    [Fact]
+    public void SaveWritesAllCapturedMessages()
+    {
+        string saved = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+        IOMonitor monitor = NewMonitor();
+        string[] captured;
+        try
+        {
+            IoMon.Click(monitor, "mnuMonitorStart_Click");
+            TraceSession(monitor, 4);
+            IoMon.Click(monitor, "mnuMonitorStop_Click");
+            captured = Rows(monitor);
+            // Mono's SaveFileDialog: type the name into its file name box and press Save.
+            IoMon.WhenShown<Form>(f =>
+            {
+                FileDialog dialog = IoMon.Get<FileDialog>(f, "owner");
+                IoMon.Get<ComboBox>(dialog, "fileNameComboBox").Text = saved;
+                IoMon.Get<Button>(dialog, "openSaveButton").PerformClick();
+            }, f => f.GetType().Name == "DialogForm");
+            IoMon.Click(monitor, "mnuFileSave_Click");
+        }
+        finally { monitor.Close(); }
+
+        Assert.Equal(8, System.Xml.Linq.XDocument.Load(saved).Descendants("TraceList").First().Elements().Count());
+        IOMonitorViewer viewer = new IOMonitorViewer();
+        try
+        {
+            IoMon.Call(viewer, "LoadFromFile", saved);
             Assert.Equal(captured, Rows(viewer));
         }
         finally { viewer.Dispose(); }
