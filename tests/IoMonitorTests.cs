@@ -20,7 +20,8 @@ static class IoMon
 
     public static object Call(object o, string method, params object[] args)
     {
-        try { return o.GetType().GetMethod(method, Any).Invoke(o, args); }
+        Type type = o as Type ?? o.GetType();
+        try { return type.GetMethod(method, Any).Invoke(o is Type ? null : o, args); }
         catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); throw; }
     }
 
@@ -310,5 +311,62 @@ public class IoMonitorTests
             Assert.Empty(IoMon.List(monitor).Items);
         }
         finally { monitor.Close(); }
+    }
+
+    /// <summary>Runs a program's Main on its own UI thread; onShown acts once the form T shows.</summary>
+    static void RunMain<T>(string[] args, Func<T, bool> onShown) where T : Form
+    {
+        System.Threading.Thread thread = new System.Threading.Thread(() =>
+        {
+            Timer timer = new Timer { Interval = 100 };
+            DateTime end = DateTime.Now.AddSeconds(20);
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f is T form && form.Visible && (onShown(form) || DateTime.Now > end)) { timer.Dispose(); form.Close(); return; }
+                }
+            };
+            timer.Start();
+            IoMon.Call(typeof(T), "Main", new object[] { args });
+        });
+        thread.Start();
+        Assert.True(thread.Join(30000));
+    }
+
+    /// <summary>The command line of the running IOMonitorViewer.exe, which is ended.</summary>
+    static string[] EndViewer()
+    {
+        foreach (string dir in Directory.GetDirectories("/proc"))
+        {
+            try
+            {
+                string[] cmd = File.ReadAllText(dir + "/cmdline").Split('\0');
+                int exe = Array.FindIndex(cmd, a => a.EndsWith("IOMonitorViewer.exe"));
+                if (exe < 0) continue;
+                System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(dir))).Kill();
+                return cmd.Skip(exe + 1).Where(a => a.Length > 0).ToArray();
+            }
+            catch (IOException) { }
+            catch (UnauthorizedAccessException) { }
+        }
+        return null;
+    }
+
+    [Fact]
+    public void StartedWithLogPathOpensTheViewerOnIt()
+    {
+        System.Diagnostics.Process.Start("bash", "../stubs/installer/seed-registry.sh").WaitForExit();
+        File.Delete(IoMon.SettingsFile("IOMonitorSettings.xml"));
+        string log = Path.Combine(Path.GetTempPath(), "io monitor " + Guid.NewGuid() + ".xml");
+        File.Move(IoMon.WriteLog(), log);
+        string[] viewerArgs = null;
+        RunMain<IOMonitor>(log.Split(' '), m => (viewerArgs = EndViewer()) != null);
+        Assert.Equal(log, string.Join(" ", viewerArgs));
+
+        int rows = -1;
+        File.Delete(IoMon.SettingsFile("IOMonitorViewerSettings.xml"));
+        RunMain<IOMonitorViewer>(viewerArgs, v => (rows = IoMon.List(v).Items.Count) > 0);
+        Assert.Equal(2, rows);
     }
 }
