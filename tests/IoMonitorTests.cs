@@ -95,6 +95,7 @@ static class IoMon
     }
 }
 
+[Collection("IoMonitor")]
 public class IoMonitorViewerTests
 {
     static IOMonitorViewer NewViewer()
@@ -171,6 +172,7 @@ public class IoMonitorViewerTests
     }
 }
 
+[Collection("IoMonitor")]
 public class IoMonitorTests
 {
     static IOMonitor NewMonitor()
