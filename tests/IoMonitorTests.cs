@@ -332,6 +332,7 @@ public class IoMonitorTests
             timer.Start();
             IoMon.Call(typeof(T), "Main", new object[] { args });
         });
+        thread.IsBackground = true;
         thread.Start();
         Assert.True(thread.Join(30000));
     }
@@ -349,8 +350,7 @@ public class IoMonitorTests
                 System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(dir))).Kill();
                 return cmd.Skip(exe + 1).Where(a => a.Length > 0).ToArray();
             }
-            catch (IOException) { }
-            catch (UnauthorizedAccessException) { }
+            catch (Exception) { }
         }
         return null;
     }
@@ -363,7 +363,8 @@ public class IoMonitorTests
         string log = Path.Combine(Path.GetTempPath(), "io monitor " + Guid.NewGuid() + ".xml");
         File.Move(IoMon.WriteLog(), log);
         string[] viewerArgs = null;
-        RunMain<IOMonitor>(log.Split(' '), m => (viewerArgs = EndViewer()) != null);
+        try { RunMain<IOMonitor>(log.Split(' '), m => (viewerArgs = EndViewer()) != null); }
+        finally { while (EndViewer() != null) { } }
         Assert.Equal(log, string.Join(" ", viewerArgs));
 
         int rows = -1;
