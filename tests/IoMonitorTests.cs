@@ -53,6 +53,17 @@ static class IoMon
         timer.Start();
     }
 
+    /// <summary>Answers the next file dialog (Mono's) with the path: typed into its name box, then Open/Save.</summary>
+    public static void AnswerFileDialog(string path)
+    {
+        WhenShown<Form>(f =>
+        {
+            FileDialog dialog = Get<FileDialog>(f, "owner");
+            Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
+            Get<Button>(dialog, "openSaveButton").PerformClick();
+        }, f => f.GetType().Name == "DialogForm");
+    }
+
     public static void SetDisplayed(OptionsDialog dialog, string source, bool displayed)
     {
         CheckedListBox list = Get<CheckedListBox>(dialog, "clbDisplay");
@@ -113,7 +124,8 @@ public class IoMonitorViewerTests
         IOMonitorViewer viewer = NewViewer();
         try
         {
-            IoMon.Call(viewer, "LoadFromFile", IoMon.WriteLog());
+            IoMon.AnswerFileDialog(IoMon.WriteLog());
+            IoMon.Click(viewer, "mnuFileOpen_Click");
             ListView list = IoMon.List(viewer);
             Assert.Equal(2, list.Items.Count);
             Assert.Equal(@"Agilent VISA|viWrite|*IDN?\n|VI_SUCCESS|0.012345", IoMon.Row(list.Items[0]));
@@ -278,13 +290,7 @@ public class IoMonitorTests
             TraceSession(monitor, 4);
             IoMon.Click(monitor, "mnuMonitorStop_Click");
             captured = Rows(monitor);
-            // Mono's SaveFileDialog: type the name into its file name box and press Save.
-            IoMon.WhenShown<Form>(f =>
-            {
-                FileDialog dialog = IoMon.Get<FileDialog>(f, "owner");
-                IoMon.Get<ComboBox>(dialog, "fileNameComboBox").Text = saved;
-                IoMon.Get<Button>(dialog, "openSaveButton").PerformClick();
-            }, f => f.GetType().Name == "DialogForm");
+            IoMon.AnswerFileDialog(saved);
             IoMon.Click(monitor, "mnuFileSave_Click");
         }
         finally { monitor.Close(); }
