@@ -11,12 +11,18 @@ static class IoMon
 {
     const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
-    public static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field, Any).GetValue(o); }
+    public static T Get<T>(object o, string field)
+    {
+        Type type = o.GetType();
+        while (type.GetField(field, Any) == null) type = type.BaseType;
+        return (T)type.GetField(field, Any).GetValue(o);
+    }
 
     public static object Call(object o, string method, params object[] args)
     {
-        try { return o.GetType().GetMethod(method, Any).Invoke(o, args); }
-        catch (TargetInvocationException ex) { throw ex.InnerException; }
+        Type type = o as Type ?? o.GetType();
+        try { return type.GetMethod(method, Any).Invoke(o is Type ? null : o, args); }
+        catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); throw; }
     }
 
     public static void Click(object form, string handler) { Call(form, handler, form, EventArgs.Empty); }
@@ -27,7 +33,7 @@ static class IoMon
     }
 
     /// <summary>Acts on the next shown dialog of type T, then closes it if the act did not.</summary>
-    public static void WhenShown<T>(Action<T> act) where T : Form
+    public static void WhenShown<T>(Action<T> act, Func<T, bool> match = null) where T : Form
     {
         Timer timer = new Timer { Interval = 50 };
         DateTime end = DateTime.Now.AddSeconds(10);
@@ -35,7 +41,7 @@ static class IoMon
         {
             foreach (Form f in Application.OpenForms)
             {
-                if (f is T dialog && dialog.Visible)
+                if (f is T dialog && dialog.Visible && (match == null || match(dialog)))
                 {
                     timer.Dispose();
                     try { act(dialog); } finally { if (dialog.Visible) dialog.Close(); }
@@ -45,6 +51,17 @@ static class IoMon
             if (DateTime.Now > end) timer.Dispose();
         };
         timer.Start();
+    }
+
+    /// <summary>Answers the next file dialog (Mono's) with the path: typed into its name box, then Open/Save.</summary>
+    public static void AnswerFileDialog(string path)
+    {
+        WhenShown<Form>(f =>
+        {
+            FileDialog dialog = Get<FileDialog>(f, "owner");
+            Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
+            Get<Button>(dialog, "openSaveButton").PerformClick();
+        }, f => f.GetType().Name == "DialogForm");
     }
 
     public static void SetDisplayed(OptionsDialog dialog, string source, bool displayed)
@@ -89,6 +106,7 @@ static class IoMon
     }
 }
 
+[Collection("IoMonitor")]
 public class IoMonitorViewerTests
 {
     static IOMonitorViewer NewViewer()
@@ -106,7 +124,8 @@ public class IoMonitorViewerTests
         IOMonitorViewer viewer = NewViewer();
         try
         {
-            IoMon.Call(viewer, "LoadFromFile", IoMon.WriteLog());
+            IoMon.AnswerFileDialog(IoMon.WriteLog());
+            IoMon.Click(viewer, "mnuFileOpen_Click");
             ListView list = IoMon.List(viewer);
             Assert.Equal(2, list.Items.Count);
             Assert.Equal(@"Agilent VISA|viWrite|*IDN?\n|VI_SUCCESS|0.012345", IoMon.Row(list.Items[0]));
@@ -162,5 +181,201 @@ public class IoMonitorViewerTests
             Assert.Equal(2, IoMon.List(viewer).Items.Count);
         }
         finally { viewer.Close(); }
+    }
+}
+
+[Collection("IoMonitor")]
+public class IoMonitorTests
+{
+    static IOMonitor NewMonitor()
+    {
+        File.Delete(IoMon.SettingsFile("IOMonitorSettings.xml"));
+        IOMonitor monitor = new IOMonitor();
+        monitor.Show();
+        Application.DoEvents();
+        return monitor;
+    }
+
+    static void Pump(Func<bool> done, int milliseconds = 10000)
+    {
+        DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+        while (!done() && DateTime.Now < end)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(20);
+        }
+    }
+
+    /// <summary>The stand-in VISA tracing sends one session (viOpen, viWrite, viRead, viClose).</summary>
+    static void TraceSession(Form monitor, int rowsAfter)
+    {
+        Assert.Equal(0, VisaTraceSource.Main(new string[0]));
+        Pump(() => IoMon.List(monitor).Items.Count >= rowsAfter && IoMon.List(monitor).Items[rowsAfter - 1].SubItems[6].Text != "--");
+    }
+
+    static string[] Rows(Form form)
+    {
+        return IoMon.List(form).Items.Cast<ListViewItem>().Select(i => IoMon.Row(i) + "|" + i.SubItems[8].Text).ToArray();
+    }
+
+    [Fact]
+    public void StartCapturesSessionWithEntriesMergedWithExits()
+    {
+        IOMonitor monitor = NewMonitor();
+        try
+        {
+            IoMon.Click(monitor, "mnuMonitorStart_Click");
+            TraceSession(monitor, 4);
+            ListView list = IoMon.List(monitor);
+            Assert.Equal("viOpen viWrite viRead viClose", string.Join(" ", list.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text)));
+            Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.Equal(3, i.ImageIndex));
+            Assert.StartsWith(@"Agilent VISA|viWrite|*IDN?\n|VI_SUCCESS|", IoMon.Row(list.Items[1]));
+            Assert.StartsWith(@"Agilent VISA|viRead|FAKE,Instrument,0,1.0\n|VI_SUCCESS_TERM_CHAR|", IoMon.Row(list.Items[2]));
+            IoMon.Click(monitor, "mnuMonitorStop_Click");
+        }
+        finally { monitor.Close(); }
+    }
+
+    [Fact]
+    public void StopEndsCapture()
+    {
+        IOMonitor monitor = NewMonitor();
+        try
+        {
+            IoMon.Click(monitor, "mnuMonitorStart_Click");
+            IoMon.Click(monitor, "mnuMonitorStop_Click");
+            Assert.Equal(0, VisaTraceSource.Main(new string[0]));
+            Pump(() => false, 1500);
+            Assert.Empty(IoMon.List(monitor).Items);
+        }
+        finally { monitor.Close(); }
+    }
+
+    [Fact]
+    public void LogToNewFileWritesLogTheViewerOpensWithSameRows()
+    {
+        string log = Path.GetTempFileName();
+        IOMonitor monitor = NewMonitor();
+        string[] captured;
+        try
+        {
+            IoMon.WhenShown<LoggingDialog>(d => { IoMon.Get<TextBox>(d, "txtLogFile").Text = log; IoMon.Get<Button>(d, "btnOK").PerformClick(); });
+            IoMon.Click(monitor, "mnuMonitorStartLogToNew_Click");
+            TraceSession(monitor, 4);
+            IoMon.Click(monitor, "mnuMonitorStopAndClose_Click");
+            captured = Rows(monitor);
+        }
+        finally { monitor.Close(); }
+
+        File.Delete(IoMon.SettingsFile("IOMonitorViewerSettings.xml"));
+        IOMonitorViewer viewer = new IOMonitorViewer();
+        try
+        {
+            IoMon.Call(viewer, "LoadFromFile", log);
+            Assert.Equal(4, captured.Length);
+            Assert.Equal(captured, Rows(viewer));
+        }
+        finally { viewer.Dispose(); }
+    }
+
+    [Fact]
+    public void SaveWritesAllCapturedMessages()
+    {
+        string saved = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+        IOMonitor monitor = NewMonitor();
+        string[] captured;
+        try
+        {
+            IoMon.Click(monitor, "mnuMonitorStart_Click");
+            TraceSession(monitor, 4);
+            IoMon.Click(monitor, "mnuMonitorStop_Click");
+            captured = Rows(monitor);
+            IoMon.AnswerFileDialog(saved);
+            IoMon.Click(monitor, "mnuFileSave_Click");
+        }
+        finally { monitor.Close(); }
+
+        Assert.Equal(8, System.Xml.Linq.XDocument.Load(saved).Descendants("TraceList").First().Elements().Count());
+        IOMonitorViewer viewer = new IOMonitorViewer();
+        try
+        {
+            IoMon.Call(viewer, "LoadFromFile", saved);
+            Assert.Equal(captured, Rows(viewer));
+        }
+        finally { viewer.Dispose(); }
+    }
+
+    [Fact]
+    public void OptionsHidesSourceRows()
+    {
+        IOMonitor monitor = NewMonitor();
+        try
+        {
+            IoMon.Click(monitor, "mnuMonitorStart_Click");
+            TraceSession(monitor, 4);
+            IoMon.Click(monitor, "mnuMonitorStop_Click");
+            IoMon.WhenShown<OptionsDialog>(d => IoMon.SetDisplayed(d, "Agilent VISA", false));
+            IoMon.Click(monitor, "mnuToolsOptions_Click");
+            Assert.Empty(IoMon.List(monitor).Items);
+        }
+        finally { monitor.Close(); }
+    }
+
+    /// <summary>Runs a program's Main on its own UI thread; onShown acts once the form T shows.</summary>
+    static void RunMain<T>(string[] args, Func<T, bool> onShown) where T : Form
+    {
+        System.Threading.Thread thread = new System.Threading.Thread(() =>
+        {
+            Timer timer = new Timer { Interval = 100 };
+            DateTime end = DateTime.Now.AddSeconds(20);
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f is T form && form.Visible && (onShown(form) || DateTime.Now > end)) { timer.Dispose(); form.Close(); return; }
+                }
+            };
+            timer.Start();
+            IoMon.Call(typeof(T), "Main", new object[] { args });
+        });
+        thread.IsBackground = true;
+        thread.Start();
+        Assert.True(thread.Join(30000));
+    }
+
+    /// <summary>The command line of the running IOMonitorViewer.exe, which is ended.</summary>
+    static string[] EndViewer()
+    {
+        foreach (string dir in Directory.GetDirectories("/proc"))
+        {
+            try
+            {
+                string[] cmd = File.ReadAllText(dir + "/cmdline").Split('\0');
+                int exe = Array.FindIndex(cmd, a => a.EndsWith("IOMonitorViewer.exe"));
+                if (exe < 0) continue;
+                System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(dir))).Kill();
+                return cmd.Skip(exe + 1).Where(a => a.Length > 0).ToArray();
+            }
+            catch (Exception) { }
+        }
+        return null;
+    }
+
+    [Fact]
+    public void StartedWithLogPathOpensTheViewerOnIt()
+    {
+        System.Diagnostics.Process.Start("bash", "../stubs/installer/seed-registry.sh").WaitForExit();
+        File.Delete(IoMon.SettingsFile("IOMonitorSettings.xml"));
+        string log = Path.Combine(Path.GetTempPath(), "io monitor " + Guid.NewGuid() + ".xml");
+        File.Move(IoMon.WriteLog(), log);
+        string[] viewerArgs = null;
+        try { RunMain<IOMonitor>(log.Split(' '), m => (viewerArgs = EndViewer()) != null); }
+        finally { while (EndViewer() != null) { } }
+        Assert.Equal(log, string.Join(" ", viewerArgs));
+
+        int rows = -1;
+        File.Delete(IoMon.SettingsFile("IOMonitorViewerSettings.xml"));
+        RunMain<IOMonitorViewer>(viewerArgs, v => (rows = IoMon.List(v).Items.Count) > 0);
+        Assert.Equal(2, rows);
     }
 }
