@@ -251,7 +251,9 @@ public class MainProgramTests
             timer.Start();
             return 0;
         });
-        while (!OnUi(window, () => window.Visible && window.Controller.SelectedIxTreeNode != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal)) && DateTime.Now < until) Thread.Sleep(100);
+        // Started: the start-up step (after Load) has run to its end, the watchers are running and no dialog waits.
+        object watcher = Field(window.Controller, "m_configurationWatcher");
+        while (!OnUi(window, () => Field(watcher, "m_thread") != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal)) && DateTime.Now < until) Thread.Sleep(100);
         try { drive(window); } catch (Exception ex) { failure = ex; }
         window.BeginInvoke((Action)(() => typeof(ApplicationWindow).GetMethod("m_fileExitMenuItem_Click", Any).Invoke(window, new object[] { null, EventArgs.Empty })));
         Assert.True(main.Join(60000), "the program did not end");
