@@ -156,6 +156,20 @@ public class MainProgramTests
             MethodInfo click = typeof(ApplicationWindow).GetMethod("m_toolbar_ButtonClick", Any);
             foreach (ToolBarButton button in toolbar.Buttons)
                 Drive(window, "toolbar " + button.Text, () => click.Invoke(window, new object[] { toolbar, new ToolBarButtonClickEventArgs(button) }));
+            // The explorer's context menu commands reach the controller through the explorer view.
+            IocExplorer iocExplorer = explorer.IocExplorer;
+            object root = OnUi(window, () => iocExplorer.RootIxTreeNode);
+            MethodInfo raise = typeof(IocExplorer).GetMethod("OnIocExplorerEvent", Any);
+            lock (seen) seen.Clear();
+            Drive(window, "context Add Interface", () => raise.Invoke(iocExplorer, new object[] { iocExplorer, new IocExplorerEventArgs(IocExplorerEventType.AddInterface, root) }));
+            Assert.Contains("AddInterfaceDialog", seen);
+
+            // A configuration change another program reports reaches the explorer's refresh of that alias.
+            string log = Path.Combine(IoPaths.IoLogPath, "Ace.log");
+            ConfigEventQueue_writeMessage("add:NoSuchAlias");
+            DateTime until = DateTime.Now.AddSeconds(10);
+            while (!ReadShared(log).Contains("NoSuchAlias has been deleted and is not in the tree.") && DateTime.Now < until) Thread.Sleep(200);
+            Assert.Contains("NoSuchAlias has been deleted and is not in the tree.", ReadShared(log));
             bool guide = OnUi(window, () => window.GuideVisible);
             Drive(window, "View>Task Guide", () => typeof(ApplicationWindow).GetMethod("m_viewTaskGuideMenuItem_Click", Any).Invoke(window, new object[] { null, EventArgs.Empty }));
             Assert.NotEqual(guide, OnUi(window, () => window.GuideVisible));
@@ -290,6 +304,15 @@ public class MainProgramTests
             added = new StreamReader(fs).ReadToEnd();
         }
         Assert.False(added.Contains("Unrecognized") || added.Contains("Unknown action"), what + ": " + added);
+    }
+
+    [System.Runtime.InteropServices.DllImport("libcfutil32.so")]
+    private static extern int ConfigEventQueue_writeMessage(string message);
+
+    private static string ReadShared(string path)
+    {
+        using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            return new StreamReader(fs).ReadToEnd();
     }
 
     private static T OnUi<T>(Control control, Func<T> f)
