@@ -128,6 +128,22 @@ public class MainProgramTests
     }
 
     [Fact]
+    public void NoArgumentStartOpensTheWindowAndClosingItEndsTheProgram()
+    {
+        using (Process ace = StartAce())
+        {
+            DateTime until = DateTime.Now.AddSeconds(40);
+            // The window, then the welcome window in front of it once the start-up step has run.
+            while (X11Windows.Find(Title).Count < 2 && DateTime.Now < until) Thread.Sleep(200);
+            Assert.NotEmpty(X11Windows.Find(Title));
+            while (!ace.HasExited && DateTime.Now < until) { X11Windows.CloseTopmost(Title); Thread.Sleep(1000); }
+            if (!ace.HasExited) ace.Kill();
+            Assert.True(ace.WaitForExit(10000));
+            Assert.Contains(ace.ExitCode, new[] { 0, 1 });
+        }
+    }
+
+    [Fact]
     public void NoArgumentStartShowsTheWindowAndEveryMenuItemReachesItsHandler()
     {
         List<string> seen = new List<string>();

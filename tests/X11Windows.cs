@@ -33,12 +33,22 @@ internal static class X11Windows
 
     internal static void Close(string title)
     {
-        Each(title, (d, w) =>
-        {
-            ClientMessage e = new ClientMessage { type = 33, window = w, messageType = XInternAtom(d, "WM_PROTOCOLS", false),
-                format = 32, l0 = XInternAtom(d, "WM_DELETE_WINDOW", false) };
-            XSendEvent(d, w, false, IntPtr.Zero, ref e);
-        });
+        Each(title, CloseWindow);
+    }
+
+    /// <summary>Closes only the uppermost window with this title (a dialog in front of its main window).</summary>
+    internal static void CloseTopmost(string title)
+    {
+        IntPtr top = IntPtr.Zero;
+        Each(title, (d, w) => top = w);
+        Each(title, (d, w) => { if (w == top) CloseWindow(d, w); });
+    }
+
+    private static void CloseWindow(IntPtr d, IntPtr w)
+    {
+        ClientMessage e = new ClientMessage { type = 33, window = w, messageType = XInternAtom(d, "WM_PROTOCOLS", false),
+            format = 32, l0 = XInternAtom(d, "WM_DELETE_WINDOW", false) };
+        XSendEvent(d, w, false, IntPtr.Zero, ref e);
     }
 
     private static void Each(string title, Action<IntPtr, IntPtr> action)
