@@ -146,78 +146,33 @@ public class MainProgramTests
     [Fact]
     public void NoArgumentStartShowsTheWindowAndEveryMenuItemReachesItsHandler()
     {
-        List<string> seen = new List<string>();
-        int rc = RunMain(seen, window =>
-        {
-            Control view = window.ActiveOperationalView;
-            InstrumentExplorerView explorer = Assert.IsType<InstrumentExplorerView>(view);
-            Assert.NotNull(OnUi(window, () => explorer.IocExplorer.RootIxTreeNode));
-            Assert.NotNull(OnUi(window, () => explorer.ActivePropertiesView));
-            Assert.True(OnUi(window, () => window.GuideVisible && window.ActiveGuideView.Visible));
-            StatusBar status = (StatusBar)Field(window, "m_statusbar");
-            Assert.True(OnUi(window, () => status.Visible && status.Panels.Count == 4));
-
-            // Each menu item and toolbar button: its controller case runs (no "Unrecognized" line in the log).
-            string[] expectDialog = { "m_helpAboutMenuItem_Click:AboutBoxForm", "m_toolsOptionsMenuItem_Click:ApplicationOptionsDialog",
-                "m_toolsTallalor488MenuItem_Click:ApplicationOptionsDialog", "m_viewWelcomeWindowMenuItem_Click:WelcomeWindow",
-                "m_interfaceAddMenuItem_Click:AddInterfaceDialog" };
-            foreach (MethodInfo handler in typeof(ApplicationWindow).GetMethods(Any).Where(m => m.Name.StartsWith("m_") && m.Name.EndsWith("_Click") && m.Name != "m_fileExitMenuItem_Click"))
-            {
-                lock (seen) seen.Clear();
-                Drive(window, handler.Name, () => handler.Invoke(window, new object[] { window, EventArgs.Empty }));
-                string dialog = expectDialog.Where(d => d.StartsWith(handler.Name + ":")).Select(d => d.Split(':')[1]).FirstOrDefault();
-                if (dialog != null) Assert.Contains(dialog, seen);
-            }
-            ToolBar toolbar = (ToolBar)Field(window, "m_toolbar");
-            MethodInfo click = typeof(ApplicationWindow).GetMethod("m_toolbar_ButtonClick", Any);
-            foreach (ToolBarButton button in toolbar.Buttons)
-                Drive(window, "toolbar " + button.Text, () => click.Invoke(window, new object[] { toolbar, new ToolBarButtonClickEventArgs(button) }));
-            // The explorer's context menu commands reach the controller through the explorer view.
-            IocExplorer iocExplorer = explorer.IocExplorer;
-            object root = OnUi(window, () => iocExplorer.RootIxTreeNode);
-            MethodInfo raise = typeof(IocExplorer).GetMethod("OnIocExplorerEvent", Any);
-            lock (seen) seen.Clear();
-            Drive(window, "context Add Interface", () => raise.Invoke(iocExplorer, new object[] { iocExplorer, new IocExplorerEventArgs(IocExplorerEventType.AddInterface, root) }));
-            Assert.Contains("AddInterfaceDialog", seen);
-
-            // A configuration change another program reports reaches the explorer's refresh of that alias.
-            string log = Path.Combine(IoPaths.IoLogPath, "Ace.log");
-            ConfigEventQueue_writeMessage("add:NoSuchAlias");
-            DateTime until = DateTime.Now.AddSeconds(10);
-            while (!ReadShared(log).Contains("NoSuchAlias has been deleted and is not in the tree.") && DateTime.Now < until) Thread.Sleep(200);
-            Assert.Contains("NoSuchAlias has been deleted and is not in the tree.", ReadShared(log));
-            bool guide = OnUi(window, () => window.GuideVisible);
-            Drive(window, "View>Task Guide", () => typeof(ApplicationWindow).GetMethod("m_viewTaskGuideMenuItem_Click", Any).Invoke(window, new object[] { null, EventArgs.Empty }));
-            Assert.NotEqual(guide, OnUi(window, () => window.GuideVisible));
-        });
-        Assert.NotNull(typeof(ApplicationMain).Assembly.GetType("Agilent.TMFramework.Connectivity.SplashManager").GetField("s_splashScreen", Any).GetValue(null));
-        Assert.DoesNotContain("ErrorReporterForm", seen);
-        Assert.Equal(0, rc);
+        RunDriver("menus");
     }
 
     [Fact]
     public void TaskGuideShowsThePageForTheSelectionAndItsLocalLinksAct()
     {
-        List<string> seen = new List<string>();
-        RunMain(seen, window =>
-        {
-            Control guide = window.ActiveGuideView;
-            Assert.Contains(OnUi(window, () => Descendants(guide).OfType<Label>().Select(l => l.Text).ToList()), t => t == "Your computer");
-            LinkLabel add = OnUi(window, () => Descendants(guide).OfType<LinkLabel>().First(l => l.Text == "Add an interface"));
-            lock (seen) seen.Clear();
-            Drive(window, "guide link", () => typeof(LinkLabel).GetMethod("OnLinkClicked", Any).Invoke(add, new object[] { new LinkLabelLinkClickedEventArgs(add.Links[0]) }));
-            Assert.Contains("AddInterfaceDialog", seen);
-        });
+        RunDriver("guide");
     }
 
     [Fact]
     public void WindowLayoutPersists()
     {
-        List<string> seen = new List<string>();
-        RunMain(seen, window => OnUi(window, () => { window.WindowState = FormWindowState.Normal; window.Size = new Size(610, 430); window.Location = new Point(7, 9); return 0; }));
-        Size size = Size.Empty;
-        RunMain(seen, window => size = OnUi(window, () => window.Size));
-        Assert.Equal(new Size(610, 430), size);
+        RunDriver("layout");
+    }
+
+    /// <summary>Runs a job of the program's window in AceDriver.exe (tests/AceDriver), a process of its own.</summary>
+    private static void RunDriver(string job)
+    {
+        ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "AceDriver.exe") + "\" " + job)
+            { WorkingDirectory = Bin, UseShellExecute = false, RedirectStandardOutput = true };
+        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+        using (Process p = Process.Start(psi))
+        {
+            System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
+            if (!p.WaitForExit(240000)) { p.Kill(); throw new TimeoutException(job); }
+            Assert.True(p.ExitCode == 0, output.Wait(10000) ? output.Result : job);
+        }
     }
 
     [Fact]
@@ -254,100 +209,9 @@ public class MainProgramTests
         }
     }
 
-    // ---- running the program in this process ----
-
-    /// <summary>
-    /// Runs ApplicationMain.Main (no arguments) on an STA thread. A timer on the program's thread notes every form
-    /// that opens and closes those that wait for an answer (as Cancel would); once the window has started, drive
-    /// runs on this thread and File>Exit ends the program.
-    /// </summary>
-    private static int RunMain(List<string> seen, Action<ApplicationWindow> drive)
-    {
-        int rc = -1;
-        Exception failure = null;
-        FieldInfo windowField = typeof(ApplicationMain).GetField("m_applicationWindow", Any);
-        windowField.SetValue(null, null);
-        Thread main = new Thread(() => rc = ApplicationMain.Main(new string[0]));
-        main.SetApartmentState(ApartmentState.STA);
-        main.Start();
-        ApplicationWindow window = null;
-        DateTime until = DateTime.Now.AddSeconds(60);
-        while (((window = (ApplicationWindow)windowField.GetValue(null)) == null || !window.IsHandleCreated) && main.IsAlive && DateTime.Now < until) Thread.Sleep(50);
-        Assert.True(window != null && window.IsHandleCreated, "the window was not made; the program returned " + rc);
-        OnUi(window, () =>
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (o, e) => Watch(seen);
-            timer.Start();
-            return 0;
-        });
-        // Started: the start-up step (after Load) has run to its end, the watchers are running and no dialog waits.
-        object watcher = Field(window.Controller, "m_configurationWatcher");
-        while (!OnUi(window, () => Field(watcher, "m_thread") != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal)) && DateTime.Now < until) Thread.Sleep(100);
-        try { drive(window); } catch (Exception ex) { failure = ex; }
-        window.BeginInvoke((Action)(() => typeof(ApplicationWindow).GetMethod("m_fileExitMenuItem_Click", Any).Invoke(window, new object[] { null, EventArgs.Empty })));
-        Assert.True(main.Join(60000), "the program did not end");
-        if (failure != null) throw new Exception(failure.Message, failure);
-        return rc;
-    }
-
-    private static void Watch(List<string> seen)
-    {
-        foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-        {
-            lock (seen) if (!seen.Contains(form.GetType().Name)) seen.Add(form.GetType().Name);
-            if (form.Modal && !(form is ProgressDialog))
-            {
-                form.DialogResult = DialogResult.Cancel;
-                form.Close();
-            }
-        }
-    }
-
-    /// <summary>Runs one menu action on the window's thread, waits for it (dialogs are closed by the watcher),
-    /// and checks that the log got no line about an event nobody handles.</summary>
-    private static void Drive(ApplicationWindow window, string what, Action action)
-    {
-        string log = Path.Combine(IoPaths.IoLogPath, "Ace.log");
-        long start = new FileInfo(log).Length;
-        ManualResetEvent done = new ManualResetEvent(false);
-        window.BeginInvoke((Action)(() => { try { action(); } finally { done.Set(); } }));
-        Assert.True(done.WaitOne(30000), what + " did not return");
-        string added;
-        using (FileStream fs = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-        {
-            fs.Seek(start, SeekOrigin.Begin);
-            added = new StreamReader(fs).ReadToEnd();
-        }
-        Assert.False(added.Contains("Unrecognized") || added.Contains("Unknown action"), what + ": " + added);
-    }
-
-    [System.Runtime.InteropServices.DllImport("libcfutil32.so")]
-    private static extern int ConfigEventQueue_writeMessage(string message);
-
-    private static string ReadShared(string path)
-    {
-        using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            return new StreamReader(fs).ReadToEnd();
-    }
-
-    private static T OnUi<T>(Control control, Func<T> f)
-    {
-        return (T)control.Invoke(f);
-    }
-
     private static object Field(object o, string name)
     {
         return o.GetType().GetField(name, Any).GetValue(o);
-    }
-
-    private static IEnumerable<Control> Descendants(Control c)
-    {
-        foreach (Control child in c.Controls)
-        {
-            yield return child;
-            foreach (Control d in Descendants(child)) yield return d;
-        }
     }
 
     private static void RunOnSta(Action action)
