@@ -172,9 +172,9 @@ namespace Agilent.TMFramework.Connectivity
       else
       {
         // Initialize the remote IO Server.
-        int maxTries = 3;
-        // At most three Ready() calls with 100 ms sleeps between them, so retries add at most 200
-        // ms of waiting on top of the call times.
+        int maxTries = 200;
+        // At most 200 Ready() calls with 100 ms sleeps between them: about the 20 s that the start
+        // allows the server to become idle, for a server that WaitForInputIdle could not wait for.
         for (int attempt = 1; attempt <= maxTries; attempt++)
         {
           try
@@ -314,10 +314,11 @@ namespace Agilent.TMFramework.Connectivity
         mServer.StartInfo = startInfo;
         mServer.Start();
         // Waits up to 20000 ms (20 s) for the server to reach an idle message loop. It returns
-        // false on timeout. It throws if the process has no graphical message loop, and in that
-        // case the catch below logs it and started stays false, so the server must run a message
-        // loop to be accepted.
-        started = mServer.WaitForInputIdle(20000);
+        // false on timeout (under Mono at once); a server still running then counts as started
+        // and CreateInstance waits for it through its Ready() calls. It throws if the process has
+        // no graphical message loop, and in that case the catch below logs it and started stays
+        // false, so the server must run a message loop to be accepted.
+        started = mServer.WaitForInputIdle(20000) || !mServer.HasExited;
         mServer.Refresh();
         bool responding = mServer.Responding;
         // Adds a fixed one-second delay after the idle check, even on success, before the caller
@@ -328,8 +329,8 @@ namespace Agilent.TMFramework.Connectivity
       {
         IoLog.Error(exc.ToString(), "IORemoteClient.StartRemoteServer exception");
       }
-      // Covers both a WaitForInputIdle timeout and any exception from Start, so a server that did
-      // not become idle is killed and mServer is null on return.
+      // Covers both a server that exited before it became idle and any exception from Start, so
+      // such a server is killed and mServer is null on return.
       if (!started)
       {
         StopRemoteServer();

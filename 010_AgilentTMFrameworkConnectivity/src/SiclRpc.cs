@@ -15,7 +15,7 @@ namespace Agilent.TMFramework.Connectivity
 	/// </summary>
 	[SuppressMessage("Microsoft.Security", "CA2118:ReviewSuppressUnmanagedCodeSecurityUsage",
 		Justification = "Loading a local DLL")]
-	class SiclRpc
+	public class SiclRpc
 	{
 		#region siclrpc.dll definitions
 

@@ -6,9 +6,9 @@ namespace Agilent.TMFramework.Connectivity
     using System.Windows.Forms;
 
     /// <summary>
-    /// Implementation of interface JalriLinInterface.
+    /// Implementation of interface AgilentIOServerInterface.
     /// </summary>
-    public class JalriLinImplementation : JalriLinInterface
+    public class JalriLinImplementation : AgilentIOServerInterface
     {
         /// <summary>
         /// Verbosity level.  0=off, 1=on, >1=more detailed debug prints
@@ -22,7 +22,7 @@ namespace Agilent.TMFramework.Connectivity
         {
         }
 
-        #region JalriLinInterface implementation
+        #region AgilentIOServerInterface implementation
         /// <summary>
         /// Exit the server application.
         /// </summary>
@@ -803,7 +803,7 @@ namespace Agilent.TMFramework.Connectivity
             return rv;
         }
 
-        #endregion // JalriLinInterface implementation
+        #endregion // AgilentIOServerInterface implementation
         #region VISA functions
 
         /// <summary>
@@ -824,7 +824,7 @@ namespace Agilent.TMFramework.Connectivity
             // The VISA section forwards each call unchanged to the Visa class. The AgVisa section
             // below mirrors it call for call. Neither checks arguments, so handles and buffers go
             // to the driver exactly as received.
-            rv = global::Visa.viOpenDefaultRM(out session);
+            rv = IoConfiguration.Visa.viOpenDefaultRM(out session);
 
             if (VerboseLevel > 0)
             {
@@ -855,7 +855,7 @@ namespace Agilent.TMFramework.Connectivity
                     viDesc, mode, timeout));
             }
 
-            rv = global::Visa.viOpen(sesn, viDesc, mode, timeout, out vi);
+            rv = IoConfiguration.Visa.viOpen(sesn, viDesc, mode, timeout, out vi);
 
             if (VerboseLevel > 0)
             {
@@ -882,7 +882,7 @@ namespace Agilent.TMFramework.Connectivity
                 DebugPrint(String.Format("{0}({1})", __displayName, vi));
             }
 
-            rv = global::Visa.viClose(vi);
+            rv = IoConfiguration.Visa.viClose(vi);
 
             if (VerboseLevel > 0)
             {
@@ -915,7 +915,7 @@ namespace Agilent.TMFramework.Connectivity
 
             // desc is a caller-supplied StringBuilder that the driver fills. Its capacity must be
             // large enough for a resource descriptor before the call.
-            rv = global::Visa.viFindRsrc(sesn, expr, out vi, out retCount, desc);
+            rv = IoConfiguration.Visa.viFindRsrc(sesn, expr, out vi, out retCount, desc);
 
             if (VerboseLevel > 0)
             {
@@ -944,7 +944,7 @@ namespace Agilent.TMFramework.Connectivity
                 DebugPrint(String.Format("{0}({1},", __displayName, vi));
             }
 
-            rv = global::Visa.viFindNext(vi, desc);
+            rv = IoConfiguration.Visa.viFindNext(vi, desc);
 
             if (VerboseLevel > 0)
             {
@@ -979,7 +979,7 @@ namespace Agilent.TMFramework.Connectivity
                 DebugPrint(String.Format("{0}({1},{2},", __displayName, sesn, desc));
             }
 
-            rv = global::Visa.viParseRsrcEx(sesn, desc, ref intfType, ref intfNum,
+            rv = IoConfiguration.Visa.viParseRsrcEx(sesn, desc, ref intfType, ref intfNum,
                 rsrcClass, expandedUnaliasedName, aliasIfExists);
 
             if (VerboseLevel > 0)
@@ -1011,7 +1011,7 @@ namespace Agilent.TMFramework.Connectivity
                     attrName));
             }
 
-            rv = global::Visa.viGetAttribute(vi, attrName, out attrValue);
+            rv = IoConfiguration.Visa.viGetAttribute(vi, attrName, out attrValue);
 
             if (VerboseLevel > 0)
             {
@@ -1041,7 +1041,7 @@ namespace Agilent.TMFramework.Connectivity
                     attrName));
             }
 
-            rv = global::Visa.viGetAttribute(vi, attrName, out attrValue);
+            rv = IoConfiguration.Visa.viGetAttribute(vi, attrName, out attrValue);
 
             if (VerboseLevel > 0)
             {
@@ -1071,7 +1071,7 @@ namespace Agilent.TMFramework.Connectivity
                     attrName));
             }
 
-            rv = global::Visa.viGetAttribute(vi, attrName, out attrValue);
+            rv = IoConfiguration.Visa.viGetAttribute(vi, attrName, out attrValue);
 
             if (VerboseLevel > 0)
             {
@@ -1104,7 +1104,7 @@ namespace Agilent.TMFramework.Connectivity
 
             // attrValue must already hold enough capacity for the string attribute asked for,
             // because the driver writes into the existing builder.
-            rv = global::Visa.viGetAttribute(vi, attrName, attrValue);
+            rv = IoConfiguration.Visa.viGetAttribute(vi, attrName, attrValue);
 
             if (VerboseLevel > 0)
             {
@@ -1133,7 +1133,7 @@ namespace Agilent.TMFramework.Connectivity
                     __displayName, vi, attrName, attrValue));
             }
 
-            rv = global::Visa.viSetAttribute(vi, attrName, attrValue);
+            rv = IoConfiguration.Visa.viSetAttribute(vi, attrName, attrValue);
 
             if (VerboseLevel > 0)
             {
@@ -1161,7 +1161,7 @@ namespace Agilent.TMFramework.Connectivity
                     __displayName, vi, attrName, attrValue));
             }
 
-            rv = global::Visa.viSetAttribute(vi, attrName, attrValue);
+            rv = IoConfiguration.Visa.viSetAttribute(vi, attrName, attrValue);
 
             if (VerboseLevel > 0)
             {
@@ -1189,7 +1189,7 @@ namespace Agilent.TMFramework.Connectivity
                     __displayName, vi, attrName, attrValue));
             }
 
-            rv = global::Visa.viSetAttribute(vi, attrName, attrValue);
+            rv = IoConfiguration.Visa.viSetAttribute(vi, attrName, attrValue);
 
             if (VerboseLevel > 0)
             {
@@ -1220,7 +1220,7 @@ namespace Agilent.TMFramework.Connectivity
 
             // The buffer is passed by reference so the read data travels back to a remote caller.
             // count should not exceed buffer.Length.
-            rv = global::Visa.viRead(vi, buffer, count, out retCount);
+            rv = IoConfiguration.Visa.viRead(vi, buffer, count, out retCount);
 
             if (VerboseLevel > 0)
             {
@@ -1252,7 +1252,7 @@ namespace Agilent.TMFramework.Connectivity
 
             // Unlike the byte overload, this passes no caller buffer. maxCount sets the upper
             // limit on the bytes read into the returned string.
-            rv = global::Visa.viRead(vi, out asciiResults, maxCount);
+            rv = IoConfiguration.Visa.viRead(vi, out asciiResults, maxCount);
 
             if (VerboseLevel > 0)
             {
@@ -1282,7 +1282,7 @@ namespace Agilent.TMFramework.Connectivity
                     __displayName, vi, "ref byte [] buffer", count));
             }
 
-            rv = global::Visa.viWrite(vi, buffer, count, out retCount);
+            rv = IoConfiguration.Visa.viWrite(vi, buffer, count, out retCount);
 
             if (VerboseLevel > 0)
             {
@@ -1313,7 +1313,7 @@ namespace Agilent.TMFramework.Connectivity
 
             // writeFmt goes to the driver as a format string. Any format specifiers inside it are
             // interpreted by viPrintf with no arguments to satisfy them.
-            rv = global::Visa.viPrintf(vi, writeFmt);
+            rv = IoConfiguration.Visa.viPrintf(vi, writeFmt);
 
             if (VerboseLevel > 0)
             {
@@ -1343,7 +1343,7 @@ namespace Agilent.TMFramework.Connectivity
 
             // desc receives the text for status. The vi argument is passed along but is not needed
             // for the lookup.
-            rv = global::Visa.viStatusDesc(vi, status, desc);
+            rv = IoConfiguration.Visa.viStatusDesc(vi, status, desc);
 
             if (VerboseLevel > 0)
             {

@@ -42,7 +42,7 @@ namespace Agilent.TMFramework.Connectivity
                 ChannelServices.RegisterChannel(server, false);
                 RemotingConfiguration.RegisterWellKnownServiceType(
                                                 (Type)serverType,
-                                                JalriLinInterface.ipcURIName,
+                                                AgilentIOServerInterface.ipcURIName,
                                                 WellKnownObjectMode.SingleCall);
             }
             catch (Exception) { }

@@ -43,17 +43,17 @@ namespace Agilent.TMFramework.Connectivity
             switch (netNum)
             {
                 case 0:		// TCP interfaces
-                    if (colon != JalriLinInterface.cUniversalRemoteName && sicllanNum == 0)
+                    if (colon != AgilentIOServerInterface.cUniversalRemoteName && sicllanNum == 0)
                         id = 1;
                     break;
 
                 case 1:		// UDP interfaces
-                    if (colon != JalriLinInterface.cUniversalRemoteName && sicllanNum < 2)
+                    if (colon != AgilentIOServerInterface.cUniversalRemoteName && sicllanNum < 2)
                         id = 1;
                     break;
 
                 case 2:		// LAN, VISA-LAN, HiSLIP, Universal TL
-                    if (colon != JalriLinInterface.cUniversalRemoteName)
+                    if (colon != AgilentIOServerInterface.cUniversalRemoteName)
                         id = 1;
                     break;
 
