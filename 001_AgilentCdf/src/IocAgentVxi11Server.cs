@@ -22,10 +22,10 @@ namespace Agilent.Cdf
         // invariants
         private const string s_driverName = "AgilentLan488Server";      // driver name string
         /// <summary>
-        /// Kept in step with VisaIntfType and VisaIntfTypeString, which return Lan directly without
+        /// Kept in step with VisaIntfType and VisaIntfTypeString, which return TCPIP directly without
         /// reading this constant.
         /// </summary>
-        private const VisaInterfaceType s_visaIntfType = VisaInterfaceType.Lan; // visa intf type
+        private const VisaInterfaceType s_visaIntfType = VisaInterfaceType.TCPIP; // visa intf type
         private const bool s_enableExportDefault = false;               // enable export default value
         private const string s_busAddrDefault = "0";                      // bus addr default value
         /// <summary>
@@ -71,12 +71,12 @@ namespace Agilent.Cdf
         /// <summary>
         /// Compile-time macro for the type of VISA interface this driver implements.
         /// </summary>
-        /// <remarks>This should only be: VisaInterfaceType.Lan</remarks>
+        /// <remarks>This should only be: VisaInterfaceType.TCPIP</remarks>
         public static VisaInterfaceType VisaIntfType
         {
             get
             {
-                return Agilent.TMFramework.Connectivity.VisaInterfaceType.Lan;
+                return Agilent.TMFramework.Connectivity.VisaInterfaceType.TCPIP;
             }
         }
 
@@ -86,18 +86,18 @@ namespace Agilent.Cdf
         ///     GPIB-VXI,
         ///     VXI, 
         ///     Serial,
-        ///     Lan
+        ///     TCPIP
         /// </summary>
         /// <remarks>
         /// This method is redundant for this class since our return value
-        /// should always be "Lan".  However, the method is here for completeness
+        /// should always be "TCPIP".  However, the method is here for completeness
         /// relative to other CDF class libraries.
         /// </remarks>
         public static string VisaIntfTypeString
         {
             get
             {
-                return Agilent.TMFramework.Connectivity.VisaInfo.GetVisaInterfaceTypeString(VisaInterfaceType.Lan);
+                return Agilent.TMFramework.Connectivity.VisaInfo.GetVisaInterfaceTypeString(VisaInterfaceType.TCPIP);
             }
         }
 
@@ -597,7 +597,7 @@ namespace Agilent.Cdf
                 {
                     // initialize array element
                     myInfo[current] = new IocInterfaceVxi11Server();
-                    myInfo[current].VisaInterfaceType = VisaInterfaceType.Lan;
+                    myInfo[current].VisaInterfaceType = VisaInterfaceType.TCPIP;
                     myInfo[current].IntfSection = intfKeyName;
                     myInfo[current].SiclInterfaceId = dictionary["name"];
                     myInfo[current].VisaInterfaceId = dictionary["visaname"];

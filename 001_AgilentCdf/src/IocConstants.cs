@@ -12,19 +12,19 @@ namespace Agilent.Cdf
     {
         public const string ExpandedPropertyView = "IocAgentVxi11Server.ExpandedPropertyView";
         private const string ExpandedPropertyView_DefaultValue = "false";
-        private const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.Model;
+        private const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.UserAppData;
 
         public static void InitializeSettings(SettingsManager settings)
         {
             // Each scope gets the "false" default only when no value exists yet, so saved user
             // values survive and repeated calls add nothing.
-            if (!settings.UserSettings.FindSetting(SettingsConstants.ExpandedPropertyView, SettingsScope.Model))
+            if (!settings.UserSettings.FindSetting(SettingsConstants.ExpandedPropertyView, SettingsScope.UserAppData))
             {
-                settings.UserSettings.AddSetting(SettingsConstants.ExpandedPropertyView, SettingsConstants.ExpandedPropertyView_DefaultValue, SettingsScope.Model);
+                settings.UserSettings.AddSetting(SettingsConstants.ExpandedPropertyView, SettingsConstants.ExpandedPropertyView_DefaultValue, SettingsScope.UserAppData);
             }
-            if (!settings.UserSettings.FindSetting(SettingsConstants.ExpandedPropertyView, SettingsScope.Element))
+            if (!settings.UserSettings.FindSetting(SettingsConstants.ExpandedPropertyView, SettingsScope.CommonAppData))
             {
-                settings.UserSettings.AddSetting(SettingsConstants.ExpandedPropertyView, SettingsConstants.ExpandedPropertyView_DefaultValue, SettingsScope.Element);
+                settings.UserSettings.AddSetting(SettingsConstants.ExpandedPropertyView, SettingsConstants.ExpandedPropertyView_DefaultValue, SettingsScope.CommonAppData);
             }
         }
     }

@@ -52,7 +52,7 @@ namespace Agilent.Cdf
             DeviceDiscoveryEnabled = false;
             // Although the class derives from the GPIB interface, its VISA type is Lan, matching
             // the agent's VisaIntfType.
-            VisaInterfaceType = VisaInterfaceType.Lan;
+            VisaInterfaceType = VisaInterfaceType.TCPIP;
             // -1 together with Agilent488BoardNumberUsed = false marks that no 488 board number
             // applies to this interface.
             Agilent488BoardNumber = -1;

@@ -311,7 +311,7 @@ namespace Agilent.Cdf
 
             // do VisaInterfaceId combobox
             string selection = m_IocInterfaceVxi11Server.VisaInterfaceId;
-            FillAvailableVisaInterfaceIds(VisaInterfaceType.Generic, m_visaNameComboBox, selection);
+            FillAvailableVisaInterfaceIds(VisaInterfaceType.GPIB, m_visaNameComboBox, selection);
 
             // do SiclInterfaceId combobox
             selection = m_IocInterfaceVxi11Server.SiclInterfaceId;
@@ -327,12 +327,12 @@ namespace Agilent.Cdf
             }
             else
             {
-                FillAvailableSiclInterfaceIds(VisaInterfaceType.Generic, m_siclNameComboBox, selection);
+                FillAvailableSiclInterfaceIds(VisaInterfaceType.GPIB, m_siclNameComboBox, selection);
             }
 
             // do LogicalUnit combobox
             selection = m_IocInterfaceVxi11Server.LogicalUnit;
-            FillAvailableLogicalUnits(VisaInterfaceType.Generic, m_logicalUnitComboBox, selection);
+            FillAvailableLogicalUnits(VisaInterfaceType.GPIB, m_logicalUnitComboBox, selection);
 
             // used for 'Generated View Title Message'
             string instrumentAddress = "[not used]";

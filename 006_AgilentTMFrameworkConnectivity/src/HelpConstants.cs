@@ -1,5 +1,4 @@
 using System;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 
 namespace Agilent.TMFramework.Connectivity
 {

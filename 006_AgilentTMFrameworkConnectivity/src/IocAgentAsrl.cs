@@ -3,7 +3,6 @@ using System.Collections;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using System.Resources;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 
 [assembly: System.CLSCompliant(true)]
 

@@ -1,4 +1,3 @@
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 
 namespace Agilent.TMFramework.Connectivity
 {
@@ -20,10 +19,10 @@ namespace Agilent.TMFramework.Connectivity
         /// </summary>
         private const string ExpandedPropertyView_DefaultValue = "false"; // Note DefaultValue as "false" (i.e. string) NOT "False" (i.e. boolean)
         /// <summary>
-        /// This constant is not read by InitializeSettings, which passes SettingsScope.Application
+        /// This constant is not read by InitializeSettings, which passes SettingsScope.CommonAppData
         /// directly.
         /// </summary>
-        private const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.Application;
+        private const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.CommonAppData;
 
         #endregion
 
@@ -39,14 +38,14 @@ namespace Agilent.TMFramework.Connectivity
             //  IocAgentAsrl.ExpandedPropertyView
 
             // Add ExpandedPropertyView if necessary
-            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.Application))
+            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.CommonAppData))
             {
                 // The setting is added only when missing, so a stored value is never reset to the
                 // default. Calling this again has no effect.
                 settings.UserSettings.AddSetting(
                     ExpandedPropertyView,
                     ExpandedPropertyView_DefaultValue,
-                    SettingsScope.Application);
+                    SettingsScope.CommonAppData);
             }
 
             // User Settings
@@ -54,14 +53,14 @@ namespace Agilent.TMFramework.Connectivity
             //  IocAgentAsrl.ExpandedPropertyView
 
             // Add ExpandedPropertyView if necessary
-            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.User))
+            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.UserAppData))
             {
                 // The user scope is checked separately from the application scope. Each scope gets
                 // its own default only if it lacks the entry.
                 settings.UserSettings.AddSetting(
                     ExpandedPropertyView,
                     ExpandedPropertyView_DefaultValue,
-                    SettingsScope.User);
+                    SettingsScope.UserAppData);
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Microsoft.Win32;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 
 namespace Agilent.TMFramework.Connectivity
 {
@@ -14,7 +13,7 @@ namespace Agilent.TMFramework.Connectivity
 
 		// Local variables
 		const string s_driverName = "tallalorRemoteIOServer";
-		const VisaInterfaceType s_visaIntfType = VisaInterfaceType.None;
+		const VisaInterfaceType s_visaIntfType = VisaInterfaceType.unknown;
 		const string s_busAddrDefault = "0";
 		const string s_keepAlivesDefault = "0";
 		const string s_logErrorsDefault = "1";

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 
 namespace Agilent.TMFramework.Connectivity
 {

@@ -9,7 +9,7 @@ namespace Agilent.TMFramework.Connectivity
     {
         public const string ExpandedPropertyView = "IocAgentLanServer.ExpandedPropertyView";
         const string ExpandedPropertyView_DefaultValue = "false";
-        const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.UserMachine;
+        const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.LocalUserAppData;
 
         #region Initialization Routine
         /// <summary>
@@ -18,16 +18,16 @@ namespace Agilent.TMFramework.Connectivity
         /// </summary>
         public static void InitializeSettings(SettingsManager settings)
         {
-            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.UserMachine))
+            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.LocalUserAppData))
             {
-                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.UserMachine);
+                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.LocalUserAppData);
             }
 
             // Each scope is checked on its own, so a missing one is filled even when the other
             // exists.
-            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.RoamingUser))
+            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.UserAppData))
             {
-                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.RoamingUser);
+                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.UserAppData);
             }
         }
         #endregion

@@ -273,17 +273,17 @@ namespace Agilent.TMFramework.Connectivity
 
         /// <summary>
         /// Inverse of Int32ToUsbPopupOnPlugEventType for the three known values; any other enum
-        /// value is written as 2 (Prompt).
+        /// value is written as 2 (AlwaysPopup).
         /// </summary>
         static private int UsbPopupOnPlugEventTypeToInt32(UsbPopupOnPlugEventType val)
         {
             switch (val)
             {
-                case UsbPopupOnPlugEventType.Disable:
+                case UsbPopupOnPlugEventType.NeverPopup:
                     return 0;
-                case UsbPopupOnPlugEventType.OpenAnApplication:
+                case UsbPopupOnPlugEventType.PopupForNewDevices:
                     return 1;
-                case UsbPopupOnPlugEventType.Prompt:
+                case UsbPopupOnPlugEventType.AlwaysPopup:
                     return 2;
                 default:
                     return 2;
@@ -295,13 +295,13 @@ namespace Agilent.TMFramework.Connectivity
             switch (val)
             {
                 case 0:
-                    return UsbPopupOnPlugEventType.Disable;
+                    return UsbPopupOnPlugEventType.NeverPopup;
                 case 1:
-                    return UsbPopupOnPlugEventType.OpenAnApplication;
+                    return UsbPopupOnPlugEventType.PopupForNewDevices;
                 case 2:
-                    return UsbPopupOnPlugEventType.Prompt;
+                    return UsbPopupOnPlugEventType.AlwaysPopup;
                 default:
-                    return UsbPopupOnPlugEventType.Prompt;
+                    return UsbPopupOnPlugEventType.AlwaysPopup;
             }
         }
 

@@ -13,7 +13,7 @@ namespace Agilent.TMFramework.Connectivity
         /// </summary>
         public const string ExpandedPropertyView = "IocAgentUsb.ExpandedPropertyView";
         const string ExpandedPropertyView_DefaultValue = "false";
-        const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.User;
+        const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.UserAppData;
 
         #endregion ExpandedPropertyView Setting
 
@@ -22,15 +22,15 @@ namespace Agilent.TMFramework.Connectivity
         public static void InitializeSettings(SettingsManager settings)
         {
             // if values are missing, add them
-            if (false == settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.User))
+            if (false == settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.UserAppData))
             {
-                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.User);
+                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.UserAppData);
             }
             // Checked separately from the user scope because either entry may exist without the
             // other, yet the add for this scope still goes through UserSettings.
-            if (false == settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.System))
+            if (false == settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.CommonAppData))
             {
-                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.System);
+                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.CommonAppData);
             }
         }
         #endregion InitializeSettings

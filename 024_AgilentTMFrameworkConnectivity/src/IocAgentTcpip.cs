@@ -39,7 +39,7 @@ namespace Agilent.TMFramework.Connectivity
         //
         // LAN protocol used by the agent DLL
         //
-        private const IocInterfaceTcpip.Protocol s_lanProtocolDefault = IocInterfaceTcpip.Protocol.VXI11;
+        private const IocInterfaceTcpip.Protocol s_lanProtocolDefault = IocInterfaceTcpip.Protocol.Vxi11;
 
 		//
 		// TCP/IP connect timeout
