@@ -1,0 +1,168 @@
+/* Stand-in for the serial (RS-232) configuration DLL cfg23232.dll that agent 006 (IocAgentAsrl) calls: the
+   13 entry points it declares, answering as a computer with no COM port does. No port is offered to add or
+   auto-configure; a section of this driver (Interface=ag232i) that an earlier configuration left is read,
+   rewritten and deleted in the SICL configuration through the configuration utility stand-in beside this
+   library (libcfutil32.so), and validates as "card missing". */
+#define _GNU_SOURCE
+#include <dlfcn.h>
+#include <libgen.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <strings.h>
+
+#define DRIVER "ag232i"
+#define VALIDATE_CARD_MISSING (-1)
+
+/* Must match IocAgentAsrl.IntfEntryStruct. */
+typedef struct {
+	char name[32];
+	char visa_name[32];
+	char visa_intf_type[5];
+	int com_port;
+	int lu;
+	int baud;
+	char parity[32];
+	int width;
+	int stop;
+	char flow[32];
+	char srq[32];
+	int visaAutoConfig;
+} IntfEntry;
+
+static struct {
+	int (*read)(const char *key, const char *value, const char *def, char *buffer, unsigned size);
+	int (*update)(const char *key, const char *value, const char *data);
+	int (*remove)(const char *section);
+	int (*max_intfs)(void);
+} cfg;
+
+/* The configuration utility library sits in the same folder as this one. */
+static int load_cfutil32(void)
+{
+	Dl_info self;
+	char path[4096], lib[4096];
+	if (cfg.read)
+		return 1;
+	if (!dladdr((void *)load_cfutil32, &self) || !self.dli_fname)
+		return 0;
+	snprintf(path, sizeof path, "%s", self.dli_fname);
+	snprintf(lib, sizeof lib, "%s/libcfutil32.so", dirname(path));
+	void *handle = dlopen(lib, RTLD_NOW);
+	if (!handle)
+		return 0;
+	cfg.update = (int (*)(const char *, const char *, const char *))dlsym(handle, "update_sicl_config");
+	cfg.remove = (int (*)(const char *))dlsym(handle, "generic_delete_interface_entry");
+	cfg.max_intfs = (int (*)(void))dlsym(handle, "get_max_cfg_intfs");
+	cfg.read = (int (*)(const char *, const char *, const char *, char *, unsigned))dlsym(handle, "read_sicl_config");
+	return cfg.read && cfg.update && cfg.remove && cfg.max_intfs;
+}
+
+static void get(const char *section, const char *value, char *out, unsigned size)
+{
+	cfg.read(section, value, "", out, size);
+}
+
+static int get_int(const char *section, const char *value, int def)
+{
+	char text[64];
+	get(section, value, text, sizeof text);
+	return *text ? atoi(text) : def;
+}
+
+static void set_int(const char *section, const char *value, int number)
+{
+	char text[32];
+	snprintf(text, sizeof text, "%d", number);
+	cfg.update(section, value, text);
+}
+
+int initialize_dll(void) { return load_cfutil32(); }
+void uninitialize_dll(void) {}
+int get_version(void) { return 0x01000000; }
+
+/* No COM port here: nothing to add, nothing to auto-configure. */
+int get_unconfigured_interface_count(void) { return 0; }
+int get_unconfigured_interface(int whichIndex, IntfEntry *info) { return 0; }
+int auto_config(void) { return 1; }
+
+int add_interface_entry(IntfEntry *info, void **cfgStatus)
+{
+	*cfgStatus = NULL;
+	return VALIDATE_CARD_MISSING;
+}
+
+int valid_existing_interface_entry(const char *section)
+{
+	char driver[64];
+	if (!load_cfutil32() || !section)
+		return 0;
+	get(section, "Interface", driver, sizeof driver);
+	return strcasecmp(driver, DRIVER) == 0;
+}
+
+int get_interface_count(void)
+{
+	char section[32];
+	int count = 0;
+	if (!load_cfutil32())
+		return 0;
+	for (int n = 0; n < cfg.max_intfs(); n++) {
+		snprintf(section, sizeof section, "INTF%d", n);
+		count += valid_existing_interface_entry(section);
+	}
+	return count;
+}
+
+/* The port a section names is never present on this computer. */
+int validate_interface_status(const char *section)
+{
+	return valid_existing_interface_entry(section) ? VALIDATE_CARD_MISSING : 0;
+}
+
+int read_interface_entry(const char *section, IntfEntry *info)
+{
+	if (!valid_existing_interface_entry(section))
+		return 0;
+	get(section, "Name", info->name, sizeof info->name);
+	get(section, "VISAName", info->visa_name, sizeof info->visa_name);
+	get(section, "VISAIntfType", info->visa_intf_type, sizeof info->visa_intf_type);
+	info->lu = get_int(section, "LU", 0);
+	info->com_port = get_int(section, "PortNumber", 0);
+	info->baud = get_int(section, "Baud", 9600);
+	get(section, "Parity", info->parity, sizeof info->parity);
+	info->width = get_int(section, "DataBits", 8);
+	info->stop = get_int(section, "StopBits", 1);
+	get(section, "Flow", info->flow, sizeof info->flow);
+	get(section, "SRQ", info->srq, sizeof info->srq);
+	info->visaAutoConfig = get_int(section, "VisaAutoConfig", 0);
+	return 1;
+}
+
+int update_interface_entry(const char *section, IntfEntry *info)
+{
+	if (!valid_existing_interface_entry(section))
+		return -1;
+	cfg.update(section, "Name", info->name);
+	cfg.update(section, "VISAName", info->visa_name);
+	cfg.update(section, "VISAIntfType", info->visa_intf_type);
+	set_int(section, "LU", info->lu);
+	set_int(section, "PortNumber", info->com_port);
+	set_int(section, "Baud", info->baud);
+	cfg.update(section, "Parity", info->parity);
+	set_int(section, "DataBits", info->width);
+	set_int(section, "StopBits", info->stop);
+	cfg.update(section, "Flow", info->flow);
+	cfg.update(section, "SRQ", info->srq);
+	set_int(section, "VisaAutoConfig", info->visaAutoConfig);
+	return 1;
+}
+
+/* valid_entry 1: section is an interface section name; 0: it is a VISA alias (none are kept here). */
+int delete_interface_entry(const char *section, int valid_entry)
+{
+	if (valid_entry != 1 || !valid_existing_interface_entry(section))
+		return 0;
+	cfg.remove(section);
+	return 1;
+}
