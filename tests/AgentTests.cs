@@ -45,18 +45,39 @@ public class AgentTests
         }
     }
 
+    [Fact]
+    public void Agents_LoadInPriorityOrder_AndAddInterfaceOffersWhatCanBeAdded() { RunInProgram(nameof(AgentsScenario)); }
+
+    [Fact]
+    public void Lan_AddReadBackChangeAndDelete() { RunInProgram(nameof(LanScenario)); }
+
+    [Fact]
+    public void Vxi11Server_AddReadBackChangeAndDelete() { RunInProgram(nameof(Vxi11ServerScenario)); }
+
+    [Fact]
+    public void RemoteIoServer_ConfigureOpensItsDialogOnTheLanServerInterface() { RunInProgram(nameof(RemoteIoServerScenario)); }
+
+    [Fact]
+    public void SerialAndUsb_ReadBackChangeAndDeleteWhatAnEarlierConfigurationLeft() { RunInProgram(nameof(SerialAndUsbScenario)); }
+
+    [Fact]
+    public void SilentAutoConfiguration_AddsWhatEachAgentAdds() { RunInProgram(nameof(AutoConfigurationScenario)); }
+
     // ---- what the program does (run inside AgentHost) ----
 
-    private static IocDiscoveryManager s_manager;
     private static ApplicationServices s_services;
+    private static IocExplorer s_explorer;
 
-    private static IocDiscoveryManager Start()
+    /// <summary>As the main program starts: the agents' loader and store, its services, the explorer with the persisted configuration.</summary>
+    private static IocModel Start()
     {
         IocAgent.AgentDiscovery = new ConfigAgentDiscoveryIntfcfg();
         IocAgent.ConfigurationDataManager = new ConfigDataManagerRegistry();
         s_services = new ApplicationServices();
-        s_manager = new IocDiscoveryManager(s_services);
-        return s_manager;
+        s_explorer = new IocExplorer(s_services);
+        new IoLibDiscovery(s_services).DiscoverModel(s_explorer.ConfigurationModel);
+        s_explorer.SetSelectedIxTreeNode(s_explorer.RootIxTreeNode);
+        return s_explorer.ConfigurationModel;
     }
 
     private static int AgentIndex(string driverName)
@@ -81,15 +102,24 @@ public class AgentTests
             return key == null ? null : key.GetValue(valueName, string.Empty);
     }
 
-    /// <summary>Shows the dialog as the program does, lets change act on it, and presses OK.</summary>
-    private static DialogResult ShowAndOk(Form dialog, Action<Form> change)
+    /// <summary>Answers the modal dialogs that the program opens next, in turn: each step acts on one, then presses its default button.</summary>
+    private static void AnswerDialogs(params Action<Form>[] steps)
     {
-        dialog.Shown += (s, e) => dialog.BeginInvoke(new Action(() =>
+        var queue = new Queue<Action<Form>>(steps);
+        Form last = null;
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
         {
-            change?.Invoke(dialog);
-            ((IButtonControl)dialog.AcceptButton).PerformClick();
-        }));
-        return dialog.ShowDialog();
+            Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+            if (form == null || form == last)
+                return;
+            last = form;
+            queue.Dequeue()(form);
+            ((IButtonControl)form.AcceptButton).PerformClick();
+            if (queue.Count == 0)
+                timer.Stop();
+        };
+        timer.Start();
     }
 
     private static T Find<T>(Control root, string name) where T : Control
@@ -97,35 +127,188 @@ public class AgentTests
         return (T)root.Controls.Find(name, true).Single();
     }
 
-    /// <summary>Add Interface as IocExplorer.AddInterface does it: type, instance, properties dialog, save.</summary>
-    private static IocInterface AddInterface(IocModel model, string selectionEntry, int instance)
+    /// <summary>Selects the list entry that starts with entry (Add Interface, interface instances).</summary>
+    private static Action<Form> Pick(string list, string entry, List<string> seen = null)
     {
-        IocInterfaceTypeSelection type = s_manager.GetAvailableInterfaceTypes().Single(t => t.SelectionEntry == selectionEntry);
-        IocInterfaceInstanceSelection[] instances = s_manager.GetAvailableInterfaceInstances(type);
-        IocInterface iface = s_manager.NewInterface(instances[instance]);
-        iface.New = false;
-        Assert.Equal(DialogResult.OK, ShowAndOk((Form)iface.CreateDefaultPropertiesDialog(model, s_services), null));
-        model.AddElement(iface);
-        s_manager.SaveModel(model.GetSubmodel(iface));
-        return iface;
+        return form =>
+        {
+            ListBox box = Find<ListBox>(form, list);
+            seen?.AddRange(box.Items.Cast<string>());
+            box.SelectedIndex = box.Items.Cast<string>().ToList().FindIndex(item => item.StartsWith(entry));
+        };
     }
 
+    private static readonly Action<Form> Ok = form => { };
+
+    private static IocInterface Node(string visaOrSiclId)
+    {
+        return s_explorer.ConfigurationModel.GetInterfaces().Cast<IocInterface>().SingleOrDefault(i => i.VisaInterfaceId == visaOrSiclId || i.SiclInterfaceId == visaOrSiclId);
+    }
+
+    /// <summary>A new discovery in a new model, as after a restart.</summary>
     private static IocInterface Rediscover(string visaOrSiclId)
     {
         IocModel model = new IoLibDiscovery(s_services).DiscoverModel();
         return model.GetInterfaces().Cast<IocInterface>().SingleOrDefault(i => i.VisaInterfaceId == visaOrSiclId || i.SiclInterfaceId == visaOrSiclId);
     }
 
-    public static void ProbeScenario()
+    /// <summary>The right panel's view of the element, shown; returns its title.</summary>
+    private static string OpenView(IocElement element, string textBox, string expected)
     {
-        Start();
-        for (int i = 0; i < IocAgent.count; i++)
-            Console.Error.WriteLine(i + " " + IocAgent.GetDriverName(i) + " ok=" + IocAgent.AgentOk(i) + " prio=" + IocAgent.GetAutoConfigPriority(i) + " unconf=" + IocAgent.GetUnconfiguredInterfaceCount(i));
-        foreach (var t in s_manager.GetAvailableInterfaceTypes())
-            Console.Error.WriteLine("type " + t.SelectionEntry + " " + t.InterfaceCount);
-        throw new Exception("probe");
+        using (Form host = new Form())
+        {
+            IocElementPropertiesView view = element.CreateDefaultPropertiesView(s_explorer.ConfigurationModel, s_services);
+            host.Controls.Add(view);
+            host.Show();
+            Application.DoEvents();
+            Assert.Equal(expected, Find<TextBox>(view, textBox).Text);
+            return view.ViewTitle;
+        }
     }
 
-    [Fact]
-    public void Probe() { RunInProgram("ProbeScenario"); }
+    /// <summary>Change Properties from the right panel (IocExplorer.ModifyResource), then the explorer saves it.</summary>
+    private static void ChangeProperties(IocInterface iface, Action<Form> change)
+    {
+        AnswerDialogs(change);
+        s_explorer.ModifyResource(NodeOf(iface), iface.CreateDefaultPropertiesDialog(s_explorer.ConfigurationModel, s_services));
+    }
+
+    private static IxTreeNode NodeOf(IocElement element)
+    {
+        return All(s_explorer.RootIxTreeNode).Single(node => node.IocElement == element);
+    }
+
+    private static IEnumerable<IxTreeNode> All(TreeNode parent)
+    {
+        foreach (TreeNode child in parent.Nodes)
+        {
+            yield return (IxTreeNode)child;
+            foreach (IxTreeNode node in All(child))
+                yield return node;
+        }
+    }
+
+    // ---- the jobs ----
+
+    public static void AgentsScenario()
+    {
+        Start();
+        string[] drivers = { "tallalorRemoteIOServer", "agtlan", "AgilentLan488Server", "agusb488", "ag232i" };
+        int[] indexes = drivers.Select(AgentIndex).ToArray();
+        Assert.Equal(indexes.OrderBy(i => i), indexes);
+        Assert.Equal(new[] { 2000, 1900, 1100, 200, 100 }, indexes.Select(IocAgent.GetAutoConfigPriority));
+        Assert.All(indexes, i => Assert.True(IocAgent.AgentOk(i)));
+
+        var offered = new List<string>();
+        AnswerDialogs(Pick("m_interfaceTypesListBox", "LAN", offered), Ok);
+        s_explorer.AddInterface();
+        // The LAN server is configured through its own menu; this computer has no COM port or USB instrument.
+        Assert.Equal(new[] { "LAN (TCPIP) Interface", "VXI-11 Server Interface" }, offered.OrderBy(e => e));
+    }
+
+    public static void LanScenario()
+    {
+        Start();
+        AnswerDialogs(Pick("m_interfaceTypesListBox", "LAN"), Ok);
+        s_explorer.AddInterface();
+        string section = Sections("VISAName", "TCPIP0").Single();
+        Assert.Equal("agtlan", Value(section, "Interface"));
+        Assert.Equal("agtlan", Value("Aliases", "hpilan"));
+        IocInterface read = Rediscover("TCPIP0");
+        Assert.IsType<IocInterfaceTcpip>(read);
+        Assert.True(read.Valid && read.AgentFound, read.FailedReason);
+
+        IocInterface lan = Node("TCPIP0");
+        Assert.NotEmpty(OpenView(lan, "m_visaNameTextBox", "TCPIP0"));
+        ChangeProperties(lan, form => Find<CheckBox>(form, "m_logLanConnectErrorsCheckBox").Checked = false);
+        Assert.Equal("0", Value(section, "log_errors"));
+
+        s_explorer.DeleteInterface(NodeOf(lan));
+        Assert.Empty(Sections("VISAName", "TCPIP0"));
+    }
+
+    public static void Vxi11ServerScenario()
+    {
+        Start();
+        var instances = new List<string>();
+        AnswerDialogs(Pick("m_interfaceTypesListBox", "VXI-11"), Pick("m_interfaceInstancesListBox", "VXI-11.2", instances), Ok);
+        s_explorer.AddInterface();
+        Assert.Equal(2, instances.Count);
+        Assert.Equal("AgilentLan488Server", Value("INTF298", "Interface"));
+        Assert.Equal("gpib0", Value("INTF298", "Name"));
+        IocInterface read = Rediscover("GPIB28");
+        Assert.Equal("IocInterfaceVxi11Server", read.GetType().Name);
+        Assert.True(read.Valid && read.AgentFound, read.FailedReason);
+
+        IocInterface server = Node("GPIB28");
+        Assert.Contains("VXI-11", OpenView(server, "m_visaNameTextBox", "GPIB28"));
+        ChangeProperties(server, form => Find<CheckBox>(form, "m_logErrorsCheckBox").Checked = true);
+        Assert.Equal("1", Value("INTF298", "log_errors"));
+
+        s_explorer.DeleteInterface(NodeOf(server));
+        Assert.Null(Value("INTF298", "Name"));
+    }
+
+    public static void RemoteIoServerScenario()
+    {
+        Start();
+        // Tools > Remote I/O Server > Configure (014 NodeConfigureRemoteIO).
+        AnswerDialogs(form => Find<TextBox>(form, "m_timeoutTextBox").Text = "60");
+        s_explorer.ConfigureRemoteIoServer();
+        Assert.Equal("aglansvr", Value("INTF299", "Interface"));
+        Assert.Equal("tallalorRemoteIOServer", Value("Aliases", "aglansvr"));
+        Assert.Equal("60", Value("INTF299", "sicl_infinity"));
+
+        IocInterface server = new IoLibDiscovery(s_services).GetRemoteIoServerConfiguration();
+        Assert.Equal("IocInterfaceRemoteIoServer", server.GetType().Name);
+        Assert.True(server.Valid, server.FailedReason);
+        Assert.NotEmpty(OpenView(server, "m_timeoutTextBox", "60"));
+        s_explorer.ConfigurationModel.AddElement(server);
+        s_explorer.DeleteInterface(NodeOf(server));
+        Assert.Null(Value("INTF299", "Name"));
+    }
+
+    public static void SerialAndUsbScenario()
+    {
+        // Sections that an earlier configuration (on a computer that had the port and the instrument) left.
+        using (IoRegistry root = new IoRegistry())
+        {
+            using (IoRegistry key = root.CreateSubKey("INTF40"))
+                foreach (var pair in new[] { "Interface=ag232i", "Name=COM1", "VISAName=ASRL1", "LU=1", "PortNumber=1", "SRQ=NONE", "Baud=9600" })
+                    key.SetValue(pair.Split('=')[0], pair.Split('=')[1]);
+            using (IoRegistry key = root.CreateSubKey("INTF41"))
+                foreach (var pair in new[] { "Interface=agusb488", "Name=usb0", "VISAName=USB0", "LU=2", "PopupOnPlugEvent=2" })
+                    key.SetValue(pair.Split('=')[0], pair.Split('=')[1]);
+        }
+        Start();
+        IocInterface serial = Node("ASRL1"), usb = Node("USB0");
+        Assert.IsType<IocInterfaceAsrl>(serial);
+        Assert.Equal(1, ((IocInterfaceAsrl)serial).ComPort);
+        Assert.Contains("COM1 is not present", serial.FailedReason);
+        Assert.IsType<IocInterfaceUsb>(usb);
+        Assert.True(usb.Valid && usb.AgentFound, usb.FailedReason);
+
+        ChangeProperties(usb, form => Console.Error.WriteLine(string.Join(",", All2(form))));
+        s_explorer.DeleteInterface(NodeOf(serial));
+        s_explorer.DeleteInterface(NodeOf(usb));
+        Assert.Null(Value("INTF40", "Name"));
+        Assert.Null(Value("INTF41", "Name"));
+    }
+
+    static IEnumerable<string> All2(Control c) { foreach (Control x in c.Controls) { yield return x.Name + ":" + x.GetType().Name; foreach (var y in All2(x)) yield return y; } }
+
+    public static void AutoConfigurationScenario()
+    {
+        IocAgent.AgentDiscovery = new ConfigAgentDiscoveryIntfcfg();
+        IocAgent.ConfigurationDataManager = new ConfigDataManagerRegistry();
+        // The main program's "auto" command line.
+        IocDiscoveryManager.AutoConfiguration(new ApplicationServices(), false);
+        Assert.Equal("aglansvr", Value("INTF299", "Interface"));
+        Assert.Equal("agtlan", Value(Sections("VISAName", "TCPIP0").Single(), "Interface"));
+        Assert.Equal("0", Value("INTF297", "Discoverable"));
+        Assert.Equal("0", Value("INTF298", "Discoverable"));
+        Assert.Empty(Sections("Interface", "ag232i"));
+        Assert.Empty(Sections("Interface", "agusb488"));
+    }
+
 }
