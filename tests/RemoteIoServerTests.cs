@@ -1,25 +1,49 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Text;
+using System.Linq;
+using System.Windows.Forms;
 using Agilent.TMFramework.Connectivity;
 using Xunit;
 
 // The remote IO server (part 021, bin/AgilentIOServer.exe) as 009's IORemoteClient starts it: from the main
-// program's folder, bin/.
+// program's folder, bin/. The explorer jobs run as the main program runs them, in AgentHost.exe (bin/, so the
+// agents in bin/intfcfg load), on a registry and configuration tables of their own.
 public class RemoteIoServerTests : IDisposable
 {
     private readonly string m_directory = Environment.CurrentDirectory;
+    private static readonly string Bin = Path.Combine(Installer.Root, "bin");
 
     public RemoteIoServerTests()
     {
-        Environment.CurrentDirectory = Path.Combine(Installer.Root, "bin");
+        Environment.CurrentDirectory = Bin;
     }
 
     public void Dispose()
     {
         IORemoteClient.RemoteClient = null;
         Environment.CurrentDirectory = m_directory;
+    }
+
+    private static void RunInProgram(string scenario)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "remote-io-tests", scenario);
+        if (Directory.Exists(dir))
+            Directory.Delete(dir, true);
+        var info = new ProcessStartInfo("bash", "-c 'bash ../stubs/installer/seed-registry.sh && exec mono AgentHost.exe RemoteIoServerTests " + scenario + "'")
+        { WorkingDirectory = Bin, UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true };
+        info.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry");
+        info.EnvironmentVariables["CFUTIL32_DIR"] = Path.Combine(dir, "cfutil32");
+        info.EnvironmentVariables["MONO_IOMAP"] = "all";
+        using (Process process = Process.Start(info))
+        {
+            var stderr = process.StandardError.ReadToEndAsync();
+            process.StandardOutput.ReadToEndAsync();
+            if (!process.WaitForExit(120000))
+                process.Kill();
+            Assert.True(process.HasExited && process.ExitCode == 0, stderr.Wait(5000) ? stderr.Result : "timed out");
+        }
     }
 
     [Fact]
@@ -56,6 +80,101 @@ public class RemoteIoServerTests : IDisposable
             Assert.True(server.GPIBDevFound(1, controller, 10, -1));
             Assert.False(server.GPIBDevFound(1, controller, 12, -1));
             Assert.True(server.VXIDevFound(1, 24));
+        }
+    }
+
+    [Fact]
+    public void RefreshVerifiesTheInstrumentAndFailsTheClosedPort() { RunInProgram(nameof(RefreshScenario)); }
+
+    // ---- what the program does (run inside AgentHost, from bin/) ----
+
+    private static ApplicationServices s_services;
+    private static IocExplorer s_explorer;
+
+    /// <summary>As the main program starts: the agents' loader and store, its services, the explorer with the persisted configuration.</summary>
+    private static void Start()
+    {
+        IocAgent.AgentDiscovery = new ConfigAgentDiscoveryIntfcfg();
+        IocAgent.ConfigurationDataManager = new ConfigDataManagerRegistry();
+        s_services = new ApplicationServices();
+        s_explorer = new IocExplorer(s_services);
+        new IoLibDiscovery(s_services).DiscoverModel(s_explorer.ConfigurationModel);
+        s_explorer.SetSelectedIxTreeNode(s_explorer.RootIxTreeNode);
+    }
+
+    /// <summary>A LAN interface with one socket instrument on each port, configured as Add Interface and Add Instrument save them.</summary>
+    private static void Configure(params int[] ports)
+    {
+        Start();
+        IocDiscoveryManager manager = new IocDiscoveryManager(s_services);
+        IocInterfaceTypeSelection lanType = manager.GetAvailableInterfaceTypes().Single(t => t.SelectionEntry.StartsWith("LAN"));
+        IocInterface lan = manager.NewInterface(manager.GetAvailableInterfaceInstances(lanType)[0]);
+        s_explorer.ConfigurationModel.AddElement(lan);
+        s_explorer.SaveResource(lan);
+        Start();
+        lan = s_explorer.ConfigurationModel.GetInterfaces().OfType<IocInterfaceTcpip>().Single();
+        foreach (int port in ports)
+        {
+            IocInstrumentTcpip instrument = (IocInstrumentTcpip)lan.NewInstrument();
+            // As the properties dialog stores an IP address, a socket port and the *IDN? identification.
+            instrument.IsSocket = true;
+            instrument.PortNumber = port;
+            instrument.IdentificationMethodIsIdn = true;
+            instrument.AddressType = IPAddressEX.AddressTypeEnum.IpAddress;
+            instrument.IpAddressString = "127.0.0.1";
+            instrument.HostName = string.Empty;
+            s_explorer.ConfigurationModel.AddElement(instrument);
+            s_explorer.SaveResource(instrument);
+        }
+    }
+
+    private static IocInstrumentTcpip Instrument(int port)
+    {
+        return s_explorer.ConfigurationModel.GetDevices().OfType<IocInstrumentTcpip>().Where(i => i.IsSocket).Single(i => i.PortNumber == port);
+    }
+
+    private static IxTreeNode NodeOf(IocElement element)
+    {
+        return All(s_explorer.RootIxTreeNode).Single(node => node.IocElement == element);
+    }
+
+    private static IEnumerable<IxTreeNode> All(TreeNode parent)
+    {
+        foreach (TreeNode child in parent.Nodes)
+        {
+            yield return (IxTreeNode)child;
+            foreach (IxTreeNode node in All(child))
+                yield return node;
+        }
+    }
+
+    public static void RefreshScenario()
+    {
+        using (Instrument instrument = new Instrument("Acme", "Meter", "42", "2.1"))
+        {
+            int closed = global::Instrument.FreePort();
+            Configure(instrument.Port, closed);
+            Start();
+            // Refresh (014 RightSelectionRefresh) on each instrument node.
+            foreach (int port in new[] { instrument.Port, closed })
+            {
+                s_explorer.DiscoverResource(NodeOf(Instrument(port)), null, null);
+                s_explorer.UpdateNodeView(NodeOf(Instrument(port)));
+            }
+            IocInstrumentTcpip present = Instrument(instrument.Port);
+            Assert.True(present.Verified, present.FailedReason);
+            Assert.Equal("Acme,Meter,42,2.1", present.IdnString);
+            Assert.True(Instrument(closed).Failed);
+            using (Form host = new Form())
+            {
+                IocElementPropertiesView view = present.CreateDefaultPropertiesView(s_explorer.ConfigurationModel, s_services);
+                host.Controls.Add(view);
+                host.Show();
+                view.UpdatePropertiesView();                  // as 003's InstrumentExplorerView shows the selection
+                Application.DoEvents();
+                Assert.Contains(view.Controls.Find("m_instrumentIdentificationControl", true).Cast<InstrumentIdentificationControl>(),
+                    control => control.IdnString.Contains("Acme"));
+            }
         }
     }
 }

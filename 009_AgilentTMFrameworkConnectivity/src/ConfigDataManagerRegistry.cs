@@ -272,11 +272,12 @@ namespace Agilent.TMFramework.Connectivity
                     string oldVisaAddress = aDevice.Key;
                     IocDevice ioDev = IocUtility.CreateIocDevice(oldVisaAddress);
                     // CreateIocDevice rewrites the stored address into canonical form. When the
-                    // two differ, the registry entry is moved under the canonical key, so later
-                    // loads find it already canonical and skip this step.
-                    if (oldVisaAddress != ioDev.VisaAddress)
+                    // two differ other than in case (registry keys ignore case, and Mono's registry
+                    // gives key names back in lower case), the registry entry is moved under the
+                    // canonical key, so later loads find it already canonical and skip this step.
+                    aDevice.Key = ioDev.VisaAddress;
+                    if (!string.Equals(oldVisaAddress, ioDev.VisaAddress, StringComparison.OrdinalIgnoreCase))
                     {
-                        aDevice.Key = ioDev.VisaAddress;
                         IoLog.Message(string.Format("'{0}' renamed from '{1}'", aDevice.Key, oldVisaAddress), "ConfigDataManagerRegistry.ReadVisaDevices");
                         // Write the device under its canonical address, then remove the old entry.
                         UpdateDevice(ioDev);

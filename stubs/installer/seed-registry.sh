@@ -22,3 +22,7 @@ key "agilent/io libraries" mfgName string Agilent keyName string "IO Libraries"
 key "agilent/io libraries/currentversion" BaseDir string "$bin" CurrentVersion string 1.0 CustomBuild string stand-in \
   IOLibrariesVisaPresent int 1
 key "vxipnp_alliance/vxipnp/currentversion" FrameworkPath string "$bin" VXIPNPPATH string "$bin"
+# The VISA resource classes a device may have, with the interface types (VISAIntfType) that offer each one.
+key "agilent/io libraries/currentversion/visainfo/defaultrsrcs/instr" GPIB int 1 TCPIP int 1 ASRL int 1 USB int 1 \
+  VXI int 1 GPIB-VXI int 1
+key "agilent/io libraries/currentversion/visainfo/defaultrsrcs/socket" TCPIP int 1
