@@ -86,6 +86,9 @@ public class RemoteIoServerTests : IDisposable
     [Fact]
     public void RefreshVerifiesTheInstrumentAndFailsTheClosedPort() { RunInProgram(nameof(RefreshScenario)); }
 
+    [Fact]
+    public void PropertiesDialogTestsConnectionAndIdentifies() { RunInProgram(nameof(PropertiesDialogScenario)); }
+
     // ---- what the program does (run inside AgentHost, from bin/) ----
 
     private static ApplicationServices s_services;
@@ -174,6 +177,26 @@ public class RemoteIoServerTests : IDisposable
                 Application.DoEvents();
                 Assert.Contains(view.Controls.Find("m_instrumentIdentificationControl", true).Cast<InstrumentIdentificationControl>(),
                     control => control.IdnString.Contains("Acme"));
+            }
+        }
+    }
+
+    public static void PropertiesDialogScenario()
+    {
+        using (Instrument instrument = new Instrument("Acme", "Meter", "42", "2.1"))
+        {
+            Configure(instrument.Port);
+            Start();
+            // Change Properties on the instrument, then Test Connection and Identify Instrument.
+            using (Form dialog = Instrument(instrument.Port).CreateDefaultPropertiesDialog(s_explorer.ConfigurationModel, s_services))
+            {
+                dialog.Show();
+                Application.DoEvents();
+                ((Button)dialog.Controls.Find("m_testButton", true).Single()).PerformClick();
+                Assert.Equal(IocInstrumentTcpipPropertiesDialog.StringForInstrumentTestStatus(TestStatus.Present),
+                    dialog.Controls.Find("m_testStatusTextBox", true).Single().Text);
+                ((Button)dialog.Controls.Find("m_getIdnButton", true).Single()).PerformClick();
+                Assert.Equal("Acme,Meter,42,2.1", dialog.Controls.Find("m_idnTextBox", true).Single().Text);
             }
         }
     }
