@@ -89,6 +89,9 @@ public class RemoteIoServerTests : IDisposable
     [Fact]
     public void PropertiesDialogTestsConnectionAndIdentifies() { RunInProgram(nameof(PropertiesDialogScenario)); }
 
+    [Fact]
+    public void VisaOpenReportListsWhatVisaFinds() { RunInProgram(nameof(VisaOpenReportScenario)); }
+
     // ---- what the program does (run inside AgentHost, from bin/) ----
 
     private static ApplicationServices s_services;
@@ -199,5 +202,20 @@ public class RemoteIoServerTests : IDisposable
                 Assert.Equal("Acme,Meter,42,2.1", dialog.Controls.Find("m_idnTextBox", true).Single().Text);
             }
         }
+    }
+
+    public static void VisaOpenReportScenario()
+    {
+        // A resource only VISA knows (the stand-in's setting), none configured.
+        string resource = "TCPIP0::127.0.0.1::" + global::Instrument.FreePort() + "::SOCKET";
+        Environment.SetEnvironmentVariable("VISA_RESOURCES", resource);
+        Start();
+        // Tools > VISA Open Report (014).
+        s_explorer.ShowVisaOpenReport();
+        Form report = Application.OpenForms.OfType<VisaOpenReportDialog>().Single();
+        Assert.True(((VisaOpenReportDialog)report).ReportComplete);
+        DataGridView grid = (DataGridView)report.Controls.Find("dataGridView1", true).Single();
+        Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), row => row.Cells.Cast<DataGridViewCell>().Any(cell => resource.Equals(cell.Value)));
+        report.Close();
     }
 }

@@ -344,9 +344,10 @@ namespace Agilent.TMFramework.Connectivity
 			{
 				return;
 			}
-			// DataMember names the table inside the DataSet that the grid displays.
-			dataGridView1.DataMember = _content.DataTable.TableName;
+			// DataMember names the table inside the DataSet that the grid displays. It is set after
+			// DataSource: Mono's grid clears DataMember when DataSource is set.
 			dataGridView1.DataSource = _content.DataSet;
+			dataGridView1.DataMember = _content.DataTable.TableName;
 		}
 
 		private void m_btnOk_Click(object sender, EventArgs e)
