@@ -84,6 +84,18 @@ public class RemoteIoServerTests : IDisposable
     }
 
     [Fact]
+    public void ServerAsksThePortMapperForTheRegisteredProgram()
+    {
+        using (new PortMapper(PortMapper.Vxi11, 1024))
+        using (IORemoteClient client = IORemoteClient.CreateInstance())
+        {
+            IPAddressEX loopback = IPAddressEX.ParseIpAddress("127.0.0.1");
+            Assert.True(client.IsServerPresent(loopback, IPAddressEX.LanProtocolEnum.TCP, 1000));      // VXI-11
+            Assert.False(client.IsServerPresent(loopback, IPAddressEX.LanProtocolEnum.UDP, 1000));     // SICL-LAN
+        }
+    }
+
+    [Fact]
     public void RefreshVerifiesTheInstrumentAndFailsTheClosedPort() { RunInProgram(nameof(RefreshScenario)); }
 
     [Fact]

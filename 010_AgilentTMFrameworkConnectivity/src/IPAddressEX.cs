@@ -11,7 +11,10 @@ namespace Agilent.TMFramework.Connectivity
 	/// A LAN host as the configuration knows it: IPv4 address, host name, MAC address, which of
 	/// the two names addresses it, and the LAN protocol it was found with. Parses and checks
 	/// addresses and names, and looks them up through DNS (with a small cache) and the ARP table.
+	/// It crosses the remoting boundary to the remote IO server (IsServerPresent), so it is
+	/// serializable.
 	/// </summary>
+	[Serializable]
 	public class IPAddressEX : IComparable
 	{
 		/// <summary>
