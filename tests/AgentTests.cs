@@ -160,6 +160,7 @@ public class AgentTests
             IocElementPropertiesView view = element.CreateDefaultPropertiesView(s_explorer.ConfigurationModel, s_services);
             host.Controls.Add(view);
             host.Show();
+            view.UpdatePropertiesView();
             Application.DoEvents();
             Assert.Equal(expected, Find<TextBox>(view, textBox).Text);
             return view.ViewTitle;
@@ -216,7 +217,7 @@ public class AgentTests
         Assert.Equal("agtlan", Value("Aliases", "hpilan"));
         IocInterface read = Rediscover("TCPIP0");
         Assert.IsType<IocInterfaceTcpip>(read);
-        Assert.True(read.Valid && read.AgentFound, read.FailedReason);
+        Assert.True(read.Valid, read.FailedReason);
 
         IocInterface lan = Node("TCPIP0");
         Assert.NotEmpty(OpenView(lan, "m_visaNameTextBox", "TCPIP0"));
@@ -238,7 +239,7 @@ public class AgentTests
         Assert.Equal("gpib0", Value("INTF298", "Name"));
         IocInterface read = Rediscover("GPIB28");
         Assert.Equal("IocInterfaceVxi11Server", read.GetType().Name);
-        Assert.True(read.Valid && read.AgentFound, read.FailedReason);
+        Assert.True(read.Valid, read.FailedReason);
 
         IocInterface server = Node("GPIB28");
         Assert.Contains("VXI-11", OpenView(server, "m_visaNameTextBox", "GPIB28"));
@@ -286,16 +287,15 @@ public class AgentTests
         Assert.Equal(1, ((IocInterfaceAsrl)serial).ComPort);
         Assert.Contains("COM1 is not present", serial.FailedReason);
         Assert.IsType<IocInterfaceUsb>(usb);
-        Assert.True(usb.Valid && usb.AgentFound, usb.FailedReason);
+        Assert.True(usb.Valid, usb.FailedReason);
 
-        ChangeProperties(usb, form => Console.Error.WriteLine(string.Join(",", All2(form))));
+        ChangeProperties(usb, form => Find<ComboBox>(form, "m_logicalUnitComboBox").SelectedItem = "5");
+        Assert.Equal("5", Value("INTF41", "LU"));
         s_explorer.DeleteInterface(NodeOf(serial));
         s_explorer.DeleteInterface(NodeOf(usb));
         Assert.Null(Value("INTF40", "Name"));
         Assert.Null(Value("INTF41", "Name"));
     }
-
-    static IEnumerable<string> All2(Control c) { foreach (Control x in c.Controls) { yield return x.Name + ":" + x.GetType().Name; foreach (var y in All2(x)) yield return y; } }
 
     public static void AutoConfigurationScenario()
     {

@@ -82,7 +82,9 @@ int add_interface_entry(IntfEntry *info, void **cfgStatus)
 	return 0;
 }
 
-int valid_existing_interface_entry(const char *section)
+/* Whether the section is one of this driver's. Called inside this library under its own name, which another
+   loaded stand-in also exports. */
+static int own_section(const char *section)
 {
 	char driver[64];
 	if (!load_cfutil32() || !section)
@@ -90,6 +92,8 @@ int valid_existing_interface_entry(const char *section)
 	cfg.read(section, "Interface", "", driver, sizeof driver);
 	return strcasecmp(driver, DRIVER) == 0;
 }
+
+int valid_existing_interface_entry(const char *section) { return own_section(section); }
 
 int get_interface_count(void)
 {
@@ -99,7 +103,7 @@ int get_interface_count(void)
 		return 0;
 	for (int n = 0; n < cfg.max_intfs(); n++) {
 		snprintf(section, sizeof section, "INTF%d", n);
-		count += valid_existing_interface_entry(section);
+		count += own_section(section);
 	}
 	return count;
 }
@@ -107,12 +111,12 @@ int get_interface_count(void)
 /* No device answers on a section of this driver. */
 int validate_interface_status(const char *section)
 {
-	return valid_existing_interface_entry(section) ? -1 : 0;
+	return own_section(section) ? -1 : 0;
 }
 
 int read_interface_entry(const char *section, IntfEntry *info)
 {
-	if (!valid_existing_interface_entry(section))
+	if (!own_section(section))
 		return 0;
 	cfg.read(section, "Name", "", info->name, sizeof info->name);
 	cfg.read(section, "VISAName", "", info->visa_name, sizeof info->visa_name);
@@ -124,7 +128,7 @@ int read_interface_entry(const char *section, IntfEntry *info)
 
 int update_interface_entry(const char *section, IntfEntry *info)
 {
-	if (!valid_existing_interface_entry(section))
+	if (!own_section(section))
 		return 0;
 	cfg.update(section, "Name", info->name);
 	cfg.update(section, "VISAName", info->visa_name);
@@ -137,7 +141,7 @@ int update_interface_entry(const char *section, IntfEntry *info)
 /* valid_entry 1: section is an interface section name; 0: it is a VISA alias (none are kept here). */
 int delete_interface_entry(const char *section, int valid_entry)
 {
-	if (valid_entry != 1 || !valid_existing_interface_entry(section))
+	if (valid_entry != 1 || !own_section(section))
 		return 0;
 	cfg.remove(section);
 	return 1;
