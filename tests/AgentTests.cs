@@ -21,7 +21,7 @@ public class AgentTests
         Directory.CreateDirectory(dir);
         var env = new Dictionary<string, string> { { "MONO_REGISTRY_PATH", Path.Combine(dir, "registry") }, { "CFUTIL32_DIR", Path.Combine(dir, "cfutil32") }, { "MONO_IOMAP", "all" } };
         Assert.Equal(0, Run("bash", "stubs/installer/seed-registry.sh", Installer.Root, env, 30000, out _));
-        int exit = Run("mono", "\"" + Path.Combine(bin, "AgentHost.exe") + "\" AgentTests " + scenario, dir, env, 120000, out string errors);
+        int exit = Run("mono", "\"" + Path.Combine(bin, "AgentHost.exe") + "\" AgentTests " + scenario, dir, env, 60000, out string errors);
         Assert.True(exit == 0, errors);
     }
 
@@ -301,14 +301,15 @@ public class AgentTests
     {
         IocAgent.AgentDiscovery = new ConfigAgentDiscoveryIntfcfg();
         IocAgent.ConfigurationDataManager = new ConfigDataManagerRegistry();
-        // The main program's "auto" command line.
-        IocDiscoveryManager.AutoConfiguration(new ApplicationServices(), false);
+        // The main program's "auto write_configuration" command line.
+        IocDiscoveryManager.AutoConfiguration(new ApplicationServices(), true);
         Assert.Equal("aglansvr", Value("INTF299", "Interface"));
         Assert.Equal("agtlan", Value(Sections("VISAName", "TCPIP0").Single(), "Interface"));
         Assert.Equal("0", Value("INTF297", "Discoverable"));
         Assert.Equal("0", Value("INTF298", "Discoverable"));
         Assert.Empty(Sections("Interface", "ag232i"));
         Assert.Empty(Sections("Interface", "agusb488"));
+        Assert.Contains("TCPIP0", File.ReadAllText("IoConfigurationSummary.xml"));
     }
 
 }
