@@ -1,3 +1,4 @@
+using System;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Diagnostics;
@@ -28,6 +29,36 @@ namespace Agilent.TMFramework.Connectivity
 		private IoLog()
 		{
 			// private to prevent instantiation
+		}
+
+		/// <summary>
+		/// Delegate used to write a message to the tracing log (the service sets it to its event log writer).
+		/// </summary>
+		public delegate void WriteLogMessageDelegate(string message);
+
+		/// <summary>
+		/// Sets the function used to write a message to the tracing log; while null, Message and Error write
+		/// only to the file log.
+		/// </summary>
+		public static WriteLogMessageDelegate WriteLogMessage;
+
+		/// <summary>
+		/// Writes "[ERROR: ]category: timestamp:\nmessage" through WriteLogMessage; never throws.
+		/// </summary>
+		private static void WriteThroughDelegate(string prefix, string message, string category)
+		{
+			if (WriteLogMessage != null)
+			{
+				try
+				{
+					string timeString = DateTime.Now.ToString("yyyyMMdd.HH:mm:ss.fffzzz");
+					WriteLogMessage(String.Format("{0}{1}: {2}:\n{3}", prefix, category, timeString, message));
+				}
+				catch
+				{
+					// Ignoring errors inside of message call
+				}
+			}
 		}
 
 
@@ -84,6 +115,7 @@ namespace Agilent.TMFramework.Connectivity
 
 		public static void Message(string message, string category)
 		{
+			WriteThroughDelegate(string.Empty, message, category);
 			if (_aceLog != null)
 			{
 				_aceLog.Message(message, category);
@@ -92,6 +124,7 @@ namespace Agilent.TMFramework.Connectivity
 
 		public static void Error(string message, string category)
 		{
+			WriteThroughDelegate("ERROR: ", message, category);
 			if (_aceLog != null)
 			{
 				_aceLog.Error(message, category);

@@ -101,6 +101,19 @@ namespace Agilent.TMFramework.Connectivity
         };
 
         /// <summary>
+        /// The commands as the int codes the service's OnCustomCommand receives.
+        /// </summary>
+        public const int FailureCommand = (int)Command.Failure;
+        public const int SuccessCommand = (int)Command.Success;
+        public const int StopRemoteIOServerCommand = (int)Command.StopRemoteIOServer;
+        public const int StartRemoteIOServerCommand = (int)Command.StartRemoteIOServer;
+        public const int DisableAgilent488Command = (int)Command.DisableAgilent488;
+        public const int EnableAgilent488Command = (int)Command.EnableAgilent488;
+        public const int UpdateSharedMemoryCommand = (int)Command.UpdateSharedMemory;
+        public const int DisableAgilent488SysWow64Command = (int)Command.DisableAgilent488SysWow64;
+        public const int EnableAgilent488SysWow64Command = (int)Command.EnableAgilent488SysWow64;
+
+        /// <summary>
         /// The struct for the ServiceSharedMemory buffer that matches with the definition in 
         /// IO Server code.
         /// </summary>

@@ -117,6 +117,10 @@ namespace Agilent.TMFramework.Connectivity
 
 		public const int INVALID_HANDLE_VALUE = -1;
 
+		// Win32 BOOL values, for the int flags of CreateEvent and CreateMutex.
+		public const int BOOL_TRUE = 1;
+		public const int BOOL_FALSE = 0;
+
 		[DllImport("kernel32.dll",SetLastError=true)]
 		public static extern bool CloseHandle(int hHandle);
 		[DllImport("kernel32.dll",SetLastError=true)]

@@ -1,0 +1,18 @@
+// Stand-in for iproc488.exe, the GPIB helper program the IO Libraries service (part 015) starts with its own process id:
+// prints its arguments and runs until that process exits.
+using System;
+using System.Diagnostics;
+
+static class Program
+{
+    static void Main(string[] args)
+    {
+        Console.WriteLine("iproc488 " + string.Join(" ", args));
+        int launcher;
+        if (args.Length > 0 && int.TryParse(args[0], out launcher))
+        {
+            try { Process.GetProcessById(launcher).WaitForExit(); }
+            catch (ArgumentException) { }
+        }
+    }
+}
