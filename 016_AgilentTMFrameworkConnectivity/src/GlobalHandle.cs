@@ -582,6 +582,8 @@ namespace Agilent.TMFramework.Connectivity
             // until the process ends.
             while (!process.WaitForExit(NkoServerForm.s_nkoWaitForExitMilliseconds))
             {
+                // Mono returns at once from WaitForExit on a process that is not its child.
+                System.Threading.Thread.Sleep(100);
                 NkoServerForm.NkoLogFile.WriteLine(string.Format("Still waiting for process {0} (pid={1}) to exit.", processName, processId));
             }
 

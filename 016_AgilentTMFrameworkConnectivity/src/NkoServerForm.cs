@@ -312,6 +312,8 @@ namespace Agilent.TMFramework.Connectivity
                     // unbounded, so the timeout only controls how often a restart line is logged.
                     while (!s_launchingProcess.WaitForExit(s_nkoWaitForExitMilliseconds))
                     {
+                        // Mono returns at once from WaitForExit on a process that is not its child.
+                        System.Threading.Thread.Sleep(100);
                         NkoLogFile.WriteLine(String.Format(@"NkoServer: Restarting WaitForExit because {0} has not exited.", s_launchingProcess.ProcessName));
                     }
                     NkoLogFile.WriteLineAlways(String.Format(@"NkoServer: Watchdog thread calling Application.Exit because {0} has exited.", s_launchingProcess.ProcessName));

@@ -1,13 +1,15 @@
 // Stand-in for siclland.exe, the LAN (remote IO) server the IO Libraries service (part 015) starts: prints its
-// arguments and runs until the service signals the kill event (IOServiceControllerInterface.LanServerKillEventName).
+// arguments and runs until the service signals the kill event (IOServiceControllerInterface.LanServerKillEventName),
+// through the kernel32 stand-in (stubs/kernel32), named here as its file: the service starts this program as
+// bin\siclland.exe, a path under which Mono finds no .config beside it.
 using System;
 using System.Runtime.InteropServices;
 
 static class Program
 {
-    [DllImport("kernel32.dll")]
+    [DllImport("libkernel32.so")]
     static extern int CreateEvent(IntPtr attributes, int manualReset, int initialState, string name);
-    [DllImport("kernel32.dll")]
+    [DllImport("libkernel32.so")]
     static extern int WaitForSingleObject(int handle, int milliseconds);
 
     static void Main(string[] args)
