@@ -2,6 +2,7 @@
 // prints its arguments and runs until that process exits.
 using System;
 using System.Diagnostics;
+using System.Threading;
 
 static class Program
 {
@@ -11,7 +12,13 @@ static class Program
         int launcher;
         if (args.Length > 0 && int.TryParse(args[0], out launcher))
         {
-            try { Process.GetProcessById(launcher).WaitForExit(); }
+            try
+            {
+                // Mono's WaitForExit returns at once on a process that is not a child, so this polls.
+                Process process = Process.GetProcessById(launcher);
+                while (!process.HasExited)
+                    Thread.Sleep(500);
+            }
             catch (ArgumentException) { }
         }
     }
