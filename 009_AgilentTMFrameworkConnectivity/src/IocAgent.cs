@@ -1977,7 +1977,7 @@ namespace Agilent.TMFramework.Connectivity {
         private static bool m_ConfigModulesLoaded = false;
         private static ConfigAgentRecord[] m_CfgRecord = new ConfigAgentRecord[0];
 
-        private static string m_LanServerDriverName = "aglansvr";
+        private static string m_LanServerDriverName = "tallalorRemoteIOServer";
         private static string m_LanServerVisaInterfaceId = "lan_server";
         private static bool m_hwChanged = false;
         private static LDictionary<string, string> m_persistedWarningDictionary = new LDictionary<string, string>();
