@@ -25,6 +25,9 @@ public class LxiTests
     // A receiver listening on loopback (which starts AgilentLxiTcpEventServer.exe) and the messages it gets.
     static LxiEventManager StartReceiver(int port, List<LxiMessageArrivedEventArgs> arrived)
     {
+        // A server whose last client has gone ends within about a second; a new client that finds it
+        // still running would hand its port to a process on its way out.
+        for (int i = 0; i < 100 && ServerPids().Length > 0; i++) Thread.Sleep(50);
         SynchronizationContext.SetSynchronizationContext(null);
         LxiEventManager receiver = new LxiEventManager();
         receiver.AdapterAddress = "127.0.0.1";

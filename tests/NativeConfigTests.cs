@@ -15,13 +15,6 @@ public class NativeConfigCollection { }
 [Collection("NativeConfig")]
 public class NativeConfigTests
 {
-    public NativeConfigTests()
-    {
-        // A folder of our own for the library's locks, tables and queue, so a running program doesn't meet ours.
-        // The registry (SOFTWARE\Agilent\IO Libraries) is seeded by Installer before any test.
-        Environment.SetEnvironmentVariable("CFUTIL32_DIR", Path.Combine(Path.GetTempPath(), "cfutil32-tests"));
-    }
-
     private static string RunAceLockHolder()
     {
         string exe = Path.Combine(Path.GetDirectoryName(typeof(IocUtility).Assembly.Location), "AceLockHolder.exe");
