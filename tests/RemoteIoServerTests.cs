@@ -134,13 +134,19 @@ public class RemoteIoServerTests : IDisposable
         foreach (int port in ports)
         {
             IocInstrumentTcpip instrument = (IocInstrumentTcpip)lan.NewInstrument();
-            // As the properties dialog stores an IP address, a socket port and the *IDN? identification.
+            // As the properties dialog stores a host name (the first) or an IP address, a socket port and the *IDN?
+            // identification.
             instrument.IsSocket = true;
             instrument.PortNumber = port;
             instrument.IdentificationMethodIsIdn = true;
-            instrument.AddressType = IPAddressEX.AddressTypeEnum.IpAddress;
-            instrument.IpAddressString = "127.0.0.1";
-            instrument.HostName = string.Empty;
+            instrument.HostName = "localhost";
+            instrument.AddressType = IPAddressEX.AddressTypeEnum.Hostname;
+            if (port != ports[0])
+            {
+                instrument.AddressType = IPAddressEX.AddressTypeEnum.IpAddress;
+                instrument.IpAddressString = "127.0.0.1";
+                instrument.HostName = string.Empty;
+            }
             s_explorer.ConfigurationModel.AddElement(instrument);
             s_explorer.SaveResource(instrument);
         }

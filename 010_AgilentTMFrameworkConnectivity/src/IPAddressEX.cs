@@ -314,9 +314,10 @@ namespace Agilent.TMFramework.Connectivity
 			}
 		}
 
+		/// <summary>An IPv4 address other than 0.0.0.0, the placeholder of an element with no address yet.</summary>
 		public bool IsValidIpAddress
 		{
-			get { return m_ipAddress != null && m_ipAddress.AddressFamily == AddressFamily.InterNetwork; }
+			get { return m_ipAddress != null && m_ipAddress.AddressFamily == AddressFamily.InterNetwork && !m_ipAddress.Equals(IPAddress.Any); }
 		}
 
 		public bool IsValidHostname
