@@ -26,7 +26,14 @@ public class RemoteIoServerTests : IDisposable
         Environment.CurrentDirectory = m_directory;
     }
 
+    /// <summary>Runs the scenario in AgentHost.exe with the stand-in instrument (started here, so that it ends here) on a port it is given.</summary>
     private static void RunInProgram(string scenario)
+    {
+        using (Instrument instrument = new Instrument("Acme", "Meter", "42", "2.1"))
+            RunInProgram(scenario, instrument.Port);
+    }
+
+    private static void RunInProgram(string scenario, int instrumentPort)
     {
         string dir = Path.Combine(Path.GetTempPath(), "remote-io-tests", scenario);
         if (Directory.Exists(dir))
@@ -36,6 +43,7 @@ public class RemoteIoServerTests : IDisposable
         info.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry");
         info.EnvironmentVariables["CFUTIL32_DIR"] = Path.Combine(dir, "cfutil32");
         info.EnvironmentVariables["MONO_IOMAP"] = "all";
+        info.EnvironmentVariables["INSTRUMENT_PORT"] = instrumentPort.ToString();
         using (Process process = Process.Start(info))
         {
             var stderr = process.StandardError.ReadToEndAsync();
@@ -172,60 +180,56 @@ public class RemoteIoServerTests : IDisposable
         }
     }
 
+    private static int InstrumentPort => int.Parse(Environment.GetEnvironmentVariable("INSTRUMENT_PORT"));
+
     public static void RefreshScenario()
     {
-        using (Instrument instrument = new Instrument("Acme", "Meter", "42", "2.1"))
+        int closed = global::Instrument.FreePort();
+        Configure(InstrumentPort, closed);
+        Start();
+        // Refresh (014 RightSelectionRefresh) on each instrument node.
+        foreach (int port in new[] { InstrumentPort, closed })
         {
-            int closed = global::Instrument.FreePort();
-            Configure(instrument.Port, closed);
-            Start();
-            // Refresh (014 RightSelectionRefresh) on each instrument node.
-            foreach (int port in new[] { instrument.Port, closed })
-            {
-                s_explorer.DiscoverResource(NodeOf(Instrument(port)), null, null);
-                s_explorer.UpdateNodeView(NodeOf(Instrument(port)));
-            }
-            IocInstrumentTcpip present = Instrument(instrument.Port);
-            Assert.True(present.Verified, present.FailedReason);
-            Assert.Equal("Acme,Meter,42,2.1", present.IdnString);
-            Assert.True(Instrument(closed).Failed);
-            using (Form host = new Form())
-            {
-                IocElementPropertiesView view = present.CreateDefaultPropertiesView(s_explorer.ConfigurationModel, s_services);
-                host.Controls.Add(view);
-                host.Show();
-                view.UpdatePropertiesView();                  // as 003's InstrumentExplorerView shows the selection
-                Application.DoEvents();
-                Assert.Contains(view.Controls.Find("m_instrumentIdentificationControl", true).Cast<InstrumentIdentificationControl>(),
-                    control => control.IdnString.Contains("Acme"));
-            }
+            s_explorer.DiscoverResource(NodeOf(Instrument(port)), null, null);
+            s_explorer.UpdateNodeView(NodeOf(Instrument(port)));
+        }
+        IocInstrumentTcpip present = Instrument(InstrumentPort);
+        Assert.True(present.Verified, present.FailedReason);
+        Assert.Equal("Acme,Meter,42,2.1", present.IdnString);
+        Assert.True(Instrument(closed).Failed);
+        using (Form host = new Form())
+        {
+            IocElementPropertiesView view = present.CreateDefaultPropertiesView(s_explorer.ConfigurationModel, s_services);
+            host.Controls.Add(view);
+            host.Show();
+            view.UpdatePropertiesView();                  // as 003's InstrumentExplorerView shows the selection
+            Application.DoEvents();
+            Assert.Contains(view.Controls.Find("m_instrumentIdentificationControl", true).Cast<InstrumentIdentificationControl>(),
+                control => control.IdnString == present.IdnString);
         }
     }
 
     public static void PropertiesDialogScenario()
     {
-        using (Instrument instrument = new Instrument("Acme", "Meter", "42", "2.1"))
+        Configure(InstrumentPort);
+        Start();
+        // Change Properties on the instrument, then Test Connection and Identify Instrument.
+        using (Form dialog = Instrument(InstrumentPort).CreateDefaultPropertiesDialog(s_explorer.ConfigurationModel, s_services))
         {
-            Configure(instrument.Port);
-            Start();
-            // Change Properties on the instrument, then Test Connection and Identify Instrument.
-            using (Form dialog = Instrument(instrument.Port).CreateDefaultPropertiesDialog(s_explorer.ConfigurationModel, s_services))
-            {
-                dialog.Show();
-                Application.DoEvents();
-                ((Button)dialog.Controls.Find("m_testButton", true).Single()).PerformClick();
-                Assert.Equal(IocInstrumentTcpipPropertiesDialog.StringForInstrumentTestStatus(TestStatus.Present),
-                    dialog.Controls.Find("m_testStatusTextBox", true).Single().Text);
-                ((Button)dialog.Controls.Find("m_getIdnButton", true).Single()).PerformClick();
-                Assert.Equal("Acme,Meter,42,2.1", dialog.Controls.Find("m_idnTextBox", true).Single().Text);
-            }
+            dialog.Show();
+            Application.DoEvents();
+            ((Button)dialog.Controls.Find("m_testButton", true).Single()).PerformClick();
+            Assert.Equal(IocInstrumentTcpipPropertiesDialog.StringForInstrumentTestStatus(TestStatus.Present),
+                dialog.Controls.Find("m_testStatusTextBox", true).Single().Text);
+            ((Button)dialog.Controls.Find("m_getIdnButton", true).Single()).PerformClick();
+            Assert.Equal("Acme,Meter,42,2.1", dialog.Controls.Find("m_idnTextBox", true).Single().Text);
         }
     }
 
     public static void VisaOpenReportScenario()
     {
         // A resource only VISA knows (the stand-in's setting), none configured.
-        string resource = "TCPIP0::127.0.0.1::" + global::Instrument.FreePort() + "::SOCKET";
+        string resource = "TCPIP0::127.0.0.1::" + InstrumentPort + "::SOCKET";
         Environment.SetEnvironmentVariable("VISA_RESOURCES", resource);
         Start();
         // Tools > VISA Open Report (014).
