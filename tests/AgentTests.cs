@@ -161,6 +161,7 @@ public class AgentTests
             host.Controls.Add(view);
             host.Show();
             view.UpdatePropertiesView();
+            view.Show();
             Application.DoEvents();
             Assert.Equal(expected, Find<TextBox>(view, textBox).Text);
             return view.ViewTitle;

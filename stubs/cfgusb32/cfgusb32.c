@@ -64,6 +64,7 @@ static void set_int(const char *section, const char *value, int number)
 	cfg.update(section, value, text);
 }
 
+/* Nonzero on success: 009's IocAgent disables an agent whose InitializeDll returns 0. */
 int initialize_dll(void) { return load_cfutil32(); }
 void uninitialize_dll(void) {}
 int get_version(void) { return 0x01000000; }
@@ -82,8 +83,8 @@ int add_interface_entry(IntfEntry *info, void **cfgStatus)
 	return 0;
 }
 
-/* Whether the section is one of this driver's. Called inside this library under its own name, which another
-   loaded stand-in also exports. */
+/* Whether the section is one of this driver's. The library calls this, not the exported name, which the other
+   configuration stand-ins export too (a call through the exported name may reach theirs). */
 static int own_section(const char *section)
 {
 	char driver[64];
