@@ -128,6 +128,22 @@ public class MainProgramTests
     }
 
     [Fact]
+    public void NoArgumentStartOpensTheWindowAndClosingItEndsTheProgram()
+    {
+        using (Process ace = StartAce())
+        {
+            DateTime until = DateTime.Now.AddSeconds(40);
+            // The window, then the welcome window in front of it once the start-up step has run.
+            while (X11Windows.Find(Title).Count < 2 && DateTime.Now < until) Thread.Sleep(200);
+            Assert.NotEmpty(X11Windows.Find(Title));
+            while (!ace.HasExited && DateTime.Now < until) { X11Windows.CloseTopmost(Title); Thread.Sleep(1000); }
+            if (!ace.HasExited) ace.Kill();
+            Assert.True(ace.WaitForExit(10000));
+            Assert.Contains(ace.ExitCode, new[] { 0, 1 });
+        }
+    }
+
+    [Fact]
     public void NoArgumentStartShowsTheWindowAndEveryMenuItemReachesItsHandler()
     {
         List<string> seen = new List<string>();
@@ -156,6 +172,20 @@ public class MainProgramTests
             MethodInfo click = typeof(ApplicationWindow).GetMethod("m_toolbar_ButtonClick", Any);
             foreach (ToolBarButton button in toolbar.Buttons)
                 Drive(window, "toolbar " + button.Text, () => click.Invoke(window, new object[] { toolbar, new ToolBarButtonClickEventArgs(button) }));
+            // The explorer's context menu commands reach the controller through the explorer view.
+            IocExplorer iocExplorer = explorer.IocExplorer;
+            object root = OnUi(window, () => iocExplorer.RootIxTreeNode);
+            MethodInfo raise = typeof(IocExplorer).GetMethod("OnIocExplorerEvent", Any);
+            lock (seen) seen.Clear();
+            Drive(window, "context Add Interface", () => raise.Invoke(iocExplorer, new object[] { iocExplorer, new IocExplorerEventArgs(IocExplorerEventType.AddInterface, root) }));
+            Assert.Contains("AddInterfaceDialog", seen);
+
+            // A configuration change another program reports reaches the explorer's refresh of that alias.
+            string log = Path.Combine(IoPaths.IoLogPath, "Ace.log");
+            ConfigEventQueue_writeMessage("add:NoSuchAlias");
+            DateTime until = DateTime.Now.AddSeconds(10);
+            while (!ReadShared(log).Contains("NoSuchAlias has been deleted and is not in the tree.") && DateTime.Now < until) Thread.Sleep(200);
+            Assert.Contains("NoSuchAlias has been deleted and is not in the tree.", ReadShared(log));
             bool guide = OnUi(window, () => window.GuideVisible);
             Drive(window, "View>Task Guide", () => typeof(ApplicationWindow).GetMethod("m_viewTaskGuideMenuItem_Click", Any).Invoke(window, new object[] { null, EventArgs.Empty }));
             Assert.NotEqual(guide, OnUi(window, () => window.GuideVisible));
@@ -251,7 +281,9 @@ public class MainProgramTests
             timer.Start();
             return 0;
         });
-        while (!OnUi(window, () => window.Visible && window.Controller.SelectedIxTreeNode != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal)) && DateTime.Now < until) Thread.Sleep(100);
+        // Started: the start-up step (after Load) has run to its end, the watchers are running and no dialog waits.
+        object watcher = Field(window.Controller, "m_configurationWatcher");
+        while (!OnUi(window, () => Field(watcher, "m_thread") != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal)) && DateTime.Now < until) Thread.Sleep(100);
         try { drive(window); } catch (Exception ex) { failure = ex; }
         window.BeginInvoke((Action)(() => typeof(ApplicationWindow).GetMethod("m_fileExitMenuItem_Click", Any).Invoke(window, new object[] { null, EventArgs.Empty })));
         Assert.True(main.Join(60000), "the program did not end");
@@ -288,6 +320,15 @@ public class MainProgramTests
             added = new StreamReader(fs).ReadToEnd();
         }
         Assert.False(added.Contains("Unrecognized") || added.Contains("Unknown action"), what + ": " + added);
+    }
+
+    [System.Runtime.InteropServices.DllImport("libcfutil32.so")]
+    private static extern int ConfigEventQueue_writeMessage(string message);
+
+    private static string ReadShared(string path)
+    {
+        using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            return new StreamReader(fs).ReadToEnd();
     }
 
     private static T OnUi<T>(Control control, Func<T> f)
