@@ -10,7 +10,7 @@ namespace Agilent.TMFramework.Connectivity
     public class IocAgentGpibRemote
     {
         private const string s_driverName = "tallalorRemoteGpib";
-        private const VisaInterfaceType s_visaIntfType = VisaInterfaceType.Gpib;
+        private const VisaInterfaceType s_visaIntfType = VisaInterfaceType.GPIB;
         private const bool s_enableExportDefault = true; 
 		/// <summary>
 		/// This is the lowest priority on the documented scale from 100 down to -100.
@@ -382,7 +382,7 @@ namespace Agilent.TMFramework.Connectivity
                     iocInfoGpibRemote.VisaInterfaceType = VisaInfo.GetVisaInterfaceType(strTmp);
                     // A missing "VISAIntfType" value defaults to GPIB. Any other stored type makes
                     // the entry invalid for this agent.
-                    if (iocInfoGpibRemote.VisaInterfaceType != VisaInterfaceType.Gpib)
+                    if (iocInfoGpibRemote.VisaInterfaceType != VisaInterfaceType.GPIB)
                     {
                         rv = 0;
                     }
@@ -763,7 +763,7 @@ namespace Agilent.TMFramework.Connectivity
             info.HostName = "hostname.net.com";
             info.RemoteSiclName = "gpib0";
             info.LanInterfaceName = "lan";
-            info.VisaInterfaceType = VisaInterfaceType.Gpib;
+            info.VisaInterfaceType = VisaInterfaceType.GPIB;
         }
 
 

@@ -2,11 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Resources;
 // VisaApi namespace(s)
-using Agilent.TMFramework.CommonUtilities;
-using Agilent.TMFramework.ApplicationUtilities;
-using Ivi.Visa.Interop;
-using Agilent.TMFramework.Visa;
-using Agilent.TMFramework.Connectivity.Communication;
 
 // IocAgent namespace(s)
 namespace Agilent.TMFramework.Connectivity
@@ -48,7 +43,7 @@ namespace Agilent.TMFramework.Connectivity
             this.DeviceDiscoveryEnabled = true;
 
             // Pre-define VISA Interface type "internally"
-            this.VisaInterfaceType = VisaInterfaceType.Gpib;
+            this.VisaInterfaceType = VisaInterfaceType.GPIB;
 
             // Mark this interface as remote
             this.IsRemoteInterface = true;

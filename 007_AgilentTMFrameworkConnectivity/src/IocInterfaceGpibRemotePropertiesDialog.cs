@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Agilent.TMFramework.ApplicationUtilities;
-using Agilent.TMFramework.Visa;
 using Agilent.TMFramework.Connectivity.Model.DerivedElements;
 
 namespace Agilent.TMFramework.Connectivity
@@ -52,6 +50,15 @@ namespace Agilent.TMFramework.Connectivity
         public IocInterfaceGpibRemotePropertiesDialog()
         {
             InitializeComponent();
+        }
+
+        public IocInterfaceGpibRemotePropertiesDialog(IocElement element, IocModel model, ApplicationServices services)
+            : base(element, model, services)
+        {
+            InitializeComponent();
+            m_iocInterfaceGpibRemote = element as IocInterfaceGpibRemote;
+            m_services = services;
+            HelpLinkName = HelpConstants.InterfaceGpibRemoteDialogHelpLink;
         }
 
         protected override void Dispose(bool disposing)
@@ -253,7 +260,7 @@ namespace Agilent.TMFramework.Connectivity
             m_autoIdentifyCheckBox.Checked = m_iocInterfaceGpibRemote.DeviceDiscoveryEnabled;
 
             string visaInterfaceId = m_iocInterfaceGpibRemote.VisaInterfaceId;
-            base.FillAvailableVisaInterfaceIds(VisaInterfaceType.Gpib, m_visaNameComboBox, visaInterfaceId);
+            base.FillAvailableVisaInterfaceIds(VisaInterfaceType.GPIB, m_visaNameComboBox, visaInterfaceId);
 
             string lanInterfaceName = m_iocInterfaceGpibRemote.LanInterfaceName;
             FillAvailableLanInterfaceIds(m_tcpipNameComboBox, lanInterfaceName);
@@ -261,7 +268,7 @@ namespace Agilent.TMFramework.Connectivity
             m_visaLanConnectionInfoGroupBox.Initialize(
                 m_iocInterfaceGpibRemote.HostName,
                 m_iocInterfaceGpibRemote.RemoteSiclName,
-                VisaInterfaceType.Gpib,
+                VisaInterfaceType.GPIB,
                 m_IocElement,
                 m_IocModel,
                 m_services,
@@ -274,11 +281,11 @@ namespace Agilent.TMFramework.Connectivity
             // This combo box is never added to Controls; it only carries the SICL names to the
             // address input control.
             ComboBox siclNameComboBox = new ComboBox();
-            base.FillAvailableSiclInterfaceIds(VisaInterfaceType.Gpib, siclNameComboBox, siclInterfaceId);
+            base.FillAvailableSiclInterfaceIds(VisaInterfaceType.GPIB, siclNameComboBox, siclInterfaceId);
             m_siclAddressInputControl.Setup(siclNameComboBox, siclInterfaceId, m_IocModel);
 
             string logicalUnit = m_iocInterfaceGpibRemote.LogicalUnit;
-            base.FillAvailableLogicalUnits(VisaInterfaceType.Gpib, m_logicalUnitComboBox, logicalUnit);
+            base.FillAvailableLogicalUnits(VisaInterfaceType.GPIB, m_logicalUnitComboBox, logicalUnit);
         }
 
         /// <summary>
@@ -370,7 +377,7 @@ namespace Agilent.TMFramework.Connectivity
         {
             DisableConnectionGroupAndOkButton();
 
-            string tcpipTypeName = VisaInfo.GetVisaInterfaceTypeString(VisaInterfaceType.Tcpip);
+            string tcpipTypeName = VisaInfo.GetVisaInterfaceTypeString(VisaInterfaceType.TCPIP);
             IocInterface[] interfaces = m_IocModel.GetInterfaces(tcpipTypeName);
             if (interfaces == null)
             {

@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Agilent.TMFramework.ApplicationServices;
-using Agilent.TMFramework.ApplicationServices.Interfaces;
 
 namespace Agilent.TMFramework.Connectivity
 {
@@ -400,7 +398,7 @@ namespace Agilent.TMFramework.Connectivity
 		{
 			// This view does not open the board configuration itself; it raises the event and
 			// leaves that to whoever handles it.
-			this.OnPropertiesViewEvent(new IocElementPropertiesViewEventArgs(IocElementPropertiesViewEventType.AgilentConfig));
+			this.OnPropertiesViewEvent(new IocElementPropertiesViewEventArgs(IocElementPropertiesViewEventType.Modify488Properties));
 		}
 
 	
@@ -487,7 +485,7 @@ namespace Agilent.TMFramework.Connectivity
 			string lanIoName = this.m_IocInterfaceGpibRemote.LanInterfaceName;
 			//
 			// Browse the VISA interfaces looking for one with siclId equal to the lan interface name
-			string visaType = VisaInfo.GetVisaInterfaceTypeString(VisaInterfaceType.Lan);
+			string visaType = VisaInfo.GetVisaInterfaceTypeString(VisaInterfaceType.TCPIP);
 			// Only LAN-type interfaces are searched. If none match, or the list is null,
 			// m_tcpipNameTextBox is not assigned and keeps the text it had before.
 			IocInterface[] interfaces = this.m_IocModel.GetInterfaces(visaType);

@@ -1,4 +1,3 @@
-using Agilent.TMFramework.ApplicationUtilities;
 
 namespace Agilent.TMFramework.Connectivity
 {
@@ -9,7 +8,7 @@ namespace Agilent.TMFramework.Connectivity
     {
         public const string ExpandedPropertyView = "IocAgentRemoteGpib.ExpandedPropertyView";
         private const string ExpandedPropertyView_DefaultValue = "false";
-        const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.SingleUser;
+        const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.UserAppData;
 
         /// <summary>
         /// Adds the setting with the default "false" in each scope where it is missing. Existing
@@ -17,13 +16,13 @@ namespace Agilent.TMFramework.Connectivity
         /// </summary>
         public static void InitializeSettings(SettingsManager settings)
         {
-            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.SingleUser))
+            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.UserAppData))
             {
-                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.SingleUser);
+                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.UserAppData);
             }
-            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.AllUsers))
+            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.CommonAppData))
             {
-                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.AllUsers);
+                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.CommonAppData);
             }
         }
     }

@@ -1,4 +1,3 @@
-using Agilent.TMFramework.ApplicationUtilities;
 namespace Agilent.TMFramework.Connectivity
 {
     /// <summary>

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 
-using Agilent.TMFramework.ApplicationUtilities;
-using Agilent.TMFramework.InstrumentIO;
-using Agilent.TMFramework.InstrumentIO.UI.Configuration;
 using IO = Agilent.TMFramework.Connectivity.IoConfiguration;
 
 namespace Agilent.TMFramework.Connectivity
@@ -15,7 +12,7 @@ namespace Agilent.TMFramework.Connectivity
     {
         // There will be only one driver for all of the USB VISA interfaces
         private const string s_driverName = "tallalorRemoteUsb";
-        private const VisaInterfaceType s_visaIntfType = VisaInterfaceType.Usb;
+        private const VisaInterfaceType s_visaIntfType = VisaInterfaceType.USB;
         private const bool s_enableExportDefault = true;
         private const int s_autoConfigPriority = -300;
 
@@ -269,7 +266,7 @@ namespace Agilent.TMFramework.Connectivity
                         retValue = 0;
                     tempString = intfSubkey.GetValue("VISAIntfType", "USB");
                     lciru.VisaInterfaceType = VisaInfo.GetVisaInterfaceType(tempString);
-                    if (lciru.VisaInterfaceType != VisaInterfaceType.Usb)
+                    if (lciru.VisaInterfaceType != VisaInterfaceType.USB)
                         retValue = 0;
 
                     // Read driver-specific values

@@ -3,8 +3,6 @@ namespace Agilent.TMFramework.Connectivity
     using System;
     using System.Windows.Forms;
     using System.ComponentModel;
-    using Agilent.TMFramework.ApplicationUtilities;
-    using Agilent.TMFramework.InstrumentIO;
     using IO = Agilent.TMFramework.Connectivity.IoConfiguration;
 
     public partial class IocInterfaceRemoteUsbPropertiesDialog

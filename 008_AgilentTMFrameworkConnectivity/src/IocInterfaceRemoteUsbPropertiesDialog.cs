@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Agilent.TMFramework.ApplicationUtilities;
-using Agilent.TMFramework.InstrumentIO;
 using IO = Agilent.TMFramework.Connectivity.IoConfiguration;
 
 namespace Agilent.TMFramework.Connectivity
@@ -18,6 +16,15 @@ namespace Agilent.TMFramework.Connectivity
             InitializeComponent();
         }
 
+        public IocInterfaceRemoteUsbPropertiesDialog(IocElement element, IocModel model, ApplicationServices services)
+            : base(element, model, services)
+        {
+            InitializeComponent();
+            m_iocInterfaceRemoteIoUsb = element as IocInterfaceUsbRemote;
+            m_services = services;
+            HelpLinkName = HelpConstants.InterfaceUsbRemoteDialogHelpLink;
+        }
+
         // This function is used by the IocModel to force an update of the propertiesDialog based on the state of the
         // corresponding IocElement.
         public override void UpdatePropertiesDialog()
@@ -27,14 +34,14 @@ namespace Agilent.TMFramework.Connectivity
             // Both combo boxes must be filled before the group box is initialized, because it
             // receives their current Text.
             string visaIntfUniqueId = m_iocInterfaceRemoteIoUsb.VisaInterfaceId;
-            FillAvailableVisaInterfaceIds(VisaInterfaceType.Usb, m_visaNameComboBox, visaIntfUniqueId);
+            FillAvailableVisaInterfaceIds(VisaInterfaceType.USB, m_visaNameComboBox, visaIntfUniqueId);
 
             string lanIntfUniqueId = m_iocInterfaceRemoteIoUsb.LanInterfaceName;
             FillAvailableLanInterfaceIds(m_tcpipNameComboBox, lanIntfUniqueId);
 
             m_visaLanConnectionInfoGroupBox.Initialize(m_iocInterfaceRemoteIoUsb.HostName,
                 m_iocInterfaceRemoteIoUsb.RemoteSiclName,
-                VisaInterfaceType.Usb,
+                VisaInterfaceType.USB,
                 m_IocElement,
                 m_IocModel,
                 m_services,
@@ -118,7 +125,7 @@ namespace Agilent.TMFramework.Connectivity
             // group box and the OK button back on.
             DisableConnectionGroupAndOkButton();
 
-            string tcpipInterfaceType = VisaInfo.GetVisaInterfaceTypeString(VisaInterfaceType.Tcpip);
+            string tcpipInterfaceType = VisaInfo.GetVisaInterfaceTypeString(VisaInterfaceType.TCPIP);
             IocInterface[] iocInterfaceArray = m_IocModel.GetInterfaces(tcpipInterfaceType);
             if (iocInterfaceArray == null)
             {

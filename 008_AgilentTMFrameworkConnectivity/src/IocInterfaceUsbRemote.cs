@@ -1,5 +1,3 @@
-using Agilent.TMFramework.ApplicationUtilities;
-using Agilent.TMFramework.InstrumentIO;
 using IO = Agilent.TMFramework.Connectivity.IoConfiguration;
 
 namespace Agilent.TMFramework.Connectivity
@@ -27,7 +25,7 @@ namespace Agilent.TMFramework.Connectivity
         {
             base.DeviceCapacity = s_DeviceCapacityUsb;
             base.DeviceDiscoveryEnabled = true;
-            base.VisaInterfaceType = VisaInterfaceType.Usb;
+            base.VisaInterfaceType = VisaInterfaceType.USB;
             base.IsRemoteInterface = true;
         }
 

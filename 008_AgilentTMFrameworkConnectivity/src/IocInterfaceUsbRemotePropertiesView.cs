@@ -327,7 +327,7 @@ namespace Agilent.TMFramework.Connectivity
 
             // The LAN name is resolved by looking through the model's TCPIP interfaces for one
             // whose SICL id matches.
-            String visaTypeString = VisaInfo.GetVisaInterfaceTypeString(VisaInterfaceType.Tcpip);
+            String visaTypeString = VisaInfo.GetVisaInterfaceTypeString(VisaInterfaceType.TCPIP);
             IocInterface[] interfaces = m_IocModel.GetInterfaces(visaTypeString);
             if (interfaces != null)
             {

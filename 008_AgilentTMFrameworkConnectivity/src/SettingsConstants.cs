@@ -1,5 +1,3 @@
-using Agilent.TMFramework.ApplicationUtilities;
-using Agilent.TMFramework.InstrumentIO;
 using IO = Agilent.TMFramework.Connectivity.IoConfiguration;
 
 namespace Agilent.TMFramework.Connectivity
@@ -10,23 +8,23 @@ namespace Agilent.TMFramework.Connectivity
     {
         public const string ExpandedPropertyView = "IocAgentRemoteUsb.ExpandedPropertyView";
         private const string ExpandedPropertyView_DefaultValue = "false";
-        private const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.UserScope;
+        private const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.UserAppData;
 
         // adds the Settings defined above to the settings object if they are not there yet
         public static void InitializeSettings(SettingsManager settings)
         {
             // Only a missing setting gets the default "false", so a value the user already saved
             // survives every start.
-            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.UserScope))
+            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.UserAppData))
             {
-                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.UserScope);
+                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.UserAppData);
             }
 
             // The same setting is also ensured in machine scope, again through UserSettings, with
             // the same default.
-            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.MachineScope))
+            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.CommonAppData))
             {
-                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.MachineScope);
+                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.CommonAppData);
             }
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Agilent.TMFramework.ApplicationUtilities;
 using Microsoft.Win32;
 
 namespace Agilent.TMFramework.Connectivity
@@ -110,7 +109,7 @@ namespace Agilent.TMFramework.Connectivity
     public class IocAgentVxiGpib
 	{
 		private const string s_driverName = "tallalorGpibVxi";
-		private const VisaInterfaceType s_visaIntfType = VisaInterfaceType.Vxi;
+		private const VisaInterfaceType s_visaIntfType = VisaInterfaceType.GPIBVXI;
 		private const bool s_enableExportDefault = false;
 		/// <summary>
 		/// Negative priority value reported to the auto-configuration ordering; AutoConfig below

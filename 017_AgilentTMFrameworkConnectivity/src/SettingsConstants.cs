@@ -4,7 +4,7 @@ namespace Agilent.TMFramework.Connectivity
     {
         public const string ExpandedPropertyView = "IocAgentVxiGpib.ExpandedPropertyView";
         private const string ExpandedPropertyView_DefaultValue = "false";
-        private const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.InstanceSpecific;
+        private const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.UserAppData;
 
         /// <summary>
         /// Adds the default for each scope only when it is missing, so existing user choices are
@@ -13,14 +13,14 @@ namespace Agilent.TMFramework.Connectivity
         public static void InitializeSettings(SettingsManager settings)
         {
 
-            if (! settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.InstanceSpecific))
+            if (! settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.UserAppData))
             {
-                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.InstanceSpecific);
+                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.UserAppData);
             }
 
-            if (! settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.MachineSpecific))
+            if (! settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.CommonAppData))
             {
-                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.MachineSpecific);
+                settings.UserSettings.AddSetting(ExpandedPropertyView, ExpandedPropertyView_DefaultValue, SettingsScope.CommonAppData);
             }
         }
     }

@@ -20,7 +20,7 @@ namespace Agilent.TMFramework.Connectivity
         private const int VALIDATE_CARD_MISSING = -1;
 
         private const string s_driverName = "ag491i";
-        private const VisaInterfaceType s_visaIntfType = VisaInterfaceType.Firewire;
+        private const VisaInterfaceType s_visaIntfType = VisaInterfaceType.VXI;
         private const bool s_enableExportDefault = true;
         /// <summary>
         /// Returned by GetAutoConfigPriority and used to rank this method against other

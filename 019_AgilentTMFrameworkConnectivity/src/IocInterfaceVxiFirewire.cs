@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Agilent.TMFramework.Connectivity;
 using Agilent.TMFramework.Connectivity.IoConfiguration;
-using Agilent.TMFramework.Connectivity.ApplicationUtilities;
 
 namespace Agilent.TMFramework.Connectivity {
 	#region Class ResMgr
@@ -253,7 +252,7 @@ namespace Agilent.TMFramework.Connectivity {
         public IocInterfaceVxiFirewire() {
             DeviceCapacity            = s_DeviceCapacityVxi;
             DeviceDiscoveryEnabled    = true;
-            VisaInterfaceType         = VisaInterfaceType.FirewireVxi;
+            VisaInterfaceType         = VisaInterfaceType.VXI;
         }
 
         #endregion

@@ -444,7 +444,7 @@ namespace Agilent.TMFramework.Connectivity
 			string existingVisaInterfaceId = m_iocInterfaceVxiFirewire.VisaInterfaceId;
 
 			FillAvailableVisaInterfaceIds
-				( VisaInterfaceType.Firewire_VXI,
+				( VisaInterfaceType.VXI,
 				m_visaNameComboBox,
 				existingVisaInterfaceId);
 
@@ -455,7 +455,7 @@ namespace Agilent.TMFramework.Connectivity
 			// into m_siclAddressInputControl.Setup.
 			ComboBox siclComboBox = new ComboBox();
 			FillAvailableSiclInterfaceIds
-				( VisaInterfaceType.Firewire_VXI, 
+				( VisaInterfaceType.VXI, 
 				siclComboBox,
 				existingSiclInterfaceId );
 
@@ -465,7 +465,7 @@ namespace Agilent.TMFramework.Connectivity
 			string existingLogicalUnit = m_iocInterfaceVxiFirewire.LogicalUnit;
 
 			FillAvailableLogicalUnits
-				( VisaInterfaceType.Firewire_VXI,
+				( VisaInterfaceType.VXI,
 				m_logicalUnitComboBox, 
 				existingLogicalUnit );	
 

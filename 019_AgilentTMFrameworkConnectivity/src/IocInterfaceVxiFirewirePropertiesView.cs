@@ -638,20 +638,20 @@ namespace Agilent.TMFramework.Connectivity
 		/// </summary>
 		private void ConfigureColors()
 		{
-			BackColor = m_background;
+			BackColor = base.BackColor;
 
-			m_visaNameTextBox.BackColor = m_background;
-			m_cageHiNumberTextBox.BackColor = m_background;
-			m_cageLowNumberTextBox.BackColor = m_background;
-			m_siclNameTextBox.BackColor = m_background;
-			m_logicalUnitTextBox.BackColor = m_background;
-			m_resManDelayTextBox.BackColor = m_background;
-			m_vmeBusRequestLevelTextBox.BackColor = m_background;
-			m_vmeBusTimeoutTextBox.BackColor = m_background;
-			m_extTrigInPolarityTextBox.BackColor = m_background;
-			m_extTrigInLevelNameTextBox.BackColor = m_background;
-			m_extTrigInLevelValueTextBox.BackColor = m_background;
-			m_extTrigOutPolarityTextBox.BackColor = m_background;
+			m_visaNameTextBox.BackColor = base.BackColor;
+			m_cageHiNumberTextBox.BackColor = base.BackColor;
+			m_cageLowNumberTextBox.BackColor = base.BackColor;
+			m_siclNameTextBox.BackColor = base.BackColor;
+			m_logicalUnitTextBox.BackColor = base.BackColor;
+			m_resManDelayTextBox.BackColor = base.BackColor;
+			m_vmeBusRequestLevelTextBox.BackColor = base.BackColor;
+			m_vmeBusTimeoutTextBox.BackColor = base.BackColor;
+			m_extTrigInPolarityTextBox.BackColor = base.BackColor;
+			m_extTrigInLevelNameTextBox.BackColor = base.BackColor;
+			m_extTrigInLevelValueTextBox.BackColor = base.BackColor;
+			m_extTrigOutPolarityTextBox.BackColor = base.BackColor;
 		}
 
 		private void ReAlignControl(Control toAdjust, Control alignTo)

@@ -18,7 +18,7 @@ namespace Agilent.TMFramework.Connectivity
         /// <summary>
         /// The scope of the ExpandedPropertyView setting.
         /// </summary>
-        private const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.UserSessionIndependent;
+        private const SettingsScope ExpandedPropertyView_SettingsScope = SettingsScope.UserAppData;
 
         /// <summary>
         /// Initialize wizard settings.
@@ -28,15 +28,15 @@ namespace Agilent.TMFramework.Connectivity
         {
             // The default is written once per scope, so a value the user already has in either
             // scope is never overwritten; each scope is checked on its own.
-            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.UserSessionIndependent))
+            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.UserAppData))
             {
                 settings.UserSettings.AddSetting(ExpandedPropertyView, SettingsConstants.ExpandedPropertyView_DefaultValue, SettingsConstants.ExpandedPropertyView_SettingsScope);
             }
             // Machine scope is seeded separately so a machine-wide lookup finds the same default
             // as the per-user one.
-            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.Machine))
+            if (!settings.UserSettings.FindSetting(ExpandedPropertyView, SettingsScope.CommonAppData))
             {
-                settings.UserSettings.AddSetting(ExpandedPropertyView, SettingsConstants.ExpandedPropertyView_DefaultValue, SettingsScope.Machine);
+                settings.UserSettings.AddSetting(ExpandedPropertyView, SettingsConstants.ExpandedPropertyView_DefaultValue, SettingsScope.CommonAppData);
             }
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using Agilent.Tmdk.Io;
 
 namespace Agilent.TMFramework.Connectivity
 {
@@ -11,7 +10,7 @@ namespace Agilent.TMFramework.Connectivity
 	{
 		
 		private const string s_driverName = "tallalorRemoteAsrl";
-		private const VisaInterfaceType s_visaIntfType = VisaInterfaceType.Asrl;
+		private const VisaInterfaceType s_visaIntfType = VisaInterfaceType.ASRL;
 		private const bool s_enableExportDefault = true;
 		private const int s_autoConfigPriority = -200;
 		private const string s_aliasDriverName = "AgilentRemoteAsrl";

@@ -3,9 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
-using Agilent.TmFramework.UI.UtilityWidgets;
 
-using Agilent.Tmdk.Io;
 
 namespace Agilent.TMFramework.Connectivity
 {
@@ -29,6 +27,15 @@ namespace Agilent.TMFramework.Connectivity
 		public IocInterfaceAsrlRemotePropertiesDialog()
 		{
 			InitializeComponent();
+		}
+
+		public IocInterfaceAsrlRemotePropertiesDialog(IocElement element, IocModel model, ApplicationServices services)
+			: base(element, model, services)
+		{
+			InitializeComponent();
+			m_iocInterfaceAsrlRemote = element as IocInterfaceAsrlRemote;
+			m_services = services;
+			HelpLinkName = HelpConstants.InterfaceAsrlRemoteDialogHelpLink;
 		}
 
 		#region Windows Form Designer generated code
@@ -165,7 +172,7 @@ namespace Agilent.TMFramework.Connectivity
 			string visaInterfaceId = m_iocInterfaceAsrlRemote.VisaInterfaceId;
 			// Fill its box.
 			FillAvailableVisaInterfaceIds
-				(VisaInterfaceType.Asrl, m_visaNameComboBox, visaInterfaceId);
+				(VisaInterfaceType.ASRL, m_visaNameComboBox, visaInterfaceId);
 
 			// Record the selected LAN interface.
 			string lanName = m_iocInterfaceAsrlRemote.LanInterfaceName;
@@ -175,7 +182,7 @@ namespace Agilent.TMFramework.Connectivity
 			m_visaLanConnectionInfoGroupBox.Initialize(
 				m_iocInterfaceAsrlRemote.HostName,
 				m_iocInterfaceAsrlRemote.RemoteSiclName,
-				VisaInterfaceType.Asrl,
+				VisaInterfaceType.ASRL,
 				m_IocElement,
 				m_IocModel,
 				m_services,
@@ -265,7 +272,7 @@ namespace Agilent.TMFramework.Connectivity
 			// Starts disabled; only a successful selection below re-enables OK and the group.
 			DisableConnectionGroupAndOkButton();
 
-			string interfaceType = VisaInfo.GetVisaInterfaceTypeString(VisaInterfaceType.Tcpip);
+			string interfaceType = VisaInfo.GetVisaInterfaceTypeString(VisaInterfaceType.TCPIP);
 			IocInterface[] iocInterfaces = m_IocModel.GetInterfaces(interfaceType);
 			if (iocInterfaces == null)
 				return;
