@@ -10,7 +10,7 @@ using Xunit;
 // The interface agents 024 (LAN), 018 (remote I/O server), 001 (VXI-11 server), 006 (serial) and 022 (USB), as the
 // main program loads them: 009's ConfigAgentDiscoveryIntfcfg finds them in <Application.StartupPath>/intfcfg, so each
 // case runs in AgentHost.exe started from bin/, on a registry and configuration tables of its own.
-public class AgentTests
+public partial class AgentTests
 {
     private static void RunInProgram(string scenario)
     {
