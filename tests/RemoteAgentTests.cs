@@ -28,8 +28,12 @@ public partial class AgentTests
         Assert.All(indexes, i => Assert.True(IocAgent.AgentOk(i)));
 
         var offered = new List<string>();
-        // Lists the types, then leaves with nothing selected.
-        AnswerDialogs(Pick("m_interfaceTypesListBox", "no such type", offered));
+        // Reads the list, then leaves with Cancel.
+        AnswerDialogs(form =>
+        {
+            offered.AddRange(Find<ListBox>(form, "m_interfaceTypesListBox").Items.Cast<string>());
+            form.AcceptButton = form.CancelButton;
+        });
         s_explorer.AddInterface();
         Assert.Subset(new HashSet<string>(offered), new HashSet<string> { "Remote GPIB Interface", "Remote USB Interface", "Remote Serial Interface", "GPIB-VXI Interface" });
         // No FireWire-VXI extender is connected to this computer.

@@ -399,7 +399,7 @@ namespace Agilent.TMFramework.Connectivity
                         rv = 0;
                     }
 
-                    iocInfoGpibRemote.LanInterfaceName = intfSectionKey.GetValue("LocalLanName", "lan");
+                    iocInfoGpibRemote.LanInterfaceName = intfSectionKey.GetValue("LocalLANName", "lan");
                     if (iocInfoGpibRemote.LanInterfaceName == string.Empty)
                     {
                         rv = 0;

@@ -276,7 +276,7 @@ namespace Agilent.TMFramework.Connectivity
                     lciru.RemoteSiclName = intfSubkey.GetValue("RemoteSiclIntf", "usb0");
                     if (lciru.RemoteSiclName == string.Empty)
                         retValue = 0;
-                    lciru.LanInterfaceName = intfSubkey.GetValue("LocalLanName", "lan");
+                    lciru.LanInterfaceName = intfSubkey.GetValue("LocalLANName", "lan");
                     if (lciru.LanInterfaceName == string.Empty)
                         retValue = 0;
                 }

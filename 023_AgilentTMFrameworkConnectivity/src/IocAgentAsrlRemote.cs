@@ -313,7 +313,7 @@ namespace Agilent.TMFramework.Connectivity
 							result = 0;
 
 						// Fetch Local LAN Interface Name
-						iocAsrlRemote.LanInterfaceName = intfKey.GetValue("LocalLanName","lan");
+						iocAsrlRemote.LanInterfaceName = intfKey.GetValue("LocalLANName","lan");
                         if (iocAsrlRemote.LanInterfaceName == string.Empty)
 							result = 0;
 					}

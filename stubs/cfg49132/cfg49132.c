@@ -103,7 +103,9 @@ int add_interface_entry(IntfEntry *info, void **cfgStatus)
 	return VALIDATE_CARD_MISSING;
 }
 
-int valid_existing_interface_entry(const char *section)
+/* Whether the section is one of this driver's. Called inside this library under its own name, which the other
+   loaded configuration stand-ins also export. */
+static int own_section(const char *section)
 {
 	char driver[64];
 	if (!load_cfutil32() || !section)
@@ -111,6 +113,8 @@ int valid_existing_interface_entry(const char *section)
 	get(section, "Interface", driver, sizeof driver);
 	return strcasecmp(driver, DRIVER) == 0;
 }
+
+int valid_existing_interface_entry(const char *section) { return own_section(section); }
 
 int get_interface_count(void)
 {
@@ -120,7 +124,7 @@ int get_interface_count(void)
 		return 0;
 	for (int n = 0; n < cfg.max_intfs(); n++) {
 		snprintf(section, sizeof section, "INTF%d", n);
-		count += valid_existing_interface_entry(section);
+		count += own_section(section);
 	}
 	return count;
 }
@@ -128,13 +132,13 @@ int get_interface_count(void)
 /* The cage a section names is never connected to this computer. */
 int validate_interface_status(const char *section)
 {
-	return valid_existing_interface_entry(section) ? VALIDATE_CARD_MISSING : VALIDATE_ERROR;
+	return own_section(section) ? VALIDATE_CARD_MISSING : VALIDATE_ERROR;
 }
 
 int read_interface_entry(const char *section, IntfEntry *info)
 {
 	char text[64];
-	if (!valid_existing_interface_entry(section))
+	if (!own_section(section))
 		return 0;
 	get(section, "Name", info->name, sizeof info->name);
 	get(section, "VISAName", info->visa_name, sizeof info->visa_name);
@@ -159,7 +163,7 @@ int read_interface_entry(const char *section, IntfEntry *info)
 int update_interface_entry(const char *section, IntfEntry *info)
 {
 	char text[64];
-	if (!valid_existing_interface_entry(section))
+	if (!own_section(section))
 		return -1;
 	cfg.update(section, "Name", info->name);
 	cfg.update(section, "VISAName", info->visa_name);
@@ -185,7 +189,7 @@ int update_interface_entry(const char *section, IntfEntry *info)
 /* valid_entry 1: section is an interface section name; 0: it is a VISA alias (none are kept here). */
 int delete_interface_entry(const char *section, int valid_entry)
 {
-	if (valid_entry != 1 || !valid_existing_interface_entry(section))
+	if (valid_entry != 1 || !own_section(section))
 		return 0;
 	cfg.remove(section);
 	return 1;
