@@ -18,6 +18,12 @@ public partial class AgentTests
     [InlineData(nameof(RemoteSerialScenario))]
     public void RemoteInterface_AddWithHostAndRemoteName_ReadBackChangeAndDelete(string scenario) { RunInProgram(scenario); }
 
+    [Fact]
+    public void GpibVxi_AddOnAGpibInterface_ReadBackChangeAndDelete() { RunInProgram(nameof(GpibVxiScenario)); }
+
+    [Fact]
+    public void FirewireVxi_ReadBackChangeAndDeleteWhatAnEarlierConfigurationLeft() { RunInProgram(nameof(FirewireVxiScenario)); }
+
     public static void RemoteAndVxiAgentsScenario()
     {
         Start();
@@ -55,19 +61,25 @@ public partial class AgentTests
         };
     }
 
-    private static void RemoteInterfaceJobs(string typeEntry, string alias, string driver, string remoteName, string newRemoteName, string type)
+    /// <summary>A LAN interface, then a remote interface through it; returns the remote one's section.</summary>
+    private static string AddRemote(string typeEntry, string alias, string remoteName)
     {
         Start();
         AnswerDialogs(Pick("m_interfaceTypesListBox", "LAN"), Ok);
         s_explorer.AddInterface();
-
         AnswerDialogs(Pick("m_interfaceTypesListBox", typeEntry), Connection("127.0.0.1", remoteName));
         s_explorer.AddInterface();
-        string section = Sections("Interface", alias).Single();
+        return Sections("Interface", alias).Single();
+    }
+
+    private static void RemoteInterfaceJobs(string typeEntry, string alias, string driver, string remoteName, string newRemoteName, string type)
+    {
+        string section = AddRemote(typeEntry, alias, remoteName);
         Assert.Equal(driver, Value("Aliases", alias));
         Assert.Equal("127.0.0.1", Value(section, "Hostname"));
         Assert.Equal(remoteName, Value(section, "RemoteSiclIntf"));
         Assert.Equal("lan[127.0.0.1]:" + remoteName, Value(section, "LANName"));
+        Assert.Equal("1", Value(section, "Discoverable"));
         string visaName = Value(section, "VISAName");
         IocInterface read = Rediscover(visaName);
         Assert.Equal(type, read.GetType().Name);
@@ -80,5 +92,59 @@ public partial class AgentTests
 
         s_explorer.DeleteInterface(NodeOf(remote));
         Assert.Null(Value(section, "Interface"));
+    }
+
+    public static void GpibVxiScenario()
+    {
+        string gpib = Value(AddRemote("Remote GPIB", "AgilentRemoteGpib", "gpib0"), "VISAName");
+        AnswerDialogs(Pick("m_interfaceTypesListBox", "GPIB-VXI"), form => Find<ComboBox>(form, "m_primAddressComboBox").SelectedItem = "9");
+        s_explorer.AddInterface();
+        string section = Sections("Interface", "AgilentGpibVxi").Single();
+        Assert.Equal("tallalorGpibVxi", Value("Aliases", "AgilentGpibVxi"));
+        Assert.Equal(gpib, Value(section, "CmdModIntf"));
+        Assert.Equal("9", Value(section, "CmdModPrimAddr"));
+        string visaName = Value(section, "VISAName");
+        IocInterface read = Rediscover(visaName);
+        Assert.IsType<IocInterfaceVxiGpib>(read);
+        Assert.True(read.Valid && read.AgentFound, read.FailedReason);
+
+        IocInterface vxi = Node(visaName);
+        Assert.NotEmpty(OpenView(vxi, "m_primAddressTextBox", "9"));
+        ChangeProperties(vxi, form => Find<ComboBox>(form, "m_primAddressComboBox").SelectedItem = "12");
+        Assert.Equal("12", Value(section, "CmdModPrimAddr"));
+
+        s_explorer.DeleteInterface(NodeOf(vxi));
+        Assert.Null(Value(section, "Interface"));
+    }
+
+    public static void FirewireVxiScenario()
+    {
+        // A section that an earlier configuration (on a computer with the extender connected) left.
+        using (IoRegistry root = new IoRegistry())
+        using (IoRegistry key = root.CreateSubKey("INTF42"))
+            foreach (var pair in new[] { "Interface=ag491i", "Name=vxi0", "VISAName=VXI0", "VISAIntfType=VXI", "LU=16", "CageIdHi=1", "CageIdLo=2", "VmeBusReqLvl=3",
+                                         "VmeBto=0", "ExtTrigInLevel=1.5", "RsrcMngrDelay=5", "ExtClockEnable=0", "ExtTrigInPolarity=LH", "ExtTrigOutPolarity=HL", "UseAllExtendedMem=0" })
+                key.SetValue(pair.Split('=')[0], pair.Split('=')[1]);
+        Start();
+        IocInterface vxi = Node("VXI0");
+        Assert.Equal("IocInterfaceVxiFirewire", vxi.GetType().Name);
+        Assert.Equal("vxi0", vxi.SiclInterfaceId);
+        Assert.True(vxi.AgentFound);
+        // No extender is connected here.
+        Assert.Contains("cage ID 1 2", vxi.FailedReason);
+
+        Assert.NotEmpty(OpenView(vxi, "m_resManDelayTextBox", "5"));
+        ChangeProperties(vxi, form =>
+        {
+            Find<Button>(form, "m_locateButton").PerformClick();
+            // Starts the resource manager editor for vxi0 16 and waits until it exits.
+            Find<Button>(form, "m_runResManButton").PerformClick();
+            Find<TextBox>(form, "m_resManDelayTextBox").Text = "10";
+        });
+        Assert.Equal("10", Value("INTF42", "RsrcMngrDelay"));
+        Assert.Equal("LH", Value("INTF42", "ExtTrigInPolarity"));
+
+        s_explorer.DeleteInterface(NodeOf(vxi));
+        Assert.Null(Value("INTF42", "Interface"));
     }
 }
