@@ -205,7 +205,9 @@ public partial class AgentTests
         AnswerDialogs(Pick("m_interfaceTypesListBox", "LAN", offered), Ok);
         s_explorer.AddInterface();
         // The LAN server is configured through its own menu; this computer has no COM port or USB instrument.
-        Assert.Equal(new[] { "LAN (TCPIP) Interface", "VXI-11 Server Interface" }, offered.OrderBy(e => e));
+        // (The remote agents of RemoteAgentTests add their own types to the list.)
+        Assert.Subset(new HashSet<string>(offered), new HashSet<string> { "LAN (TCPIP) Interface", "VXI-11 Server Interface" });
+        Assert.DoesNotContain(offered, e => e.Contains("Remote I/O Server"));
     }
 
     public static void LanScenario()
