@@ -42,6 +42,8 @@
 #define VI_ATTR_TERMCHAR_EN 0x3FFF0038u
 #define VI_ATTR_INTF_TYPE 0x3FFF0171u
 #define VI_ATTR_RSRC_MANF_ID 0x3FFF0175u
+#define VI_ATTR_RSRC_IMPL_VERSION 0x3FFF0003u
+#define VI_ATTR_RSRC_MANF_NAME 0xBFFF0174u
 #define VI_ATTR_INTF_NUM 0x3FFF0176u
 #define VI_ATTR_TCPIP_ADDR 0xBFFF0195u
 #define VI_ATTR_TCPIP_HOSTNAME 0xBFFF0196u
@@ -426,7 +428,15 @@ int viGetAttribute(int vi, unsigned attr, void *value)
 		close(fd);
 		return VI_SUCCESS;
 	}
-	if (ss->kind != SOCK)
+	if (ss->kind == RM && attr == VI_ATTR_RSRC_IMPL_VERSION) {
+		*(unsigned *)value = 0x00100000; /* this stand-in's version, 1.0 */
+		return VI_SUCCESS;
+	}
+	if (ss->kind == RM && attr == VI_ATTR_RSRC_MANF_NAME) {
+		strcpy(value, "VISA stand-in");
+		return VI_SUCCESS;
+	}
+	if (ss->kind != SOCK && !(ss->kind == RM && attr == VI_ATTR_RSRC_MANF_ID))
 		return VI_ERROR_NSUP_ATTR;
 	switch (attr) {
 	case VI_ATTR_RSRC_CLASS: strcpy(value, "SOCKET"); break;
