@@ -158,11 +158,12 @@ public class MainProgramTests
     [Fact]
     public void WindowLayoutPersists()
     {
-        RunDriver("layout");
+        RunDriver("layout-set");
+        Assert.Contains("size=610x430", RunDriver("layout-get"));
     }
 
     /// <summary>Runs a job of the program's window in AceDriver.exe (tests/AceDriver), a process of its own.</summary>
-    private static void RunDriver(string job)
+    private static string RunDriver(string job)
     {
         ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "AceDriver.exe") + "\" " + job)
             { WorkingDirectory = Bin, UseShellExecute = false, RedirectStandardOutput = true };
@@ -171,7 +172,9 @@ public class MainProgramTests
         {
             System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
             if (!p.WaitForExit(240000)) { p.Kill(); throw new TimeoutException(job); }
-            Assert.True(p.ExitCode == 0, output.Wait(10000) ? output.Result : job);
+            string text = output.Wait(10000) ? output.Result : job;
+            Assert.True(p.ExitCode == 0, text);
+            return text;
         }
     }
 

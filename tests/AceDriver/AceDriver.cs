@@ -13,7 +13,7 @@ using Xunit;
 // Test helper for MainProgramTests, in a process of its own: runs the main program (ApplicationMain.Main, no
 // arguments) on a thread of this process, so that its menus can be driven, while a timer on the program's thread
 // closes the dialogs they open (answering Cancel) and notes which ones appeared. The argument names the job
-// (menus, guide, layout); the exit code is 0 when it works, else 1 with the failure on standard output.
+// (menus, guide, layout-set, layout-get); the exit code is 0 when it works, else 1 with the failure on standard output.
 internal static class AceDriver
 {
     private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
@@ -27,7 +27,8 @@ internal static class AceDriver
             {
                 case "menus": Menus(); break;
                 case "guide": Guide(); break;
-                case "layout": Layout(); break;
+                case "layout-set": LayoutSet(); break;
+                case "layout-get": LayoutGet(); break;
             }
         }
         catch (Exception ex)
@@ -121,13 +122,20 @@ internal static class AceDriver
         });
     }
 
-    private static void Layout()
+    /// <summary>Sets the window's place and size; File>Exit then saves them.</summary>
+    private static void LayoutSet()
     {
         List<string> seen = new List<string>();
         RunMain(seen, window => OnUi(window, () => { window.WindowState = FormWindowState.Normal; window.Size = new Size(610, 430); window.Location = new Point(7, 9); return 0; }));
+    }
+
+    /// <summary>Prints the size the window starts with.</summary>
+    private static void LayoutGet()
+    {
+        List<string> seen = new List<string>();
         Size size = Size.Empty;
         RunMain(seen, window => size = OnUi(window, () => window.Size));
-        Assert.Equal(new Size(610, 430), size);
+        Console.WriteLine("size={0}x{1}", size.Width, size.Height);
     }
 
     // ---- running the program in this process ----
