@@ -168,6 +168,18 @@ public class MainProgramTests
         ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "AceDriver.exe") + "\" " + job)
             { WorkingDirectory = Bin, UseShellExecute = false, RedirectStandardOutput = true };
         psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+        // A freshly installed registry and configuration state of its own, as on a new machine, not what the
+        // tests before it left in this checkout's (the two layout runs share theirs).
+        string state = Path.Combine(Bin, "ace-driver", job.Split('-')[0]);
+        if (job != "layout-get")
+        {
+            if (Directory.Exists(state)) Directory.Delete(state, true);
+            ProcessStartInfo seed = new ProcessStartInfo("bash", "stubs/installer/seed-registry.sh") { WorkingDirectory = Installer.Root, UseShellExecute = false };
+            seed.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(state, "registry");
+            using (Process p = Process.Start(seed)) p.WaitForExit();
+        }
+        psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(state, "registry");
+        psi.EnvironmentVariables["CFUTIL32_DIR"] = Path.Combine(state, "cfutil32");
         using (Process p = Process.Start(psi))
         {
             System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
