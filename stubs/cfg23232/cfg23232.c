@@ -4,8 +4,6 @@
    rewritten and deleted in the SICL configuration through the configuration utility stand-in beside this
    library (libcfutil32.so), and validates as "card missing". */
 #define _GNU_SOURCE
-#include <dlfcn.h>
-#include <libgen.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -30,52 +28,7 @@ typedef struct {
 	int visaAutoConfig;
 } IntfEntry;
 
-static struct {
-	int (*read)(const char *key, const char *value, const char *def, char *buffer, unsigned size);
-	int (*update)(const char *key, const char *value, const char *data);
-	int (*remove)(const char *section);
-	int (*max_intfs)(void);
-} cfg;
-
-/* The configuration utility library sits in the same folder as this one. */
-static int load_cfutil32(void)
-{
-	Dl_info self;
-	char path[4096], lib[4096];
-	if (cfg.read)
-		return 1;
-	if (!dladdr((void *)load_cfutil32, &self) || !self.dli_fname)
-		return 0;
-	snprintf(path, sizeof path, "%s", self.dli_fname);
-	snprintf(lib, sizeof lib, "%s/libcfutil32.so", dirname(path));
-	void *handle = dlopen(lib, RTLD_NOW);
-	if (!handle)
-		return 0;
-	cfg.update = (int (*)(const char *, const char *, const char *))dlsym(handle, "update_sicl_config");
-	cfg.remove = (int (*)(const char *))dlsym(handle, "generic_delete_interface_entry");
-	cfg.max_intfs = (int (*)(void))dlsym(handle, "get_max_cfg_intfs");
-	cfg.read = (int (*)(const char *, const char *, const char *, char *, unsigned))dlsym(handle, "read_sicl_config");
-	return cfg.read && cfg.update && cfg.remove && cfg.max_intfs;
-}
-
-static void get(const char *section, const char *value, char *out, unsigned size)
-{
-	cfg.read(section, value, "", out, size);
-}
-
-static int get_int(const char *section, const char *value, int def)
-{
-	char text[64];
-	get(section, value, text, sizeof text);
-	return *text ? atoi(text) : def;
-}
-
-static void set_int(const char *section, const char *value, int number)
-{
-	char text[32];
-	snprintf(text, sizeof text, "%d", number);
-	cfg.update(section, value, text);
-}
+#include "../cfutil32/driver_config.h"
 
 /* Nonzero on success: 009's IocAgent disables an agent whose InitializeDll returns 0. */
 int initialize_dll(void) { return load_cfutil32(); }
@@ -95,15 +48,6 @@ int add_interface_entry(IntfEntry *info, void **cfgStatus)
 
 /* Whether the section is one of this driver's. The library calls this, not the exported name, which the other
    configuration stand-ins export too (a call through the exported name may reach theirs). */
-static int own_section(const char *section)
-{
-	char driver[64];
-	if (!load_cfutil32() || !section)
-		return 0;
-	get(section, "Interface", driver, sizeof driver);
-	return strcasecmp(driver, DRIVER) == 0;
-}
-
 int valid_existing_interface_entry(const char *section) { return own_section(section); }
 
 int get_interface_count(void)
