@@ -24,7 +24,6 @@ namespace Agilent.TMFramework.Connectivity.MdnsBrowser
 		private static readonly object s_lock = new object();
 		private static LxiMdnsServiceType s_monitored = LxiMdnsServiceType.None;
 		private static UdpClient s_client;
-		private static Thread s_receiveThread;
 		private static Timer s_queryTimer;
 
 		// What the answers said so far, by lower-case DNS name.
@@ -50,10 +49,7 @@ namespace Agilent.TMFramework.Connectivity.MdnsBrowser
 					string address = Environment.GetEnvironmentVariable("MDNS_INTERFACE_ADDRESS");
 					s_client.Client.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.MulticastInterface,
 						BitConverter.ToInt32(IPAddress.Parse(string.IsNullOrEmpty(address) ? "127.0.0.1" : address).GetAddressBytes(), 0));
-					s_receiveThread = new Thread(ReceiveLoop);
-					s_receiveThread.IsBackground = true;
-					s_receiveThread.Name = "LxiMdnsBrowser";
-					s_receiveThread.Start(s_client);
+					s_client.BeginReceive(Received, s_client);
 					s_queryTimer = new Timer(SendQueries, null, 0, QueryIntervalMilliseconds);
 				}
 			}
@@ -96,34 +92,28 @@ namespace Agilent.TMFramework.Connectivity.MdnsBrowser
 			}
 		}
 
-		private static void ReceiveLoop(object clientObject)
+		// Answers arrive through the runtime's asynchronous receive, not a thread of its own blocked
+		// in the socket: under Mono such a thread can keep the process from ending.
+		private static void Received(IAsyncResult result)
 		{
-			UdpClient client = (UdpClient)clientObject;
-			while (true)
+			UdpClient client = (UdpClient)result.AsyncState;
+			try
 			{
-				byte[] message;
-				try
-				{
-					IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
-					message = client.Receive(ref from);
-				}
-				catch (SocketException)
-				{
-					continue;
-				}
-				catch (ObjectDisposedException)
-				{
-					return;
-				}
-				try
-				{
-					HandleResponse(message);
-				}
-				catch (IndexOutOfRangeException)
-				{
-					// A truncated or malformed answer is dropped.
-				}
+				IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
+				HandleResponse(client.EndReceive(result, ref from));
 			}
+			catch (SocketException)
+			{
+			}
+			catch (IndexOutOfRangeException)
+			{
+				// A truncated or malformed answer is dropped.
+			}
+			catch (ObjectDisposedException)
+			{
+				return;
+			}
+			client.BeginReceive(Received, client);
 		}
 
 		private static void HandleResponse(byte[] message)
