@@ -15,7 +15,8 @@ internal static class Installer
     {
         if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "bin", "registry"));
-        Environment.SetEnvironmentVariable("CFUTIL32_DIR", Path.Combine(Root, "bin", "cfutil32"));
+        if (Environment.GetEnvironmentVariable("CFUTIL32_DIR") == null)
+            Environment.SetEnvironmentVariable("CFUTIL32_DIR", Path.Combine(Root, "bin", "cfutil32"));
         using (Process seed = Process.Start(new ProcessStartInfo("bash", "stubs/installer/seed-registry.sh") { WorkingDirectory = Root, UseShellExecute = false }))
             seed.WaitForExit();
     }
