@@ -99,21 +99,24 @@ namespace Agilent.TMFramework.Connectivity.MdnsBrowser
 			UdpClient client = (UdpClient)result.AsyncState;
 			try
 			{
-				IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
-				HandleResponse(client.EndReceive(result, ref from));
-			}
-			catch (SocketException)
-			{
-			}
-			catch (IndexOutOfRangeException)
-			{
-				// A truncated or malformed answer is dropped.
+				try
+				{
+					IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
+					HandleResponse(client.EndReceive(result, ref from));
+				}
+				catch (SocketException)
+				{
+				}
+				catch (IndexOutOfRangeException)
+				{
+					// A truncated or malformed answer is dropped.
+				}
+				client.BeginReceive(Received, client);
 			}
 			catch (ObjectDisposedException)
 			{
-				return;
+				// The browser was stopped.
 			}
-			client.BeginReceive(Received, client);
 		}
 
 		private static void HandleResponse(byte[] message)
