@@ -21,13 +21,6 @@ public class MainProgramCollection { }
 [Collection("MainProgram")]
 public class MainProgramTests
 {
-    // The start lock and the other cfutil32 state of this checkout's runs, not of other checkouts on the machine.
-    static MainProgramTests()
-    {
-        if (Environment.GetEnvironmentVariable("CFUTIL32_DIR") == null)
-            Environment.SetEnvironmentVariable("CFUTIL32_DIR", Directory.CreateDirectory(Path.Combine(Installer.Root, "bin", "cfutil32")).FullName);
-    }
-
     private static readonly string Bin = Path.Combine(Installer.Root, "bin");
     private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 

@@ -56,8 +56,6 @@ int add_interface_entry(IntfEntry *info, void **cfgStatus)
 	return VALIDATE_CARD_MISSING;
 }
 
-/* Whether the section is one of this driver's. Called inside this library under its own name, which the other
-   loaded configuration stand-ins also export. */
 int valid_existing_interface_entry(const char *section) { return own_section(section); }
 
 int get_interface_count(void)

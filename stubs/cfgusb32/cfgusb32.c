@@ -41,8 +41,6 @@ int add_interface_entry(IntfEntry *info, void **cfgStatus)
 	return 0;
 }
 
-/* Whether the section is one of this driver's. The library calls this, not the exported name, which the other
-   configuration stand-ins export too (a call through the exported name may reach theirs). */
 int valid_existing_interface_entry(const char *section) { return own_section(section); }
 
 int get_interface_count(void)

@@ -56,7 +56,8 @@ static void set_int(const char *section, const char *value, int number)
 	cfg.update(section, value, text);
 }
 
-/* Whether a section belongs to this driver. */
+/* Whether a section belongs to this driver. A stand-in calls this, not its exported valid_existing_interface_entry,
+   which the other configuration stand-ins export too (a call through the exported name may reach theirs). */
 static int own_section(const char *section)
 {
 	char driver[64];
