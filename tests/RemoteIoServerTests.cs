@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Agilent.TMFramework.Connectivity;
 using Xunit;
@@ -100,6 +101,34 @@ public class RemoteIoServerTests : IDisposable
             IPAddressEX loopback = IPAddressEX.ParseIpAddress("127.0.0.1");
             Assert.True(client.IsServerPresent(loopback, IPAddressEX.LanProtocolEnum.TCP, 1000));      // VXI-11
             Assert.False(client.IsServerPresent(loopback, IPAddressEX.LanProtocolEnum.UDP, 1000));     // SICL-LAN
+        }
+    }
+
+    [Fact]
+    public void ServerIdlesAndEndsWithItsParent()
+    {
+        using (Process parent = Process.Start(new ProcessStartInfo("sleep", "60") { UseShellExecute = false }))
+        using (Process server = Process.Start(new ProcessStartInfo("mono", "AgilentIOServer.exe " + parent.Id + " IPCPortIdle" + parent.Id + " False 1")
+            { WorkingDirectory = Bin, UseShellExecute = false }))
+        {
+            try
+            {
+                // Its user and system CPU time in clock ticks (1/100 s); Mono's TotalProcessorTime is 0 for a child.
+                Func<long> cpu = () => File.ReadAllText("/proc/" + server.Id + "/stat").Split(')')[1].Split(' ').Skip(12).Take(2).Sum(long.Parse);
+                Thread.Sleep(4000);                             // past its start-up
+                long used = cpu();
+                Thread.Sleep(3000);
+                Assert.True(cpu() - used < 100, "busy while its parent runs");
+                parent.Kill();
+                Assert.True(server.WaitForExit(10000));
+            }
+            finally
+            {
+                if (!parent.HasExited)
+                    parent.Kill();
+                if (!server.HasExited)
+                    server.Kill();
+            }
         }
     }
 

@@ -36,8 +36,7 @@ namespace Agilent.TMFramework.Connectivity
         {
             Process parentProcess = Process.GetProcessById(processID);
 
-            int timeoutMsecEachLoop = 3600*1000; // wait 1 hour
-            do { } while (!parentProcess.WaitForExit(timeoutMsecEachLoop));
+            while (!parentProcess.HasExited) System.Threading.Thread.Sleep(1000);
             parentProcess.Close();
             Application.Exit();
         }
