@@ -133,7 +133,10 @@ public class IoMonitorViewerTests
 
             list.Items[0].Selected = true;
             list.Items[0].Focused = true;
-            IoMon.Call(IoMon.Get<IOMonitorControl>(viewer, "m_ioMonitorControl"), "lvMain_SelectedIndexChanged", list, EventArgs.Empty);
+            IOMonitorControl control = IoMon.Get<IOMonitorControl>(viewer, "m_ioMonitorControl");
+            IoMon.Call(control, "lvMain_SelectedIndexChanged", list, EventArgs.Empty);
+            // The detail pane is laid out as opened: the buffers fill the room right of the parameters.
+            Assert.True(IoMon.Get<Panel>(control, "panelBuffers").Left >= IoMon.Get<Panel>(control, "panelParameter").Right);
             ListView parameters = IoMon.List(viewer, "lvParameters");
             Assert.Equal("buf status vi", string.Join(" ", new[] { 0, 1, 2 }.Select(i => parameters.Items[i].SubItems[1].Text)));
             Assert.Equal("0", parameters.Items[1].SubItems[3].Text);

@@ -429,6 +429,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
             this.Name = "IOMonitorControl";
             resources.ApplyResources(this, "$this");
             this.grpFunctionDetail.ResumeLayout(false);
+            this.grpFunctionDetail.PerformLayout();
             this.panelBuffers.ResumeLayout(false);
             this.panelOutBuffer.ResumeLayout(false);
             this.panelOutBufferLabel.ResumeLayout(false);
