@@ -155,6 +155,13 @@ public class MainProgramTests
         Assert.Contains("size=610x430", RunDriver("layout-get"));
     }
 
+    [Fact]
+    public void AddLanInstrumentsOkAddsTheEnteredAddressWithoutTestConnection()
+    {
+        using (Instrument instrument = new Instrument())
+            RunDriver("lan-manual " + instrument.Port);
+    }
+
     /// <summary>Runs a job of the program's window in AceDriver.exe (tests/AceDriver), a process of its own.</summary>
     private static string RunDriver(string job)
     {

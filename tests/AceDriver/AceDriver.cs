@@ -13,7 +13,8 @@ using Xunit;
 // Test helper for MainProgramTests, in a process of its own: runs the main program (ApplicationMain.Main, no
 // arguments) on a thread of this process, so that its menus can be driven, while a timer on the program's thread
 // closes the dialogs they open (answering Cancel) and notes which ones appeared. The argument names the job
-// (menus, guide, layout-set, layout-get); the exit code is 0 when it works, else 1 with the failure on standard output.
+// (menus, guide, layout-set, layout-get, lan-manual <port>); the exit code is 0 when it works, else 1 with the
+// failure on standard output.
 internal static class AceDriver
 {
     private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
@@ -29,6 +30,7 @@ internal static class AceDriver
                 case "guide": Guide(); break;
                 case "layout-set": LayoutSet(); break;
                 case "layout-get": LayoutGet(); break;
+                case "lan-manual": LanManual(args[1]); break;
             }
         }
         catch (Exception ex)
@@ -138,6 +140,30 @@ internal static class AceDriver
         Console.WriteLine("size={0}x{1}", size.Width, size.Height);
     }
 
+    /// <summary>Interface > Add Instrument on the LAN interface; the Enter Address tab filled (localhost, the socket
+    /// port, Select manual device) and OK without Test connection: the instrument is in the configuration.</summary>
+    private static void LanManual(string port)
+    {
+        List<string> seen = new List<string>();
+        RunMain(seen, window =>
+        {
+            IocExplorer explorer = ((InstrumentExplorerView)window.ActiveOperationalView).IocExplorer;
+            OnUi(window, () => { ((IxTreeView)Field(explorer, "m_ixTreeView")).SetSelectedIxTreeNode(explorer.ConfigurationModel.GetInterfaces().OfType<IocInterfaceTcpip>().First()); return 0; });
+            s_answer = form =>
+            {
+                ((TabControl)Field(form, "tabControl1")).SelectedIndex = 1;
+                ((TextBox)Field(form, "tbHostnameManual")).Text = "localhost";
+                ((CheckBox)Field(form, "cbSocketManual")).Checked = true;
+                ((Control)Field(form, "mtbPortNumberManual")).Text = port;
+                ((CheckBox)Field(form, "cbSelectManualDevice")).Checked = true;
+                ((Button)Field(form, "buttonOK")).PerformClick();
+            };
+            Drive(window, "Interface>Add Instrument", () => typeof(ApplicationWindow).GetMethod("m_interfaceAddInstrumentMenuItem_Click", Any).Invoke(window, new object[] { null, EventArgs.Empty }));
+            Assert.Contains("AddLxiInstrumentsDialog", seen);
+            Assert.Contains("TCPIP0::localhost::" + port + "::SOCKET", OnUi(window, () => explorer.ConfigurationModel.GetDevices().OfType<IocDevice>().Select(d => d.VisaAddress).ToList()));
+        });
+    }
+
     // ---- running the program in this process ----
 
     /// <summary>
@@ -175,12 +201,21 @@ internal static class AceDriver
         return rc;
     }
 
+    /// <summary>Answers the Add LAN Instruments dialog once, in place of Cancel.</summary>
+    private static Action<Form> s_answer;
+
     private static void Watch(List<string> seen)
     {
         foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
         {
             lock (seen) if (!seen.Contains(form.GetType().Name)) seen.Add(form.GetType().Name);
-            if (form.Modal && !(form is ProgressDialog))
+            Action<Form> answer = s_answer;
+            if (answer != null && form is Agilent.TMFramework.Connectivity.Explorer.Dialogs.AddLxiInstrumentsDialog)
+            {
+                s_answer = null;
+                answer(form);
+            }
+            else if (form.Modal && !(form is ProgressDialog))
             {
                 form.DialogResult = DialogResult.Cancel;
                 form.Close();

@@ -1965,8 +1965,6 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 		private string SetupManualDevice()
 		{
 			string identificationString = string.Empty;
-			if (_formClosed)
-				return identificationString;
 
 			// Parse what was entered on the manual dialog... should be 
 			// a hostname or a dotted IP address.
