@@ -223,6 +223,8 @@ public partial class AgentTests
         Assert.True(read.Valid, read.FailedReason);
 
         IocInterface lan = Node("TCPIP0");
+        // The agent's default friendly name; the program adds the VISA name.
+        Assert.Equal("LAN (TCPIP0)", lan.DisplayName);
         Assert.NotEmpty(OpenView(lan, "m_visaNameTextBox", "TCPIP0"));
         ChangeProperties(lan, form => Find<CheckBox>(form, "m_logLanConnectErrorsCheckBox").Checked = false);
         Assert.Equal("0", Value(section, "log_errors"));
