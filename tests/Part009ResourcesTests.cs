@@ -61,6 +61,17 @@ public class Part009ResourcesTests
     }
 
     [Fact]
+    public void Gpib488SettingsKeepTheirValuesThroughTheDialog()
+    {
+        // The dialog finds each stored value among its list items by text and writes back what is selected.
+        var gpib = new IocInterfaceGpib { Agilent488TMO = 11, Agilent488PPollTime = 0, Agilent488Timing = 2000 };
+        var dialog = new Agilent.TMFramework.Connectivity.Model.DerivedElements.Tallalor488PropertiesDialog(gpib, null);
+        dialog.UpdatePropertiesDialog();
+        dialog.UpdateTallalor488Properties();
+        Assert.Equal(new[] { 11, 0, 2000 }, new[] { gpib.Agilent488TMO, gpib.Agilent488PPollTime, gpib.Agilent488Timing });
+    }
+
+    [Fact]
     public void EveryScreenBuildsFromItsResources()
     {
         var asm = typeof(IocExplorer).Assembly;
