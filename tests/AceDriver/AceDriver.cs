@@ -122,11 +122,16 @@ internal static class AceDriver
         });
     }
 
-    /// <summary>Sets the window's place and size; File>Exit then saves them.</summary>
+    /// <summary>Sets the window's place and size (the explorer and the task guide follow it); File>Exit then saves them.</summary>
     private static void LayoutSet()
     {
         List<string> seen = new List<string>();
-        RunMain(seen, window => OnUi(window, () => { window.WindowState = FormWindowState.Normal; window.Size = new Size(610, 430); window.Location = new Point(7, 9); return 0; }));
+        RunMain(seen, window =>
+        {
+            OnUi(window, () => { window.WindowState = FormWindowState.Normal; window.Size = new Size(610, 430); window.Location = new Point(7, 9); return 0; });
+            foreach (Control view in new[] { window.ActiveOperationalView, window.ActiveGuideView })
+                Assert.Equal(OnUi(window, () => view.Parent.ClientSize), OnUi(window, () => view.Size));
+        });
     }
 
     /// <summary>Prints the size the window starts with.</summary>
