@@ -102,18 +102,22 @@ public class MainProgramTests
     [Fact]
     public void SecondStartIsRefused()
     {
-        // The first copy holds the start lock while it shows its command-line help. A second copy does not start:
-        // the code tells a running copy (3) from a lock it can't get (6) by counting processes named like itself,
-        // and Mono names the other copies mono-sgen, so here the refusal comes as 6 with its message.
+        // The first copy holds the start lock while it shows its command-line help. A second copy finds it running
+        // (by its command line, as Mono names every managed process after the runtime): silent mode exits with 3,
+        // and a window start shows the "already running" message in front of the first copy's window, then exits 3.
         using (Process first = StartAce("foo"))
         {
             DateTime until = DateTime.Now.AddSeconds(40);
             while (X11Windows.Find(Title).Count < 1 && DateTime.Now < until) Thread.Sleep(200);
-            Assert.Contains(RunAce(Bin, "auto"), new[] { 3, 6 });
+            Assert.Equal(3, RunAce(Bin, "auto"));
             using (Process second = StartAce())
             {
-                CloseWindowsWhenShown(new[] { Title + " cannot start" }, second);
-                Assert.Contains(second.ExitCode, new[] { 3, 6 });
+                while (X11Windows.Find(Title).Count < 2 && DateTime.Now < until) Thread.Sleep(200);
+                Assert.Equal(2, X11Windows.Find(Title).Count);
+                while (!second.HasExited && DateTime.Now < until) { X11Windows.CloseTopmost(Title); Thread.Sleep(300); }
+                if (!second.HasExited) second.Kill();
+                Assert.True(second.WaitForExit(10000));
+                Assert.Equal(3, second.ExitCode);
             }
             CloseWindowsWhenShown(new[] { Title }, first);
             Assert.Equal(5, first.ExitCode);

@@ -395,6 +395,17 @@ namespace Agilent.TMFramework.Connectivity
                 assemNameWithoutPath = assemName.Replace(".exe", "");
 
             Process[] pList = Process.GetProcessesByName(assemNameWithoutPath);
+            // Under Mono every other managed process takes the runtime's name: find the copies by their command line.
+            if (Directory.Exists("/proc"))
+                pList = Array.FindAll(Process.GetProcesses(), p =>
+                {
+                    try
+                    {
+                        string[] cmd = File.ReadAllText("/proc/" + p.Id + "/cmdline").Split('\0');
+                        return Path.GetFileName(cmd[0]).StartsWith("mono") && Array.Exists(cmd, a => Path.GetFileName(a) == assemName);
+                    }
+                    catch (IOException) { return false; }
+                });
             // GetProcessesByName includes the current process, hence the minus one. Example: two
             // running copies give 1.
             return pList.Length - 1;
