@@ -228,18 +228,27 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
             m_pagePanel.ResumeLayout();
         }
 
-        private LinkLabel CreateLink(XmlElement item, int itemNumber)
+        private Control CreateLink(XmlElement item, int itemNumber)
         {
             LinkLabel link = new LinkLabel();
             link.AutoSize = true;
+            link.MaximumSize = new Size(Math.Max(Width - 40, 100), 0);
             link.Text = item.InnerText;
+            // The icon stands in a row beside the link: Mono's label painter would draw a label's
+            // own Image under its text, padded or not.
+            FlowLayoutPanel row = new FlowLayoutPanel();
+            row.AutoSize = true;
+            row.WrapContents = false;
+            row.Margin = Padding.Empty;
             int imageIndex = Array.IndexOf(m_imageNames, item.GetAttribute("Image"));
             if (m_imageList != null && imageIndex >= 0 && imageIndex < m_imageList.Images.Count)
             {
-                link.Image = m_imageList.Images[imageIndex];
-                link.ImageAlign = ContentAlignment.MiddleLeft;
-                link.Padding = new Padding(m_imageList.ImageSize.Width + 2, 0, 0, 0);
+                PictureBox icon = new PictureBox();
+                icon.Image = m_imageList.Images[imageIndex];
+                icon.Size = m_imageList.ImageSize;
+                row.Controls.Add(icon);
             }
+            row.Controls.Add(link);
             string url = item.GetAttribute("Url");
             link.LinkClicked += delegate(object sender, LinkLabelLinkClickedEventArgs e)
             {
@@ -259,7 +268,7 @@ namespace Agilent.TMFramework.InternalUtils.WinForms
                         item.GetAttribute("HelpTopic"), itemNumber));
                 }
             };
-            return link;
+            return row;
         }
     }
 }
