@@ -153,6 +153,12 @@ public class MainProgramTests
     }
 
     [Fact]
+    public void ModifyInThePropertiesPaneRenamesTheInterface()
+    {
+        RunDriver("modify");
+    }
+
+    [Fact]
     public void WindowLayoutPersists()
     {
         RunDriver("layout-set");

@@ -351,6 +351,12 @@ namespace Agilent.TMFramework.Connectivity
                     }
                     if (m_activePropertiesView != null)
                     {
+                        // Under Mono, removing the view that holds the focus (its Modify button,
+                        // whose validation waits) throws; the explorer takes the focus first.
+                        if (ActiveControl == m_activePropertiesView)
+                        {
+                            ActiveControl = m_iocExplorer;
+                        }
                         m_propertiesViewPanel.Controls.Remove(m_activePropertiesView);
                         // A new delegate unhooks the handler because delegates compare equal by
                         // target and method.

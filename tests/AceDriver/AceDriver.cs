@@ -13,7 +13,7 @@ using Xunit;
 // Test helper for MainProgramTests, in a process of its own: runs the main program (ApplicationMain.Main, no
 // arguments) on a thread of this process, so that its menus can be driven, while a timer on the program's thread
 // closes the dialogs they open (answering Cancel) and notes which ones appeared. The argument names the job
-// (menus, guide, layout-set, layout-get); the exit code is 0 when it works, else 1 with the failure on standard output.
+// (menus, guide, modify, layout-set, layout-get); the exit code is 0 when it works, else 1 with the failure on standard output.
 internal static class AceDriver
 {
     private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
@@ -27,6 +27,7 @@ internal static class AceDriver
             {
                 case "menus": Menus(); break;
                 case "guide": Guide(); break;
+                case "modify": Modify(); break;
                 case "layout-set": LayoutSet(); break;
                 case "layout-get": LayoutGet(); break;
             }
@@ -122,6 +123,45 @@ internal static class AceDriver
         });
     }
 
+    /// <summary>
+    /// The properties pane's Modify, with the focus moved there from the pane's Less button as a user's clicks move
+    /// it, changes the LAN interface's VISA name: the interface is replaced in the tree and the pane shows it.
+    /// </summary>
+    private static void Modify()
+    {
+        List<string> seen = new List<string>();
+        s_answer = form =>
+        {
+            if (!(form is IocInterfaceTcpipPropertiesDialog)) return false;
+            ComboBox visa = (ComboBox)Field(form, "m_visaNameComboBox");
+            visa.SelectedIndex = visa.FindStringExact("TCPIP1");
+            typeof(IocElementPropertiesDialog).GetMethod("buttonOK_Click", Any).Invoke(form, new object[] { null, EventArgs.Empty });
+            return true;
+        };
+        RunMain(seen, window =>
+        {
+            IocExplorer explorer = ((InstrumentExplorerView)window.ActiveOperationalView).IocExplorer;
+            IxTreeNode lan = OnUi(window, () => explorer.RootIxTreeNode.Nodes.Cast<IxTreeNode>().First(n => n.IocElement is IocInterfaceTcpip));
+            Drive(window, "select", () => explorer.SetSelectedIxTreeNode(lan));
+            Drive(window, "Modify", () =>
+            {
+                Control view = ((InstrumentExplorerView)window.ActiveOperationalView).ActivePropertiesView;
+                view.Controls.Find("m_lessButton", true)[0].Focus();
+                view.Controls.Find("buttonModify", true)[0].Focus();
+                typeof(IocElementPropertiesView).GetMethod("buttonModify_Click", Any).Invoke(view, new object[] { null, EventArgs.Empty });
+            });
+            // The controller opens the dialog once the click has returned.
+            Func<string> visaName = () => OnUi(window, () => explorer.SelectedIocElement is IocInterfaceTcpip ? ((IocInterfaceTcpip)explorer.SelectedIocElement).VisaInterfaceId : "");
+            DateTime until = DateTime.Now.AddSeconds(30);
+            while (visaName() != "TCPIP1" && DateTime.Now < until) Thread.Sleep(200);
+            Assert.Equal("TCPIP1", visaName());
+            Control shown = OnUi(window, () => ((InstrumentExplorerView)window.ActiveOperationalView).ActivePropertiesView);
+            Assert.Contains("TCPIP1", OnUi(window, () => Descendants(shown).Select(c => c.Text).ToList()));
+        });
+        Assert.Contains("TCPIP1", new ConfigDataManagerRegistry().GetConfigData().AllInterfaces().Select(i => i.GetProperty("VISAName", "")));
+        Assert.DoesNotContain("ErrorReporterForm", seen);
+    }
+
     /// <summary>Sets the window's place and size; File>Exit then saves them.</summary>
     private static void LayoutSet()
     {
@@ -175,12 +215,15 @@ internal static class AceDriver
         return rc;
     }
 
+    /// <summary>Answers a dialog the job expects (true when it did); the watcher cancels the others.</summary>
+    private static Func<Form, bool> s_answer;
+
     private static void Watch(List<string> seen)
     {
         foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
         {
             lock (seen) if (!seen.Contains(form.GetType().Name)) seen.Add(form.GetType().Name);
-            if (form.Modal && !(form is ProgressDialog))
+            if (form.Modal && !(form is ProgressDialog) && !(s_answer != null && s_answer(form)))
             {
                 form.DialogResult = DialogResult.Cancel;
                 form.Close();
