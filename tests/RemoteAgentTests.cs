@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Agilent.TMFramework.Connectivity;
 using Xunit;
@@ -17,6 +18,9 @@ public partial class AgentTests
     [InlineData(nameof(RemoteUsbScenario))]
     [InlineData(nameof(RemoteSerialScenario))]
     public void RemoteInterface_AddWithHostAndRemoteName_ReadBackChangeAndDelete(string scenario) { RunInProgram(scenario); }
+
+    [Fact]
+    public void RemoteInterfaces_AHostTheCodeRejectsShowsItsErrorAndKeepsOkOff() { RunInProgram(nameof(RejectedHostScenario)); }
 
     [Fact]
     public void GpibVxi_AddOnAGpibInterface_ReadBackChangeAndDelete() { RunInProgram(nameof(GpibVxiScenario)); }
@@ -92,6 +96,34 @@ public partial class AgentTests
 
         s_explorer.DeleteInterface(NodeOf(remote));
         Assert.Null(Value(section, "Interface"));
+    }
+
+    /// <summary>In each remote interface's Add dialog: a host name the code rejects, then one it takes.</summary>
+    public static void RejectedHostScenario()
+    {
+        Start();
+        AnswerDialogs(Pick("m_interfaceTypesListBox", "LAN"), Ok);
+        s_explorer.AddInterface();
+        var seen = new List<string>();
+        foreach (string typeEntry in new[] { "Remote GPIB", "Remote USB", "Remote Serial" })
+        {
+            AnswerDialogs(Pick("m_interfaceTypesListBox", typeEntry), form =>
+            {
+                var host = Find<HostnameIpAddressControl>(form, "m_hostnameIpAddressControl");
+                TextBox box = Find<TextBox>(host, "m_hostnameTextBox");
+                var errors = (ErrorProvider)typeof(HostnameIpAddressControl).GetField("m_errorProvider", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host);
+                Button ok = (Button)form.AcceptButton;
+                host.HostnameIpAddress = "bad host!";
+                // The error icon stands right of the text box, inside the control.
+                bool room = box.Right + errors.GetIconPadding(box) + errors.Icon.Width <= host.ClientSize.Width;
+                seen.Add(string.Join("|", ok.Enabled, errors.GetError(box).Length > 0, room));
+                host.HostnameIpAddress = "127.0.0.1";
+                seen.Add(string.Join("|", ok.Enabled, errors.GetError(box).Length > 0));
+                form.AcceptButton = form.CancelButton;
+            });
+            s_explorer.AddInterface();
+        }
+        Assert.Equal(Enumerable.Repeat(new[] { "False|True|True", "True|False" }, 3).SelectMany(pair => pair), seen);
     }
 
     public static void GpibVxiScenario()

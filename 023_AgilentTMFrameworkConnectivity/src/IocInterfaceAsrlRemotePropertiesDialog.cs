@@ -34,6 +34,10 @@ namespace Agilent.TMFramework.Connectivity
 		{
 			InitializeComponent();
 			m_iocInterfaceAsrlRemote = element as IocInterfaceAsrlRemote;
+			// The connection box's requests to disable and enable OK make it one of the dialog's error
+			// controls, so OK also stays off while another control is in error.
+			m_visaLanConnectionInfoGroupBox.RequestDisableOkButton += delegate { AddErrorControl(m_visaLanConnectionInfoGroupBox); };
+			m_visaLanConnectionInfoGroupBox.RequestEnableOkButton += delegate { RemoveErrorControl(m_visaLanConnectionInfoGroupBox); };
 			m_services = services;
 			HelpLinkName = HelpConstants.InterfaceAsrlRemoteDialogHelpLink;
 		}
