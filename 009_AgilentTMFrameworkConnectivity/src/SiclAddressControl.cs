@@ -154,19 +154,15 @@ namespace Agilent.TMFramework.Connectivity
             if (textBox.Text.Length == 0)
                 return;
 
-            using (Graphics g = this.CreateGraphics())
+            // Measured without CreateGraphics: under Mono a control whose graphics are made before its parents have
+            // windows is never shown (the SICL row stayed blank after More).
+            if (TextRenderer.MeasureText(textBox.Text, textBox.Font).Width > textBox.Size.Width)
             {
-                SizeF strDimensions = new SizeF();
-                strDimensions = g.MeasureString(textBox.Text, textBox.Font);
-
-                if ((int)strDimensions.Width > textBox.Size.Width)
-                {
-                    tipControl.SetToolTip(textBox, textBox.Text);
-                }
-                else
-                {
-                    tipControl.SetToolTip(textBox, defaultTip);
-                }
+                tipControl.SetToolTip(textBox, textBox.Text);
+            }
+            else
+            {
+                tipControl.SetToolTip(textBox, defaultTip);
             }
         }
     }
