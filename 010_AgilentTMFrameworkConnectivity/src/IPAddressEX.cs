@@ -141,10 +141,10 @@ namespace Agilent.TMFramework.Connectivity
 			return result;
 		}
 
-		/// <summary>Returns the host, or null when the text is not a legal host name.</summary>
+		/// <summary>Returns the host, or null when the text is neither a legal host name nor an IPv4 address.</summary>
 		public static IPAddressEX ParseHostname(string hostname)
 		{
-			if (!IsLegalHostname(hostname))
+			if (!IsLegalHostname(hostname) && !IsLegalIPAddress(hostname))
 				return null;
 			IPAddressEX result = new IPAddressEX();
 			result.m_hostname = hostname.Trim();
