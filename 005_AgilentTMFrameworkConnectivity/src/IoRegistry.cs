@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -17,6 +18,10 @@ namespace Agilent.TMFramework.Connectivity {
 		private string m_IoLibsRegLocPath = @"SOFTWARE\Agilent\IO Libraries";
 		private string m_ioRootPath = string.Empty;
 		private string m_subKeyName = string.Empty;
+
+		// Mono's file registry keeps one entry for all open keys on one path, and closing any of them
+		// leaves the others stale; so a key is closed only when no other IoRegistry holds its path.
+		private static Dictionary<string, int> s_openKeys = new Dictionary<string, int>();
 
 		private static string m_baseDir = string.Empty;
 		private static string m_iolsVersion = string.Empty;
@@ -54,7 +59,7 @@ namespace Agilent.TMFramework.Connectivity {
                     canWrite = false;
                 }
                 m_ioRootPath = string.Format(PathTemplate, wowName, mfgName, keyName);
-                m_regKey = Registry.LocalMachine.OpenSubKey(m_ioRootPath, canWrite);
+                m_regKey = Hold(Registry.LocalMachine.OpenSubKey(m_ioRootPath, canWrite));
             }
             catch (Exception e) {
                 string logString = string.Format("m_ioRootPath = '{0}'\n{1}", m_ioRootPath, e.ToString());
@@ -73,10 +78,10 @@ namespace Agilent.TMFramework.Connectivity {
 			try {
 				m_subKeyName = subKeyName;
 				if (createNewKey) {
-					m_regKey = ioRegKey.m_regKey.CreateSubKey(subKeyName);
+					m_regKey = Hold(ioRegKey.m_regKey.CreateSubKey(subKeyName));
 				}
 				else {
-					m_regKey = ioRegKey.m_regKey.OpenSubKey(subKeyName, true);
+					m_regKey = Hold(ioRegKey.m_regKey.OpenSubKey(subKeyName, true));
 				}
 			}
 			catch (Exception e) {
@@ -84,6 +89,17 @@ namespace Agilent.TMFramework.Connectivity {
 				m_regKey = null;
 				IoLog.Error(e.ToString(), "IoRegistry.IoRegistry(...)");
 			}
+		}
+
+		private static RegistryKey Hold(RegistryKey key) {
+			if (key != null) {
+				lock (s_openKeys) {
+					int count;
+					s_openKeys.TryGetValue(key.Name, out count);
+					s_openKeys[key.Name] = count + 1;
+				}
+			}
+			return key;
 		}
 
 		#endregion
@@ -102,7 +118,12 @@ namespace Agilent.TMFramework.Connectivity {
 		protected virtual void Dispose(bool disposing) {
 			if (!m_disposed) {
 				if (m_regKey != null) {
-					m_regKey.Close();
+					lock (s_openKeys) {
+						if (--s_openKeys[m_regKey.Name] == 0) {
+							s_openKeys.Remove(m_regKey.Name);
+							m_regKey.Close();
+						}
+					}
 					m_regKey = null;
 				}
 			}

@@ -403,7 +403,7 @@ namespace Agilent.TMFramework.Connectivity
 						{
 							// Only subkeys whose names start with "INTF" are interface sections;
 							// other subkeys such as "Aliases" or "Devices" are skipped.
-							if (key.StartsWith("INTF") == true)
+							if (key.ToUpper().StartsWith("INTF") == true)
 							{
 								IoRegistry intfReg = ioRegistry.OpenSubkey(key);
 								try
@@ -463,7 +463,7 @@ namespace Agilent.TMFramework.Connectivity
 						string[] subKeys = ioRegistry.GetSubKeyNames();
 						foreach (string key in subKeys)
 						{
-							if (key.StartsWith("INTF") == true)
+							if (key.ToUpper().StartsWith("INTF") == true)
 							{
 								IoRegistry intfReg = ioRegistry.OpenSubkey(key);
 								try
@@ -749,7 +749,7 @@ namespace Agilent.TMFramework.Connectivity
 					string[] subKeys = ioRegistry.GetSubKeyNames();
 					foreach (string key in subKeys)
 					{
-						if (key.StartsWith("INTF") == true)
+						if (key.ToUpper().StartsWith("INTF") == true)
 						{
 							IoRegistry intfReg = ioRegistry.OpenSubkey(key);
 							try
