@@ -1,5 +1,7 @@
 // Stand-in for a test instrument on the LAN: a SCPI server on a TCP socket of 127.0.0.1 (what VISA calls
-// TCPIP0::127.0.0.1::<port>::SOCKET). Usage: ScpiInstrument <port> [manufacturer model serial firmware].
+// TCPIP0::127.0.0.1::<port>::SOCKET). Usage: ScpiInstrument [<address>:]<port> [manufacturer model serial firmware].
+// Given an address (any of this machine's, e.g. 127.0.0.2), it is an LXI instrument at that address, which
+// the main program can find and identify (LxiPresence.cs).
 // Answers *IDN? with the identity built from its arguments, *STB? and SYST:ERR?; takes *CLS and *RST; anything
 // else is answered with nothing and queues error -113.
 using System;
@@ -21,9 +23,14 @@ internal static class ScpiInstrument
         string[] idn = { "Stand-in", "SCPI Instrument", "0", "1.0" };
         Array.Copy(args, 1, idn, 0, Math.Min(args.Length - 1, idn.Length));
         s_identity = string.Join(",", idn);
-        TcpListener listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
+        string[] endpoint = args[0].Split(':');
+        IPAddress address = endpoint.Length > 1 ? IPAddress.Parse(endpoint[0]) : IPAddress.Loopback;
+        int port = int.Parse(endpoint[endpoint.Length - 1]);
+        TcpListener listener = new TcpListener(address, port);
         listener.Start();
-        Console.WriteLine("{0} listening on 127.0.0.1:{1}", s_identity, args[0]);
+        Console.WriteLine("{0} listening on {1}:{2}", s_identity, address, port);
+        if (endpoint.Length > 1)
+            new Thread(() => LxiPresence.Start(address, port, idn)) { IsBackground = true }.Start();
         while (true)
         {
             TcpClient client = listener.AcceptTcpClient();
