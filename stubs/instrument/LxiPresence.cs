@@ -3,9 +3,10 @@
 // _http._tcp and _scpi-raw._tcp services (TXT keys Manufacturer, Model, SerialNumber, FirmwareVersion; its host is
 // its address), serves its identification XML at http://<address>/lxi/identification (port 80, as the program
 // asks), and registers itself with the machine's port mapper as a VXI-11 core server (program 395183 version 1,
-// TCP, at its SCPI port) until it is stopped with SIGTERM or SIGINT.
+// TCP, at its SCPI port) while it runs, until it is stopped with SIGTERM or SIGINT.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -30,8 +31,7 @@ internal static class LxiPresence
 			"</Interface></LXIDevice>\n";
 		try
 		{
-			HttpListener web = new HttpListener();
-			web.Prefixes.Add(string.Format("http://{0}:80/", address));
+			TcpListener web = new TcpListener(address, 80);
 			web.Start();
 			new Thread(() => Serve(web, xml)) { IsBackground = true }.Start();
 		}
@@ -44,11 +44,15 @@ internal static class LxiPresence
 		mdns.Client.Bind(new IPEndPoint(IPAddress.Any, 5353));
 		mdns.JoinMulticastGroup(s_mdnsGroup, address);
 		new Thread(() => Answer(mdns, address, port, instance, txt)) { IsBackground = true }.Start();
-		bool registered = PortMapper(1, port);
-		if (!registered)
-			Console.Error.WriteLine("Not registered with the port mapper on 127.0.0.1:111 (none runs, or a VXI-11 server already is)");
-		UnixSignal.WaitAny(new[] { new UnixSignal(Signum.SIGTERM), new UnixSignal(Signum.SIGINT) });
-		if (registered)
+		// Registered every two seconds unless a VXI-11 server is (so also once a port mapper starts later, or
+		// after another instrument's registration went away); unregistered at the end if it is its own.
+		UnixSignal[] stop = { new UnixSignal(Signum.SIGTERM), new UnixSignal(Signum.SIGINT) };
+		do
+		{
+			if (PortMapper(3, 0) == 0)
+				PortMapper(1, port);
+		} while (UnixSignal.WaitAny(stop, 2000) >= stop.Length);
+		if (PortMapper(3, 0) == port)
 			PortMapper(2, 0);
 		Environment.Exit(0);
 	}
@@ -58,17 +62,32 @@ internal static class LxiPresence
 		return string.Format("<{0}>{1}</{0}>", name, System.Security.SecurityElement.Escape(value));
 	}
 
-	private static void Serve(HttpListener web, string xml)
+	// HTTP/1.0, one request a connection, whatever host name it was asked by.
+	private static void Serve(TcpListener web, string xml)
 	{
 		while (true)
 		{
-			HttpListenerContext context = web.GetContext();
-			bool found = context.Request.Url.AbsolutePath.StartsWith("/lxi/identification", StringComparison.OrdinalIgnoreCase);
-			byte[] body = Encoding.UTF8.GetBytes(found ? xml : "Not found");
-			context.Response.StatusCode = found ? 200 : 404;
-			context.Response.ContentType = found ? "text/xml" : "text/plain";
-			context.Response.OutputStream.Write(body, 0, body.Length);
-			context.Response.Close();
+			using (TcpClient client = web.AcceptTcpClient())
+			{
+				try
+				{
+					StreamReader reader = new StreamReader(client.GetStream(), Encoding.ASCII);
+					string[] request = (reader.ReadLine() ?? string.Empty).Split(' ');
+					while (!string.IsNullOrEmpty(reader.ReadLine()))
+					{
+					}
+					bool found = request.Length > 1 && request[1].StartsWith("/lxi/identification", StringComparison.OrdinalIgnoreCase);
+					byte[] body = Encoding.UTF8.GetBytes(found ? xml : "Not found\n");
+					byte[] head = Encoding.ASCII.GetBytes(string.Format("HTTP/1.0 {0}\r\nContent-Type: {1}\r\nContent-Length: {2}\r\nConnection: close\r\n\r\n",
+						found ? "200 OK" : "404 Not Found", found ? "text/xml" : "text/plain", body.Length));
+					client.GetStream().Write(head, 0, head.Length);
+					client.GetStream().Write(body, 0, body.Length);
+				}
+				catch (IOException)
+				{
+					// the client went away
+				}
+			}
 		}
 	}
 
@@ -170,9 +189,9 @@ internal static class LxiPresence
 		return name.ToString();
 	}
 
-	// PMAPPROC_SET (1) or PMAPPROC_UNSET (2) of program 395183 version 1 over TCP, called over UDP on this machine's
-	// port mapper (RFC 1833); true when it answered yes.
-	private static bool PortMapper(uint procedure, int port)
+	// PMAPPROC_SET (1), PMAPPROC_UNSET (2) or PMAPPROC_GETPORT (3) of program 395183 version 1 over TCP, called over
+	// UDP on this machine's port mapper (RFC 1833); its answer (1 yes, 0 no, or the port), 0 when none came.
+	private static int PortMapper(uint procedure, int port)
 	{
 		uint[] words = { (uint)Environment.TickCount, 0, 2, 100000, 2, procedure, 0, 0, 0, 0, Vxi11Core, 1, 6, (uint)port };
 		byte[] request = new byte[words.Length * 4];
@@ -186,11 +205,11 @@ internal static class LxiPresence
 				client.Send(request, request.Length, "127.0.0.1", 111);
 				IPEndPoint from = null;
 				byte[] reply = client.Receive(ref from);
-				return reply.Length >= 28 && reply[27] == 1;
+				return reply.Length >= 28 ? IPAddress.NetworkToHostOrder(BitConverter.ToInt32(reply, 24)) : 0;
 			}
 			catch (SocketException)
 			{
-				return false;
+				return 0;
 			}
 		}
 	}
