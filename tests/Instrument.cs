@@ -5,15 +5,28 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 
-// Runs the stand-in instrument (bin/ScpiInstrument.exe) on a free port of 127.0.0.1 for one test.
+// Runs the stand-in instrument (bin/ScpiInstrument.exe) on a free port of 127.0.0.1 for one test; given an address,
+// an LXI instrument at that address.
 internal sealed class Instrument : IDisposable
 {
     internal readonly int Port = FreePort();
     private readonly Process m_process;
+    private readonly IPAddress m_host = IPAddress.Loopback;
 
     internal Instrument(params string[] identity)
+        : this(null, identity)
     {
-        m_process = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Installer.Root, "bin", "ScpiInstrument.exe") + "\" " + Port + " " + string.Join(" ", identity))
+    }
+
+    internal Instrument(IPAddress lxiAddress, params string[] identity)
+    {
+        string endpoint = Port.ToString();
+        if (lxiAddress != null)
+        {
+            m_host = lxiAddress;
+            endpoint = lxiAddress + ":" + Port;
+        }
+        m_process = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Installer.Root, "bin", "ScpiInstrument.exe") + "\" " + endpoint + " " + string.Join(" ", identity))
         {
             UseShellExecute = false,
             RedirectStandardOutput = true,
@@ -22,7 +35,7 @@ internal sealed class Instrument : IDisposable
         {
             try
             {
-                using (new TcpClient("127.0.0.1", Port))
+                using (new TcpClient(m_host.ToString(), Port))
                     return;
             }
             catch (SocketException) when (DateTime.Now < end)
@@ -42,9 +55,13 @@ internal sealed class Instrument : IDisposable
         return port;
     }
 
+    /// <summary>Stops it as a user does (SIGTERM), so that an LXI instrument leaves the port mapper.</summary>
     public void Dispose()
     {
-        m_process.Kill();
+        using (Process kill = Process.Start("kill", m_process.Id.ToString()))
+            kill.WaitForExit();
+        if (!m_process.WaitForExit(10000))
+            m_process.Kill();
         m_process.WaitForExit();
         m_process.Dispose();
     }

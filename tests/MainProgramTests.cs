@@ -156,7 +156,7 @@ public class MainProgramTests
     }
 
     /// <summary>Runs a job of the program's window in AceDriver.exe (tests/AceDriver), a process of its own.</summary>
-    private static string RunDriver(string job)
+    internal static string RunDriver(string job)
     {
         ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "AceDriver.exe") + "\" " + job)
             { WorkingDirectory = Bin, UseShellExecute = false, RedirectStandardOutput = true };

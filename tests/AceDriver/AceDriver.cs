@@ -13,7 +13,7 @@ using Xunit;
 // Test helper for MainProgramTests, in a process of its own: runs the main program (ApplicationMain.Main, no
 // arguments) on a thread of this process, so that its menus can be driven, while a timer on the program's thread
 // closes the dialogs they open (answering Cancel) and notes which ones appeared. The argument names the job
-// (menus, guide, layout-set, layout-get); the exit code is 0 when it works, else 1 with the failure on standard output.
+// (menus, guide, layout-set, layout-get, lan-add, lan-again, lan-find); the exit code is 0 when it works, else 1 with the failure on standard output.
 internal static class AceDriver
 {
     private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
@@ -29,6 +29,9 @@ internal static class AceDriver
                 case "guide": Guide(); break;
                 case "layout-set": LayoutSet(); break;
                 case "layout-get": LayoutGet(); break;
+                case "lan-add": LanAdd(args.Skip(1).ToArray()); break;
+                case "lan-again": LanAgain(); break;
+                case "lan-find": LanFind(args[1]); break;
             }
         }
         catch (Exception ex)
@@ -44,6 +47,15 @@ internal static class AceDriver
     /// <summary>Ends the programs the menus started (Interactive IO, IO Monitor, ...): this process's children.</summary>
     private static void KillChildren(int parent)
     {
+        foreach (int pid in Children(parent).ToList())
+        {
+            KillChildren(pid);
+            try { Process.GetProcessById(pid).Kill(); } catch (Exception) { }
+        }
+    }
+
+    private static IEnumerable<int> Children(int parent)
+    {
         foreach (string dir in Directory.GetDirectories("/proc"))
         {
             int pid;
@@ -51,9 +63,7 @@ internal static class AceDriver
             string stat;
             try { stat = File.ReadAllText(Path.Combine(dir, "stat")); } catch (IOException) { continue; } catch (UnauthorizedAccessException) { continue; }
             string[] fields = stat.Substring(stat.LastIndexOf(')') + 2).Split(' ');
-            if (fields[1] != parent.ToString()) continue;
-            KillChildren(pid);
-            try { Process.GetProcessById(pid).Kill(); } catch (Exception) { }
+            if (fields[1] == parent.ToString()) yield return pid;
         }
     }
 
@@ -138,6 +148,199 @@ internal static class AceDriver
         Console.WriteLine("size={0}x{1}", size.Width, size.Height);
     }
 
+    // ---- LAN instruments (LanInstrumentTests): each job prints what the program shows, for the test to check ----
+
+    /// <summary>
+    /// Enter Address on each host:port (the first after a port where nothing listens): Test connection, Identify,
+    /// OK; then View > Refresh All, VISA Open Report, and Send Commands on the first node; then lan-again in a new
+    /// process on the same configuration.
+    /// </summary>
+    private static void LanAdd(string[] hostPorts)
+    {
+        List<string> seen = new List<string>();
+        RunMain(seen, window =>
+        {
+            IocExplorer explorer = ((InstrumentExplorerView)window.ActiveOperationalView).IocExplorer;
+            for (int i = 0; i < hostPorts.Length; i++)
+            {
+                string[] hostPort = hostPorts[i].Split(':');
+                AddLanInstruments(window, explorer, 1, dialog => OnUi(window, () =>
+                {
+                    ((TextBox)Field(dialog, "tbHostnameManual")).Text = hostPort[0];
+                    ((CheckBox)Field(dialog, "cbSocketManual")).Checked = true;
+                    Control port = (Control)Field(dialog, "mtbPortNumberManual");
+                    if (i == 0)
+                    {
+                        port.Text = hostPort[2];
+                        ((Button)Field(dialog, "btnTestConnectionManual")).PerformClick();
+                        Console.WriteLine("nothing listens: " + ((Label)Field(dialog, "lblConnectionStatusManual")).Text);
+                    }
+                    port.Text = hostPort[1];
+                    ((Button)Field(dialog, "btnTestConnectionManual")).PerformClick();
+                    Console.WriteLine("test connection {0}: {1}", hostPorts[i], ((Label)Field(dialog, "lblConnectionStatusManual")).Text);
+                    ((Button)Field(dialog, "btnIdentifyManual")).PerformClick();
+                    return 0;
+                }), dialog => OnUi(window, () => ManualState(dialog) == "unknown" ? string.Empty
+                    : "identify " + hostPorts[i] + ": " + ManualState(dialog) + " " + ((Label)Field(dialog, "lblIdentificationManual")).Text));
+            }
+            Drive(window, "View>Refresh All", () => Menu(window, "m_viewRefreshMenuItem_Click"));
+            PrintLanNodes(window, explorer);
+            Drive(window, "Tools>VISA Open Report", () => Menu(window, "m_toolsVisaOpenReporttMenuItem_Click"));
+            OnUi(window, () =>
+            {
+                VisaOpenReportDialog report = Application.OpenForms.OfType<VisaOpenReportDialog>().Single();
+                foreach (DataGridViewRow row in ((DataGridView)report.Controls.Find("dataGridView1", true).Single()).Rows)
+                    Console.WriteLine("report: " + string.Join(" ", row.Cells.Cast<DataGridViewCell>().Select(cell => cell.Value)));
+                report.Close();
+                return 0;
+            });
+            IocInstrumentTcpip first = LanNodes(window, explorer).First();
+            OnUi(window, () => { explorer.SetSelectedIxTreeNode(Nodes(explorer.RootIxTreeNode).Single(n => n.IocElement == first)); return 0; });
+            ToolBar toolbar = (ToolBar)Field(window, "m_toolbar");
+            Drive(window, "Send Commands", () => typeof(ApplicationWindow).GetMethod("m_toolbar_ButtonClick", Any).Invoke(window, new object[] { toolbar, new ToolBarButtonClickEventArgs(toolbar.Buttons[3]) }));
+            DateTime until = DateTime.Now.AddSeconds(20);
+            string started = null;
+            while ((started = ChildCommandLines(Process.GetCurrentProcess().Id).FirstOrDefault(c => c.Contains("InteractiveIO.exe"))) == null && DateTime.Now < until) Thread.Sleep(200);
+            Console.WriteLine("send commands {0}: {1}", first.VisaAddress, started);
+        });
+        ProcessStartInfo again = new ProcessStartInfo("mono", "\"" + typeof(AceDriver).Assembly.Location + "\" lan-again") { UseShellExecute = false };
+        using (Process p = Process.Start(again))
+        {
+            Assert.True(p.WaitForExit(120000), "lan-again did not end");
+            Assert.Equal(0, p.ExitCode);
+        }
+    }
+
+    /// <summary>The program started again: the LAN instruments as it shows them; then Delete on the first one.</summary>
+    private static void LanAgain()
+    {
+        List<string> seen = new List<string>();
+        RunMain(seen, window =>
+        {
+            IocExplorer explorer = ((InstrumentExplorerView)window.ActiveOperationalView).IocExplorer;
+            Console.WriteLine("started again");
+            PrintLanNodes(window, explorer);
+            IocInstrumentTcpip first = LanNodes(window, explorer).First();
+            OnUi(window, () => { explorer.SetSelectedIxTreeNode(Nodes(explorer.RootIxTreeNode).Single(n => n.IocElement == first)); return 0; });
+            Drive(window, "Instrument>Delete", () => Menu(window, "m_instrumentDeleteMenuItem_Click"));
+            Console.WriteLine("deleted " + first.VisaAddress);
+            PrintLanNodes(window, explorer);
+        });
+    }
+
+    /// <summary>Auto Find lists the instrument at address, OK adds that row; Search from address to the next lists it, OK adds it.</summary>
+    private static void LanFind(string address)
+    {
+        List<string> seen = new List<string>();
+        RunMain(seen, window =>
+        {
+            IocExplorer explorer = ((InstrumentExplorerView)window.ActiveOperationalView).IocExplorer;
+            AddLanInstruments(window, explorer, 0, dialog => { }, dialog => OnUi(window, () =>
+            {
+                object item = Items(dialog, "_autoFindItems").FirstOrDefault(row => Row(row).StartsWith(address + " "));
+                if (item == null) return string.Empty;
+                item.GetType().GetProperty("Selected").SetValue(item, true);
+                return "auto find: " + Row(item);
+            }));
+            PrintLanNodes(window, explorer);
+            byte[] next = System.Net.IPAddress.Parse(address).GetAddressBytes();
+            next[3]++;
+            AddLanInstruments(window, explorer, 2, dialog => OnUi(window, () =>
+            {
+                ((HostnameIpAddressControl)Field(dialog, "ipAddressEditorControlStart")).IpAddress = address;
+                ((HostnameIpAddressControl)Field(dialog, "ipAddressEditorControlEnd")).IpAddress = new System.Net.IPAddress(next).ToString();
+                ((Button)Field(dialog, "btnSearch")).PerformClick();
+                return 0;
+            }), dialog => OnUi(window, () => string.Join("\n", Items(dialog, "_searchItems").Select(row => "search: " + Row(row)))));
+            PrintLanNodes(window, explorer);
+        });
+    }
+
+    /// <summary>
+    /// Interface > Add Instrument on the LAN interface; on the tab with that index (once it shows) fill sets up the
+    /// dialog; once shown returns text, that text is printed and OK is pressed.
+    /// </summary>
+    private static void AddLanInstruments(ApplicationWindow window, IocExplorer explorer, int tab, Action<Form> fill, Func<Form, string> shown)
+    {
+        OnUi(window, () =>
+        {
+            explorer.SetSelectedIxTreeNode(Nodes(explorer.RootIxTreeNode).First(n => n.IocElement is IocInterfaceTcpip));
+            return 0;
+        });
+        s_driven = "AddLxiInstrumentsDialog";
+        IAsyncResult added = window.BeginInvoke((Action)(() => Menu(window, "m_interfaceAddInstrumentMenuItem_Click")));
+        DateTime until = DateTime.Now.AddSeconds(60);
+        Form dialog = null;
+        while ((dialog = OnUi(window, () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == s_driven && f.Visible))) == null && DateTime.Now < until) Thread.Sleep(100);
+        Assert.NotNull(dialog);
+        TabControl tabs = (TabControl)Field(dialog, "tabControl1");
+        OnUi(window, () => tabs.SelectedIndex = tab);
+        while (!OnUi(window, () => tabs.TabPages[tab].IsHandleCreated && tabs.TabPages[tab].Visible) && DateTime.Now < until) Thread.Sleep(100);
+        fill(dialog);
+        string text = string.Empty;
+        while ((text = shown(dialog)).Length == 0 && DateTime.Now < until) Thread.Sleep(250);
+        Console.WriteLine(text);
+        OnUi(window, () => { ((Button)Field(dialog, "buttonOK")).PerformClick(); return 0; });
+        Assert.True(added.AsyncWaitHandle.WaitOne(60000), "Add Instrument did not return");
+        s_driven = null;
+    }
+
+    private static string s_driven;
+
+    private static string ManualState(Form dialog)
+    {
+        object item = Field(dialog, "_manualItem");
+        object data = item.GetType().GetProperty("InstrData").GetValue(item);
+        return (string)data.GetType().GetProperty("Item").GetValue(data, new object[] { "ManualVerificationState" });
+    }
+
+    private static void Menu(ApplicationWindow window, string handler)
+    {
+        typeof(ApplicationWindow).GetMethod(handler, Any).Invoke(window, new object[] { window, EventArgs.Empty });
+    }
+
+    private static IEnumerable<IocInstrumentTcpip> LanNodes(ApplicationWindow window, IocExplorer explorer)
+    {
+        return OnUi(window, () => Nodes(explorer.RootIxTreeNode).Select(n => n.IocElement).OfType<IocInstrumentTcpip>().ToList());
+    }
+
+    private static void PrintLanNodes(ApplicationWindow window, IocExplorer explorer)
+    {
+        foreach (IocInstrumentTcpip node in LanNodes(window, explorer))
+            Console.WriteLine("node: {0} {1} {2}", node.VisaAddress, node.Verified ? "Verified" : node.Failed ? "Failed" : "unknown", node.IdnString);
+    }
+
+    private static IEnumerable<IxTreeNode> Nodes(TreeNode parent)
+    {
+        foreach (IxTreeNode child in parent.Nodes)
+        {
+            yield return child;
+            foreach (IxTreeNode node in Nodes(child)) yield return node;
+        }
+    }
+
+    private static IEnumerable<string> ChildCommandLines(int parent)
+    {
+        foreach (int pid in Children(parent).ToList())
+        {
+            string commandLine = null;
+            try { commandLine = File.ReadAllText("/proc/" + pid + "/cmdline").Replace('\0', ' '); } catch (IOException) { }
+            if (commandLine != null) yield return commandLine;
+        }
+    }
+
+    /// <summary>The rows of one of the dialog's lists that have a description yet.</summary>
+    private static List<object> Items(Form dialog, string list)
+    {
+        return ((System.Collections.IEnumerable)Field(dialog, list) ?? new object[0]).Cast<object>().Where(row => !Row(row).EndsWith("| ")).ToList();
+    }
+
+    /// <summary>A row as the list shows it: address block (address, MAC, host name) and description.</summary>
+    private static string Row(object item)
+    {
+        return item.GetType().GetProperty("AddressBlock").GetValue(item).ToString().Replace('\n', ' ') + " | " + item.GetType().GetProperty("Description").GetValue(item);
+    }
+
     // ---- running the program in this process ----
 
     /// <summary>
@@ -168,7 +371,7 @@ internal static class AceDriver
         // Started: the start-up step (after Load) has run to its end, the watchers are running and no dialog waits.
         object watcher = Field(window.Controller, "m_configurationWatcher");
         while (!OnUi(window, () => Field(watcher, "m_thread") != null && !Application.OpenForms.Cast<Form>().Any(f => f.Modal)) && DateTime.Now < until) Thread.Sleep(100);
-        try { drive(window); } catch (Exception ex) { failure = ex; }
+        try { drive(window); } catch (Exception ex) { failure = ex; Console.WriteLine(ex); }
         window.BeginInvoke((Action)(() => typeof(ApplicationWindow).GetMethod("m_fileExitMenuItem_Click", Any).Invoke(window, new object[] { null, EventArgs.Empty })));
         Assert.True(main.Join(60000), "the program did not end; open forms: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.IsDisposed ? "(disposed)" : ""))));
         if (failure != null) throw new Exception(failure.Message, failure);
@@ -180,7 +383,7 @@ internal static class AceDriver
         foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
         {
             lock (seen) if (!seen.Contains(form.GetType().Name)) seen.Add(form.GetType().Name);
-            if (form.Modal && !(form is ProgressDialog))
+            if (form.Modal && !(form is ProgressDialog) && form.GetType().Name != s_driven)
             {
                 form.DialogResult = DialogResult.Cancel;
                 form.Close();
