@@ -55,11 +55,13 @@ internal sealed class Instrument : IDisposable
         return port;
     }
 
+    [System.Runtime.InteropServices.DllImport("libc")]
+    private static extern int kill(int pid, int signal);
+
     /// <summary>Stops it as a user does (SIGTERM), so that an LXI instrument leaves the port mapper.</summary>
     public void Dispose()
     {
-        using (Process kill = Process.Start("kill", m_process.Id.ToString()))
-            kill.WaitForExit();
+        kill(m_process.Id, 15);
         if (!m_process.WaitForExit(10000))
             m_process.Kill();
         m_process.WaitForExit();
