@@ -32,6 +32,8 @@ internal static class LxiPresence
 		try
 		{
 			TcpListener web = new TcpListener(address, 80);
+			// The connections it closed wait out their time on port 80; an instrument started again binds it all the same.
+			web.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
 			web.Start();
 			new Thread(() => Serve(web, xml)) { IsBackground = true }.Start();
 		}

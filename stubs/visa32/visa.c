@@ -49,7 +49,7 @@
 #define VI_ATTR_TCPIP_HOSTNAME 0xBFFF0196u
 #define VI_ATTR_TCPIP_PORT 0x3FFF0197u
 /* Vendor attributes of the resource manager session; the resource name comes in through the buffer. */
-#define AG_ATTR_RSRC_INFO 0x0FFF003Au  /* "DVLA:method:": defined, discoverable, LXI, auto-identify (VisaDiscovery) */
+#define AG_ATTR_RSRC_INFO 0x0FFF803Au  /* "DVLA:method:": defined, discoverable, LXI, auto-identify (VisaDiscovery) */
 #define AG_ATTR_RSRC_CHECK 0x0FFF8033u /* the status of reaching the resource (TestDevice) */
 
 enum { FREE, RM, FIND, SOCK };

@@ -230,6 +230,7 @@ internal static class AceDriver
             for (int i = 0; i < hostPorts.Length; i++)
             {
                 string[] hostPort = hostPorts[i].Split(':');
+                string reading = null;
                 AddLanInstruments(window, explorer, 1, dialog => OnUi(window, () =>
                 {
                     ((TextBox)Field(dialog, "tbHostnameManual")).Text = hostPort[0];
@@ -245,8 +246,9 @@ internal static class AceDriver
                     ((Button)Field(dialog, "btnTestConnectionManual")).PerformClick();
                     Console.WriteLine("test connection {0}: {1}", hostPorts[i], ((Label)Field(dialog, "lblConnectionStatusManual")).Text);
                     ((Button)Field(dialog, "btnIdentifyManual")).PerformClick();
+                    reading = ((Label)Field(dialog, "lblIdentificationManual")).Text;
                     return 0;
-                }), dialog => OnUi(window, () => ManualState(dialog) == "unknown" ? string.Empty
+                }), dialog => OnUi(window, () => ManualState(dialog) == "unknown" || ((Label)Field(dialog, "lblIdentificationManual")).Text == reading ? string.Empty
                     : "identify " + hostPorts[i] + ": " + ManualState(dialog) + " " + ((Label)Field(dialog, "lblIdentificationManual")).Text));
             }
             Drive(window, "View>Refresh All", () => Menu(window, "m_viewRefreshMenuItem_Click"));

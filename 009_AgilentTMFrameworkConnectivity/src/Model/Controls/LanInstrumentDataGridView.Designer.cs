@@ -135,6 +135,7 @@ namespace Agilent.TMFramework.Connectivity.Model.Controls
             this.dgv1.ShowEditingIcon = false;
             this.dgv1.ShowRowErrors = false;
             this.dgv1.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgv1_DataError);
+            this.dgv1.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgv1_CellFormatting);
             this.dgv1.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgv1_CellContentClick);
             // 
             // SelectCol

@@ -93,6 +93,17 @@ namespace Agilent.TMFramework.Connectivity.Model.Controls
             }
         }
 
+        private void dgv1_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            // The configured column is bound to a bool: its image list holds the blank image and the icon of a
+            // configured item.
+            if (e.ColumnIndex == ColumnAceConfigured && e.Value is bool)
+            {
+                e.Value = AceConfiguredimageList.Images[(bool)e.Value ? 1 : 0];
+                e.FormattingApplied = true;
+            }
+        }
+
         private void dgv1_DataError(object sender, DataGridViewDataErrorEventArgs e)
         {
             // Cancels the failing operation and logs only the row index; nothing is shown to the
