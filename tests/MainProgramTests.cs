@@ -104,16 +104,20 @@ public class MainProgramTests
     {
         // The first copy holds the start lock while it shows its command-line help. A second copy finds it running
         // (by its command line, as Mono names every managed process after the runtime): silent mode exits with 3,
-        // and a window start shows the "already running" message in front of the first copy's window, then exits 3.
+        // and a window start brings the first copy's window forward, shows the "already running" message in front of
+        // it, then exits 3.
         using (Process first = StartAce("foo"))
         {
             DateTime until = DateTime.Now.AddSeconds(40);
             while (X11Windows.Find(Title).Count < 1 && DateTime.Now < until) Thread.Sleep(200);
             Assert.Equal(3, RunAce(Bin, "auto"));
+            X11Windows.Lower(Title);
             using (Process second = StartAce())
             {
                 while (X11Windows.Find(Title).Count < 2 && DateTime.Now < until) Thread.Sleep(200);
                 Assert.Equal(2, X11Windows.Find(Title).Count);
+                // The first copy's window was brought forward, above the windows made since, under the message.
+                Assert.Equal(new[] { Title, Title }, X11Windows.Stack().Skip(X11Windows.Stack().Count - 2));
                 while (!second.HasExited && DateTime.Now < until) { X11Windows.CloseTopmost(Title); Thread.Sleep(300); }
                 if (!second.HasExited) second.Kill();
                 Assert.True(second.WaitForExit(10000));

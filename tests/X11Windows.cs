@@ -16,6 +16,7 @@ internal static class X11Windows
     [DllImport(Lib)] private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
     [DllImport(Lib)] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref ClientMessage e);
     [DllImport(Lib)] private static extern int XFlush(IntPtr display);
+    [DllImport(Lib)] private static extern int XLowerWindow(IntPtr display, IntPtr window);
 
     [StructLayout(LayoutKind.Sequential, Size = 192)]
     private struct ClientMessage
@@ -27,21 +28,35 @@ internal static class X11Windows
     internal static List<IntPtr> Find(string title)
     {
         List<IntPtr> found = new List<IntPtr>();
-        Each(title, (d, w) => found.Add(w));
+        Each(title, (d, w, t) => found.Add(w));
         return found;
+    }
+
+    /// <summary>The titles of the named top-level windows, from the bottom of the stack to its top.</summary>
+    internal static List<string> Stack()
+    {
+        List<string> titles = new List<string>();
+        Each(null, (d, w, t) => titles.Add(t));
+        return titles;
+    }
+
+    /// <summary>Puts the windows with this title below all others.</summary>
+    internal static void Lower(string title)
+    {
+        Each(title, (d, w, t) => XLowerWindow(d, w));
     }
 
     internal static void Close(string title)
     {
-        Each(title, CloseWindow);
+        Each(title, (d, w, t) => CloseWindow(d, w));
     }
 
     /// <summary>Closes only the uppermost window with this title (a dialog in front of its main window).</summary>
     internal static void CloseTopmost(string title)
     {
         IntPtr top = IntPtr.Zero;
-        Each(title, (d, w) => top = w);
-        Each(title, (d, w) => { if (w == top) CloseWindow(d, w); });
+        Each(title, (d, w, t) => top = w);
+        Each(title, (d, w, t) => { if (w == top) CloseWindow(d, w); });
     }
 
     private static void CloseWindow(IntPtr d, IntPtr w)
@@ -51,7 +66,8 @@ internal static class X11Windows
         XSendEvent(d, w, false, IntPtr.Zero, ref e);
     }
 
-    private static void Each(string title, Action<IntPtr, IntPtr> action)
+    /// <summary>Each named top-level window with this title (any, when it is null), from the bottom of the stack.</summary>
+    private static void Each(string title, Action<IntPtr, IntPtr, string> action)
     {
         IntPtr d = XOpenDisplay(IntPtr.Zero);
         if (d == IntPtr.Zero) return;
@@ -65,7 +81,7 @@ internal static class X11Windows
                 if (XFetchName(d, w, out name) == 0 || name == IntPtr.Zero) continue;
                 string text = Marshal.PtrToStringAnsi(name);
                 XFree(name);
-                if (text == title) action(d, w);
+                if (title == null || text == title) action(d, w, text);
             }
             if (children != IntPtr.Zero) XFree(children);
             XFlush(d);

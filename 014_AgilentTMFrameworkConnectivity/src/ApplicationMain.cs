@@ -326,7 +326,8 @@ namespace Agilent.TMFramework.Connectivity
                 int windowHandle = TestForApplicationAlreadyRunning(ResMgr.GetString("Application_ApplicationName"));
                 if (windowHandle != 0)
                 {
-                    SetFocusToApplicationAlreadyRunning(windowHandle);
+                    // The count above tells that a copy runs; its window is found by its title.
+                    SetFocusToApplicationAlreadyRunning(Win32ApiWrapper.FindWindow(null, ResMgr.GetString("Application_ApplicationName")));
                     return (ApplicationStatus.ApplicationRunning);
                 }
                 else
