@@ -194,6 +194,9 @@ public class MainProgramTests
         }
         psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(state, "registry");
         psi.EnvironmentVariables["CFUTIL32_DIR"] = Path.Combine(state, "cfutil32");
+        // The user's settings too (the window layout, the task guide shown or hidden), which Mono keeps under these.
+        psi.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(state, "config");
+        psi.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(state, "data");
         using (Process p = Process.Start(psi))
         {
             System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();

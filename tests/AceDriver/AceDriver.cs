@@ -181,8 +181,13 @@ internal static class AceDriver
         RunMain(seen, window =>
         {
             OnUi(window, () => { window.WindowState = FormWindowState.Normal; window.Size = new Size(610, 430); window.Location = new Point(7, 9); return 0; });
+            DateTime until = DateTime.Now.AddSeconds(10);
             foreach (Control view in new[] { window.ActiveOperationalView, window.ActiveGuideView })
+            {
+                // The X server tells the window its new size; the panels and views follow then.
+                while (OnUi(window, () => view.Parent.ClientSize != view.Size) && DateTime.Now < until) Thread.Sleep(100);
                 Assert.Equal(OnUi(window, () => view.Parent.ClientSize), OnUi(window, () => view.Size));
+            }
         });
     }
 
