@@ -145,8 +145,8 @@ namespace Agilent.TMFramework.Connectivity
 
 
         /// <summary>
-        /// If the text is wider than the box, the tip shows the full text; otherwise it shows
-        /// defaultTip. The width is truncated first, so 120.7 px in a 120 px box counts as fitting.
+        /// If the text is wider than the box (in whole pixels), the tip shows the full text; otherwise
+        /// it shows defaultTip.
         /// Empty text returns early and leaves the current tip unchanged.
         /// </summary>
         private void UpdateTooltip(TextBox textBox, string defaultTip, ToolTip tipControl)
