@@ -274,10 +274,10 @@ namespace Agilent.TMFramework.Connectivity
 			set { m_ipAddress = value; }
 		}
 
-		/// <summary>The dotted address, or empty when none is known.</summary>
+		/// <summary>The dotted address, or 0.0.0.0 (no address yet) when none is known, as the configuration saves and reads it.</summary>
 		public string IpAddressString
 		{
-			get { return m_ipAddress == null ? string.Empty : m_ipAddress.ToString(); }
+			get { return m_ipAddress == null ? IPAddress.Any.ToString() : m_ipAddress.ToString(); }
 			set { m_ipAddress = IsLegalIPAddress(value) ? IPAddress.Parse(value.Trim()) : null; }
 		}
 

@@ -35,6 +35,7 @@ internal static class AceDriver
                 case "lan-add": LanAdd(args.Skip(1).ToArray()); break;
                 case "lan-again": LanAgain(); break;
                 case "lan-find": LanFind(args[1]); break;
+                case "lan-host": LanHost(args[1]); break;
             }
         }
         catch (Exception ex)
@@ -217,6 +218,14 @@ internal static class AceDriver
             }), dialog => "entered localhost:" + port);
             Assert.Contains("TCPIP0::localhost::" + port + "::SOCKET", OnUi(window, () => explorer.ConfigurationModel.GetDevices().OfType<IocDevice>().Select(d => d.VisaAddress).ToList()));
         });
+    }
+
+    /// <summary>lan-manual (localhost entered as a host name), then the IPAddress that the configuration saved for it.</summary>
+    private static void LanHost(string port)
+    {
+        LanManual(port);
+        foreach (InstrumentDataRecord record in new ConfigDataManagerRegistry().GetConfigData().AllInstruments())
+            Console.WriteLine("saved IPAddress of {0}: [{1}]", record.Key, record.GetProperty("IPAddress", "none"));
     }
 
     // ---- LAN instruments (LanInstrumentTests): each job prints what the program shows, for the test to check ----
