@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
@@ -22,6 +23,13 @@ namespace Agilent.TMFramework.Connectivity {
 		// Mono's file registry keeps one entry for all open keys on one path, and closing any of them
 		// leaves the others stale; so a key is closed only when no other IoRegistry holds its path.
 		private static Dictionary<string, int> s_openKeys = new Dictionary<string, int>();
+
+		// That entry (the key's "handle" under Mono, no such field on Windows) holds the values read at the
+		// first opening and writes all of them back on Flush and Close, over what the native configuration
+		// library wrote to the same key meanwhile. On Windows both share one registry and the last write
+		// wins; so here the values are read again before each use, and each write is saved at once (one
+		// thread at a time, as reading them again replaces the entry's values).
+		private static FieldInfo s_monoKeyEntry = typeof(RegistryKey).GetField("handle", BindingFlags.NonPublic | BindingFlags.Instance);
 
 		private static string m_baseDir = string.Empty;
 		private static string m_iolsVersion = string.Empty;
@@ -100,6 +108,15 @@ namespace Agilent.TMFramework.Connectivity {
 				}
 			}
 			return key;
+		}
+
+		private RegistryKey Reloaded() {
+			object entry = (s_monoKeyEntry == null) ? null : s_monoKeyEntry.GetValue(m_regKey);
+			MethodInfo load = (entry == null) ? null : entry.GetType().GetMethod("Load", Type.EmptyTypes);
+			if (load != null) {
+				load.Invoke(entry, null);
+			}
+			return m_regKey;
 		}
 
 		#endregion
@@ -215,7 +232,10 @@ namespace Agilent.TMFramework.Connectivity {
 			if (IsValid) {
 				try {
 					// Passing false means a missing value is not an error.
-					m_regKey.DeleteValue(valueName, false);
+					lock (s_openKeys) {
+						Reloaded().DeleteValue(valueName, false);
+						m_regKey.Flush();
+					}
 				}
 				catch(Exception e) {
 					IoLog.Error(e.ToString(), "IoRegistry.DeleteValue");
@@ -243,7 +263,9 @@ namespace Agilent.TMFramework.Connectivity {
 
 			if (IsValid) {
 				try {
-					valueNames = m_regKey.GetValueNames();
+					lock (s_openKeys) {
+						valueNames = Reloaded().GetValueNames();
+					}
 				}
 				catch(Exception e) {
 					IoLog.Error(e.ToString(), "IoRegistry.GetValueNames");
@@ -258,7 +280,9 @@ namespace Agilent.TMFramework.Connectivity {
 
 			if (IsValid) {
 				try {
-					valueData = m_regKey.GetValue(valueName);
+					lock (s_openKeys) {
+						valueData = Reloaded().GetValue(valueName);
+					}
 				} 
 				catch(Exception e) {
 					IoLog.Error(e.ToString(), "IoRegistry.GetValueObject");
@@ -355,7 +379,10 @@ namespace Agilent.TMFramework.Connectivity {
         private void SetValueObject(string valueName, object valueData) {
             if (IsValid) {
                 try {
-                    m_regKey.SetValue(valueName, valueData);
+                    lock (s_openKeys) {
+                        Reloaded().SetValue(valueName, valueData);
+                        m_regKey.Flush();
+                    }
                 }
                 catch(Exception e) {
                     IoLog.Error(e.ToString(), "IoRegistry.SetValueObject");

@@ -455,10 +455,12 @@ namespace Agilent.TMFramework.Connectivity
 
         /// <summary>
         /// Drops the handler and the reference, so the next button click builds a fresh sub-dialog.
+        /// Not on OK: Mono raises the closing events when the OK button sets DialogResult, before
+        /// OK's Click handler (UpdateIocElement) takes the sub-dialog's changes.
         /// </summary>
         private void IocInterfaceGpibRemotePropertiesDialog_FormClosing(object sender, EventArgs e)
         {
-            if (m_tallalor488PropertiesDialog != null)
+            if (m_tallalor488PropertiesDialog != null && DialogResult != DialogResult.OK)
             {
                 ((IocElementPropertiesDialog)m_tallalor488PropertiesDialog).SendPropertiesDialogEvent -= new IocElementPropertiesViewEventHandler(base.ReceiveIocElementPropertiesDialogEvent);
                 m_tallalor488PropertiesDialog = null;
