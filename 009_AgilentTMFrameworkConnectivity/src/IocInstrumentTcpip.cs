@@ -382,6 +382,9 @@ namespace Agilent.TMFramework.Connectivity
 		/// </summary>
 		public override void MergeElement(IocElement element)
 		{
+			// The base merge takes the found instrument's alternate identification: the check below
+			// compares the one this instrument had.
+			string idnAlternate = IdnAlternate;
 			base.MergeElement(element);
 
 			IocInstrumentTcpip td = element as IocInstrumentTcpip;
@@ -434,10 +437,10 @@ namespace Agilent.TMFramework.Connectivity
 				&& this.AutoIdentifyEnabled
 				&& this.IdentificationMethodIsWeb
 				&& IsLanInstr(td) 
-				&& this.IdnAlternateAvailable 
+				&& idnAlternate.Length > 0 
 				&& td.IdnAlternateAvailable  )
 			{
-				if (this.IdnAlternate != td.IdnAlternate)
+				if (idnAlternate != td.IdnAlternate)
 				{
 					Warning = true;
 					if (m_warningReason != String.Empty)

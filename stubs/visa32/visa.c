@@ -1,25 +1,22 @@
 /* Stand-in for the VISA libraries (visa32.dll, visa64.dll, agvisa32.dll): the entry points the parts call.
- * It does real work on the one kind of resource this machine can reach, an instrument on a TCP socket,
- * TCPIP<n>::<host>::<port>::SOCKET: open a socket, write, read to the terminator, clear, read the status byte
- * through *STB?. viFindRsrc lists the TCPIP instruments configured in the registry (Mono's file registry,
+ * It does real work on the one kind of resource this machine can reach, an instrument on the LAN:
+ * TCPIP<n>::<host>::<port>::SOCKET on that socket, TCPIP<n>::<host>[::<name>]::INSTR at the port that the host's
+ * port mapper gives for the VXI-11 core program (pmap.h), both spoken as plain SCPI: open, write, read to the
+ * terminator, clear, read the status byte through *STB?. A VISA alias (CurrentVersion\VisaDevices) opens its
+ * resource. viFindRsrc lists the TCPIP instruments configured in the registry (Mono's file registry,
  * CurrentVersion\INTFn\VISADev\<device>\<address>) and those the setting VISA_RESOURCES names (an environment
- * variable, addresses separated by ';'). GPIB, USB, VXI, serial and the other resources answer as on a machine
- * with no such hardware. */
+ * variable, addresses separated by ';'); each configured one's resource information is what its section holds.
+ * GPIB, USB, VXI, serial and the other resources answer as on a machine with no such hardware. */
+#define _GNU_SOURCE
 #include <dirent.h>
-#include <errno.h>
-#include <fcntl.h>
 #include <netdb.h>
-#include <poll.h>
 #include <pthread.h>
 #include <regex.h>
 #include <stdarg.h>
 #include <stdio.h>
 #include <stdlib.h>
-#include <string.h>
 #include <strings.h>
-#include <sys/socket.h>
-#include <time.h>
-#include <unistd.h>
+#include "../siclrpc/pmap.h"
 
 #define VI_SUCCESS 0
 #define VI_SUCCESS_TERM_CHAR 0x3FFF0005
@@ -59,7 +56,7 @@ typedef struct {
 	unsigned tmo;
 	unsigned char termchar;
 	unsigned short termchar_en;
-	char name[256], host[128], port[16];
+	char name[256], host[128], port[16], cls[16];
 	char (*list)[256];
 	int count, next;
 	char buf[4096];
@@ -148,26 +145,6 @@ static int parse(const char *name, short *num, char *cls, char *host, char *port
 	return type;
 }
 
-/* poll() for one socket, carried on across the signals Mono's runtime sends: 1 ready, 0 timed out. */
-static int ready(int fd, short events, int timeout)
-{
-	struct pollfd pfd = { fd, events, 0 };
-	struct timespec now, end;
-	clock_gettime(CLOCK_MONOTONIC, &end);
-	end.tv_sec += timeout / 1000;
-	end.tv_nsec += (timeout % 1000) * 1000000L;
-	for (;;) {
-		int left = -1, rc;
-		if (timeout >= 0) {
-			clock_gettime(CLOCK_MONOTONIC, &now);
-			left = (int)((end.tv_sec - now.tv_sec) * 1000 + (end.tv_nsec - now.tv_nsec) / 1000000);
-			left = left < 0 ? 0 : left;
-		}
-		if ((rc = poll(&pfd, 1, left)) >= 0 || errno != EINTR)
-			return rc == 1;
-	}
-}
-
 /* A TCP connection to host:port, or -1 when nothing answers within timeout milliseconds. */
 static int connect_to(const char *host, const char *port, int timeout)
 {
@@ -193,6 +170,25 @@ static int connect_to(const char *host, const char *port, int timeout)
 	return fd;
 }
 
+/* A connection to a TCPIP resource: a SOCKET at its port, an INSTR at the port that the host's port mapper gives
+ * for the VXI-11 core program (which port is put in port); -1 when nothing answers within timeout milliseconds. */
+static int open_rsrc(const char *host, char *port, const char *cls, int timeout)
+{
+	struct addrinfo hints = { 0 }, *ai;
+	unsigned short found = 0;
+	hints.ai_family = AF_INET;
+	if (strcmp(cls, "INSTR") == 0 && getaddrinfo(host, NULL, &hints, &ai) == 0) {
+		found = pmap_port(((struct sockaddr_in *)ai->ai_addr)->sin_addr.s_addr, 0x0607AF, 1, 6, 1, timeout);
+		freeaddrinfo(ai);
+		sprintf(port, "%u", found);
+	}
+	if (strcmp(cls, "SOCKET") != 0 && !found)
+		return -1;
+	return connect_to(host, port, timeout);
+}
+
+static const char *resolve(const char *name, char *target);
+
 int viOpenDefaultRM(int *vi)
 {
 	*vi = alloc(RM, 0);
@@ -206,8 +202,8 @@ int viGetDefaultRM(int *vi)
 
 int viParseRsrcEx(int rm, const char *name, short *type, short *num, char *cls, char *expanded, char *alias)
 {
-	char host[128], port[16], c[16], x[256];
-	int t = parse(name, num, c, host, port, x);
+	char host[128], port[16], c[16], x[256], target[256];
+	int t = parse(resolve(name, target), num, c, host, port, x);
 	if (t < 0)
 		return t;
 	*type = (short)t;
@@ -216,7 +212,7 @@ int viParseRsrcEx(int rm, const char *name, short *type, short *num, char *cls, 
 	if (expanded)
 		strcpy(expanded, x);
 	if (alias)
-		alias[0] = 0;
+		strcpy(alias, strcmp(target, name) ? name : "");
 	return t == 6 ? VI_SUCCESS : VI_ERROR_RSRC_NFOUND;
 }
 
@@ -227,18 +223,16 @@ int viParseRsrc(int rm, const char *name, short *type, short *num)
 
 int viOpen(int rm, const char *name, int mode, int timeout, int *vi)
 {
-	char host[128], port[16], cls[16], x[256];
+	char host[128], port[16], cls[16], x[256], target[256];
 	short num;
-	int t = parse(name, &num, cls, host, port, x), fd;
+	int t = parse(resolve(name, target), &num, cls, host, port, x), fd;
 	session *ss;
 	*vi = 0;
 	if (!get(rm, RM))
 		return VI_ERROR_INV_OBJECT;
 	if (t < 0)
 		return t;
-	if (t != 6 || strcmp(cls, "SOCKET") != 0)
-		return VI_ERROR_RSRC_NFOUND;
-	if ((fd = connect_to(host, port, timeout > 2000 ? timeout : 2000)) < 0)
+	if (t != 6 || (fd = open_rsrc(host, port, cls, timeout > 2000 ? timeout : 2000)) < 0)
 		return VI_ERROR_RSRC_NFOUND;
 	if (!(*vi = alloc(SOCK, rm))) {
 		close(fd);
@@ -250,6 +244,7 @@ int viOpen(int rm, const char *name, int mode, int timeout, int *vi)
 	strcpy(ss->name, x);
 	strcpy(ss->host, host);
 	strcpy(ss->port, port);
+	strcpy(ss->cls, cls);
 	return VI_SUCCESS;
 }
 
@@ -406,7 +401,8 @@ int viSetAttribute(int vi, unsigned attr, unsigned value)
 	return VI_SUCCESS;
 }
 
-static int in_configuration(const char *expanded);
+static int in_configuration(const char *expanded, char *dir);
+static const char *reg_value(const char *dir, const char *name, char *out, size_t size, const char *def);
 
 int viGetAttribute(int vi, unsigned attr, void *value)
 {
@@ -420,10 +416,18 @@ int viGetAttribute(int vi, unsigned attr, void *value)
 		if (t < 0)
 			return t;
 		if (attr == AG_ATTR_RSRC_INFO) {
-			sprintf(text, "%d%d01:idn:", in_configuration(x), t == 6);
+			/* what the resource's own section holds: StaticallyDefined, Discoverable, AutoIdentify,
+			 * IdnIdentificationType */
+			char dir[1024], v[4][64];
+			if (!in_configuration(x, dir))
+				sprintf(text, "0%d01:idn:", t == 6);
+			else
+				sprintf(text, "%.1s%.1s0%.1s:%s:", reg_value(dir, "StaticallyDefined", v[0], 64, "1"),
+					reg_value(dir, "Discoverable", v[1], 64, "1"), reg_value(dir, "AutoIdentify", v[2], 64, "1"),
+					reg_value(dir, "IdnIdentificationType", v[3], 64, "idn"));
 			return VI_SUCCESS;
 		}
-		if (t != 6 || strcmp(cls, "SOCKET") != 0 || (fd = connect_to(host, port, 2000)) < 0)
+		if (t != 6 || (fd = open_rsrc(host, port, cls, 2000)) < 0)
 			return VI_ERROR_RSRC_NFOUND;
 		close(fd);
 		return VI_SUCCESS;
@@ -439,14 +443,14 @@ int viGetAttribute(int vi, unsigned attr, void *value)
 	if (ss->kind != SOCK && !(ss->kind == RM && attr == VI_ATTR_RSRC_MANF_ID))
 		return VI_ERROR_NSUP_ATTR;
 	switch (attr) {
-	case VI_ATTR_RSRC_CLASS: strcpy(value, "SOCKET"); break;
+	case VI_ATTR_RSRC_CLASS: strcpy(value, ss->cls); break;
 	case VI_ATTR_RSRC_NAME: strcpy(value, ss->name); break;
 	case VI_ATTR_TCPIP_ADDR:
 	case VI_ATTR_TCPIP_HOSTNAME: strcpy(value, ss->host); break;
 	case VI_ATTR_INTF_TYPE: *(unsigned short *)value = 6; break;
 	case VI_ATTR_INTF_NUM: *(unsigned short *)value = ss->intf_num; break;
 	case VI_ATTR_TCPIP_PORT: *(unsigned short *)value = (unsigned short)atoi(ss->port); break;
-	case VI_ATTR_RSRC_MANF_ID: *(unsigned short *)value = 0; break;
+	case VI_ATTR_RSRC_MANF_ID: *(unsigned short *)value = 0x0FFF; break; /* the installation's own VISA's */
 	case VI_ATTR_TMO_VALUE: *(unsigned *)value = ss->tmo; break;
 	case VI_ATTR_TERMCHAR: *(unsigned char *)value = ss->termchar; break;
 	case VI_ATTR_TERMCHAR_EN: *(unsigned short *)value = ss->termchar_en; break;
@@ -455,18 +459,55 @@ int viGetAttribute(int vi, unsigned attr, void *value)
 	return VI_SUCCESS;
 }
 
-/* The TCPIP addresses of the registry configuration (Mono keeps key names in lower case) and of VISA_RESOURCES. */
-static int known_resources(char (*list)[256], int max)
+/* The folder of CurrentVersion in Mono's file registry (which keeps key names in lower case). */
+static char *reg_root(char *root, size_t size)
 {
-	const char *reg = getenv("MONO_REGISTRY_PATH"), *setting = getenv("VISA_RESOURCES");
+	const char *reg = getenv("MONO_REGISTRY_PATH");
+	snprintf(root, size, "%s/LocalMachine/software/agilent/io libraries/currentversion",
+		 reg ? reg : "/etc/mono/registry");
+	return root;
+}
+
+/* A string value of the key in folder dir (its values.xml), or def. */
+static const char *reg_value(const char *dir, const char *name, char *out, size_t size, const char *def)
+{
+	char path[1200], text[65536], want[300], *at, *end;
+	FILE *f;
+	size_t n = 0;
+	snprintf(path, sizeof(path), "%s/values.xml", dir);
+	snprintf(want, sizeof(want), "<value name=\"%s\"", name);
+	snprintf(out, size, "%s", def);
+	if ((f = fopen(path, "r")) == NULL)
+		return out;
+	n = fread(text, 1, sizeof(text) - 1, f);
+	fclose(f);
+	text[n] = 0;
+	if ((at = strcasestr(text, want)) != NULL && (at = strstr(at, "type=\"string\">")) != NULL &&
+	    (end = strstr(at, "</value>")) != NULL) {
+		at += strlen("type=\"string\">");
+		snprintf(out, size, "%.*s", (int)(end - at), at);
+	}
+	return out;
+}
+
+/* The resource a VISA alias stands for (CurrentVersion\VisaDevices), else name itself. */
+static const char *resolve(const char *name, char *target)
+{
+	char dir[600];
+	return reg_value(strcat(reg_root(dir, sizeof(dir) - 16), "/visadevices"), name, target, 256, name);
+}
+
+/* The TCPIP addresses of the registry configuration, each with its folder in dirs (when given), and those of
+ * VISA_RESOURCES. */
+static int known_resources(char (*list)[256], char (*dirs)[1024], int max)
+{
+	const char *setting = getenv("VISA_RESOURCES");
 	char root[512], path[1024], x[256], cls[16], host[128], port[16], item[256];
 	struct dirent *intf, *dev, *addr;
 	DIR *d1, *d2, *d3;
 	short num;
 	int n = 0;
-	snprintf(root, sizeof(root), "%s/LocalMachine/software/agilent/io libraries/currentversion",
-		 reg ? reg : "/etc/mono/registry");
-	if ((d1 = opendir(root)) != NULL) {
+	if ((d1 = opendir(reg_root(root, sizeof(root)))) != NULL) {
 		while ((intf = readdir(d1)) != NULL)
 			if (strncasecmp(intf->d_name, "intf", 4) == 0) {
 				snprintf(path, sizeof(path), "%s/%s/visadev", root, intf->d_name);
@@ -480,8 +521,11 @@ static int known_resources(char (*list)[256], int max)
 					if ((d3 = opendir(sub)) == NULL)
 						continue;
 					while ((addr = readdir(d3)) != NULL && n < max)
-						if (parse(addr->d_name, &num, cls, host, port, x) == 6)
+						if (parse(addr->d_name, &num, cls, host, port, x) == 6) {
+							if (dirs)
+								snprintf(dirs[n], 1024, "%.500s/%.500s", sub, addr->d_name);
 							strcpy(list[n++], x);
+						}
 					closedir(d3);
 				}
 				closedir(d2);
@@ -494,19 +538,25 @@ static int known_resources(char (*list)[256], int max)
 			continue;
 		memcpy(item, p, len);
 		item[len] = 0;
-		if (parse(item, &num, cls, host, port, x) == 6)
+		if (parse(item, &num, cls, host, port, x) == 6) {
+			if (dirs)
+				dirs[n][0] = 0;
 			strcpy(list[n++], x);
+		}
 	}
 	return n;
 }
 
-static int in_configuration(const char *expanded)
+/* Whether the resource is configured; its folder in dir. */
+static int in_configuration(const char *expanded, char *dir)
 {
-	char list[64][256];
-	int n = known_resources(list, 64);
+	char list[64][256], dirs[64][1024];
+	int n = known_resources(list, dirs, 64);
 	for (int i = 0; i < n; i++)
-		if (strcasecmp(list[i], expanded) == 0)
+		if (strcasecmp(list[i], expanded) == 0 && dirs[i][0]) {
+			strcpy(dir, dirs[i]);
 			return 1;
+		}
 	return 0;
 }
 
@@ -541,7 +591,7 @@ static int matches(const char *expr, const char *name)
 int viFindRsrc(int rm, const char *expr, int *vi, int *count, char *desc)
 {
 	char all[64][256];
-	int n = known_resources(all, 64), found = 0;
+	int n = known_resources(all, NULL, 64), found = 0;
 	session *ss;
 	*vi = 0;
 	*count = 0;

@@ -13,7 +13,7 @@ using Xunit;
 // Test helper for MainProgramTests, in a process of its own: runs the main program (ApplicationMain.Main, no
 // arguments) on a thread of this process, so that its menus can be driven, while a timer on the program's thread
 // closes the dialogs they open (answering Cancel) and notes which ones appeared. The argument names the job
-// (menus, guide, modify, layout-set, layout-get, lan-manual <port>, lan-add, lan-again, lan-find); the exit code is 0
+// (menus, guide, modify, layout-set, layout-get, lan-manual <port>, lan-add, lan-again, lan-find, visa-keep, visa-again, visa-accept); the exit code is 0
 // when it works, else 1 with the failure on standard output.
 internal static class AceDriver
 {
@@ -35,6 +35,9 @@ internal static class AceDriver
                 case "lan-add": LanAdd(args.Skip(1).ToArray()); break;
                 case "lan-again": LanAgain(); break;
                 case "lan-find": LanFind(args[1]); break;
+                case "visa-keep": VisaKeep(args.Skip(1).ToArray()); break;
+                case "visa-again": VisaAgain(); break;
+                case "visa-accept": VisaAccept(args[1]); break;
             }
         }
         catch (Exception ex)
@@ -327,6 +330,126 @@ internal static class AceDriver
             }), dialog => OnUi(window, () => string.Join("\n", Items(dialog, "_searchItems").Select(row => "search: " + Row(row)))));
             PrintLanNodes(window, explorer);
         });
+    }
+
+    // ---- LAN instruments through the VISA stand-in (VisaStandInJobTests) ----
+
+    /// <summary>
+    /// Enter Address on each host:port (Identify, OK), Interface > Ignore on the last one, and the first one's Auto
+    /// Find row (an INSTR); then View > Refresh All, the VISA Open Report, and visa-again in a new process.
+    /// </summary>
+    private static void VisaKeep(string[] hostPorts)
+    {
+        RunMain(new List<string>(), window =>
+        {
+            IocExplorer explorer = ((InstrumentExplorerView)window.ActiveOperationalView).IocExplorer;
+            string address = hostPorts[0].Split(':')[0];
+            AddLanInstruments(window, explorer, 0, dialog => { }, dialog => OnUi(window, () =>
+            {
+                object item = Items(dialog, "_autoFindItems").FirstOrDefault(row => Row(row).StartsWith(address + " "));
+                if (item != null) item.GetType().GetProperty("Selected").SetValue(item, true);
+                return item == null ? string.Empty : "auto find: " + Row(item);
+            }));
+            foreach (string hostPort in hostPorts)
+                AddSocket(window, explorer, hostPort);
+            Select(window, explorer, LanNodes(window, explorer).Last());
+            Drive(window, "Interface>Ignore", () => Menu(window, "m_interfaceIgnoreMenuItem_Click"));
+            Drive(window, "View>Refresh All", () => Menu(window, "m_viewRefreshMenuItem_Click"));
+            PrintVisaNodes(window, explorer);
+            Drive(window, "Tools>VISA Open Report", () => Menu(window, "m_toolsVisaOpenReporttMenuItem_Click"));
+            OnUi(window, () =>
+            {
+                VisaOpenReportDialog report = Application.OpenForms.OfType<VisaOpenReportDialog>().Single();
+                foreach (Control c in Descendants(report).Where(c => c is Label && c.Visible))
+                    Console.WriteLine("report text: " + c.Text.Replace('\n', ' '));
+                foreach (DataGridViewRow row in ((DataGridView)report.Controls.Find("dataGridView1", true).Single()).Rows)
+                    Console.WriteLine("report: " + string.Join(" ", row.Cells.Cast<DataGridViewCell>().Select(cell => cell.Value)));
+                report.Close();
+                return 0;
+            });
+        });
+        using (Process p = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(AceDriver).Assembly.Location + "\" visa-again") { UseShellExecute = false }))
+        {
+            Assert.True(p.WaitForExit(120000), "visa-again did not end");
+            Assert.Equal(0, p.ExitCode);
+        }
+    }
+
+    /// <summary>The program started again: the LAN instruments as it shows them.</summary>
+    private static void VisaAgain()
+    {
+        RunMain(new List<string>(), window =>
+        {
+            Console.WriteLine("started again");
+            PrintVisaNodes(window, ((InstrumentExplorerView)window.ActiveOperationalView).IocExplorer);
+        });
+    }
+
+    /// <summary>
+    /// A stand-in instrument at host:port (an LXI one; on 127.0.0.1 by *IDN? with host:port:idn) that this job starts
+    /// with serial number 1, added through Enter Address; started again with serial number 2, View > Refresh All,
+    /// then Interface > Accept Changes on it.
+    /// </summary>
+    private static void VisaAccept(string hostPort)
+    {
+        string[] parts = hostPort.Split(':');
+        string bin = Path.GetDirectoryName(typeof(AceDriver).Assembly.Location);
+        Func<string, Process> start = serial =>
+        {
+            string endpoint = parts.Length > 2 ? parts[1] : parts[0] + ":" + parts[1];
+            Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "ScpiInstrument.exe") + "\" " + endpoint + " Acme Meter " + serial + " 1.0") { UseShellExecute = false, RedirectStandardOutput = true });
+            p.StandardOutput.ReadLine();
+            return p;
+        };
+        RunMain(new List<string>(), window =>
+        {
+            IocExplorer explorer = ((InstrumentExplorerView)window.ActiveOperationalView).IocExplorer;
+            using (Process first = start("1"))
+            {
+                AddSocket(window, explorer, hostPort);
+                first.Kill();
+                first.WaitForExit();
+            }
+            using (Process second = start("2"))
+            {
+                Drive(window, "View>Refresh All", () => Menu(window, "m_viewRefreshMenuItem_Click"));
+                IocInstrumentTcpip node = LanNodes(window, explorer).Single();
+                Console.WriteLine("refreshed: {0} {1}", node.DisplayState, node.WarningReason.Replace('\n', ' '));
+                Select(window, explorer, node);
+                Console.WriteLine("accept changes enabled: " + OnUi(window, () => ((MenuItem)Field(window, "m_acceptChangesMenuItem")).Enabled));
+                Drive(window, "Interface>Accept Changes", () => Menu(window, "m_acceptChangesMenuItem_Click"));
+                PrintVisaNodes(window, explorer);
+                second.Kill();
+            }
+        });
+    }
+
+    /// <summary>Enter Address on host:port (a socket; host:port:idn identifies it by *IDN?, else from its web server):
+    /// Identify, then OK once it is identified.</summary>
+    private static void AddSocket(ApplicationWindow window, IocExplorer explorer, string hostPort)
+    {
+        string[] parts = hostPort.Split(':');
+        AddLanInstruments(window, explorer, 1, dialog => OnUi(window, () =>
+        {
+            ((TextBox)Field(dialog, "tbHostnameManual")).Text = parts[0];
+            ((CheckBox)Field(dialog, "cbSocketManual")).Checked = true;
+            ((Control)Field(dialog, "mtbPortNumberManual")).Text = parts[1];
+            ((RadioButton)Field(dialog, parts.Length > 2 ? "rbIdnManual2" : "rbIdnManual1")).Checked = true;
+            ((Button)Field(dialog, "btnIdentifyManual")).PerformClick();
+            return 0;
+        }), dialog => OnUi(window, () => ManualState(dialog) == "unknown" ? string.Empty : "identify " + hostPort + ": " + ManualState(dialog)));
+    }
+
+    private static void Select(ApplicationWindow window, IocExplorer explorer, IocElement element)
+    {
+        OnUi(window, () => { explorer.SetSelectedIxTreeNode(Nodes(explorer.RootIxTreeNode).Single(n => n.IocElement == element)); return 0; });
+    }
+
+    private static void PrintVisaNodes(ApplicationWindow window, IocExplorer explorer)
+    {
+        foreach (IocInstrumentTcpip node in LanNodes(window, explorer))
+            Console.WriteLine("node: {0} {1} {2} {3} defined={4} idn={5} alternate={6}", node.VisaAddress, node.DisplayState, node.VerifiedState,
+                node.IdnIdentificationMethod, node.DeviceDefined, node.IdnString, node.IdnAlternate);
     }
 
     /// <summary>
