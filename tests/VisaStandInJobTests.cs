@@ -16,10 +16,12 @@ public class VisaStandInJobTests
     private static int s_web, s_byName, s_ignored;
 
     // One run for the first two tests: an LXI instrument identified from its web server (also added from Auto Find),
-    // one by host name and *IDN?, one by *IDN? that is then ignored.
+    // one by host name and *IDN?, an LXI one by *IDN? as an INSTR (started first, it holds the port mapper's VXI-11
+    // entry), and one by *IDN? that is then ignored.
     private static readonly Lazy<string> s_keep = new Lazy<string>(() =>
     {
         using (new PortMapper())
+        using (new Instrument(IPAddress.Parse("127.0.0.25"), "Acme", "Gen", "46", "3.0"))
         using (Instrument web = new Instrument(IPAddress.Parse("127.0.0.24"), "Acme", "Scope", "43", "2.2"))
         using (Instrument byName = new Instrument("Acme", "Host", "44", "1.1"))
         using (Instrument ignored = new Instrument("Acme", "Ign", "45", "1.2"))
@@ -27,7 +29,7 @@ public class VisaStandInJobTests
             s_web = web.Port;
             s_byName = byName.Port;
             s_ignored = ignored.Port;
-            return MainProgramTests.RunDriver(string.Format("visa-keep 127.0.0.24:{0} localhost:{1}:idn 127.0.0.1:{2}:idn", web.Port, byName.Port, ignored.Port));
+            return MainProgramTests.RunDriver(string.Format("visa-keep 127.0.0.24:{0} localhost:{1}:idn 127.0.0.25:inst0:idn 127.0.0.1:{2}:idn", web.Port, byName.Port, ignored.Port));
         }
     });
 
@@ -47,6 +49,7 @@ public class VisaStandInJobTests
             Assert.Contains("node: TCPIP0::127.0.0.24::" + s_web + "::SOCKET Verified FullyVerified any web defined=True idn=Acme,Scope,43,2.2 alternate=Acme,Scope,43,2.2", run);
             Assert.Contains("node: TCPIP0::127.0.0.24::inst0::INSTR Verified FullyVerified any web", run);
             Assert.Contains("node: TCPIP0::localhost::" + s_byName + "::SOCKET Verified FullyVerified idn defined=True idn=Acme,Host,44,1.1", run);
+            Assert.Contains("node: TCPIP0::127.0.0.25::inst0::INSTR Verified FullyVerified idn defined=True idn=Acme,Gen,46,3.0", run);
             Assert.Contains("node: TCPIP0::127.0.0.1::" + s_ignored + "::SOCKET Disabled", run);
         }
     }
@@ -56,7 +59,7 @@ public class VisaStandInJobTests
     {
         string[] rows = s_keep.Value.Split('\n').Where(line => line.StartsWith("report: ")).ToArray();
         Assert.Contains("report text: " + Message("VisaOpenDialog_AgilentOnly"), s_keep.Value);
-        Assert.Equal(3, rows.Length);
+        Assert.Equal(4, rows.Length);
         Assert.All(rows, row => Assert.Contains(Message("VisaOpen_Case08_ShortDescription"), row));
     }
 

@@ -335,8 +335,8 @@ internal static class AceDriver
     // ---- LAN instruments through the VISA stand-in (VisaStandInJobTests) ----
 
     /// <summary>
-    /// Enter Address on each host:port (Identify, OK), Interface > Ignore on the last one, and the first one's Auto
-    /// Find row (an INSTR); then View > Refresh All, the VISA Open Report, and visa-again in a new process.
+    /// The first host's Auto Find row (an INSTR), Enter Address on each host:port (Identify, OK) and Interface >
+    /// Ignore on the last one; then View > Refresh All, the VISA Open Report, and visa-again in a new process.
     /// </summary>
     private static void VisaKeep(string[] hostPorts)
     {
@@ -401,14 +401,15 @@ internal static class AceDriver
             p.StandardOutput.ReadLine();
             return p;
         };
+        // Stopped as a user does (SIGTERM), so that it leaves the port mapper.
+        Action<Process> stop = p => { using (Process kill = Process.Start("kill", "-TERM " + p.Id)) kill.WaitForExit(); p.WaitForExit(); };
         RunMain(new List<string>(), window =>
         {
             IocExplorer explorer = ((InstrumentExplorerView)window.ActiveOperationalView).IocExplorer;
             using (Process first = start("1"))
             {
                 AddSocket(window, explorer, hostPort);
-                first.Kill();
-                first.WaitForExit();
+                stop(first);
             }
             using (Process second = start("2"))
             {
@@ -419,21 +420,21 @@ internal static class AceDriver
                 Console.WriteLine("accept changes enabled: " + OnUi(window, () => ((MenuItem)Field(window, "m_acceptChangesMenuItem")).Enabled));
                 Drive(window, "Interface>Accept Changes", () => Menu(window, "m_acceptChangesMenuItem_Click"));
                 PrintVisaNodes(window, explorer);
-                second.Kill();
+                stop(second);
             }
         });
     }
 
-    /// <summary>Enter Address on host:port (a socket; host:port:idn identifies it by *IDN?, else from its web server):
-    /// Identify, then OK once it is identified.</summary>
+    /// <summary>Enter Address on host:port (a socket, or host:inst0 the INSTR; host:port:idn identifies it by *IDN?,
+    /// else from its web server): Identify, then OK once it is identified.</summary>
     private static void AddSocket(ApplicationWindow window, IocExplorer explorer, string hostPort)
     {
         string[] parts = hostPort.Split(':');
         AddLanInstruments(window, explorer, 1, dialog => OnUi(window, () =>
         {
             ((TextBox)Field(dialog, "tbHostnameManual")).Text = parts[0];
-            ((CheckBox)Field(dialog, "cbSocketManual")).Checked = true;
-            ((Control)Field(dialog, "mtbPortNumberManual")).Text = parts[1];
+            ((CheckBox)Field(dialog, "cbSocketManual")).Checked = parts[1] != "inst0";
+            if (parts[1] != "inst0") ((Control)Field(dialog, "mtbPortNumberManual")).Text = parts[1];
             ((RadioButton)Field(dialog, parts.Length > 2 ? "rbIdnManual2" : "rbIdnManual1")).Checked = true;
             ((Button)Field(dialog, "btnIdentifyManual")).PerformClick();
             return 0;
