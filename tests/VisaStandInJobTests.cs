@@ -71,7 +71,7 @@ public class VisaStandInJobTests
             string output = MainProgramTests.RunDriver("visa-accept 127.0.0.24:" + Instrument.FreePort());
             Assert.Contains("refreshed: Warning " + Message("InstrumentTcpip_AlternateInfoDoesNotMatchReason"), output);
             Assert.Contains("accept changes enabled: True", output);
-            Assert.Matches(@"node: \S+ Verified .* alternate=Acme,Meter,2,1\.0", output);
+            Assert.Matches(@"node: \S+ Verified .* idn=Acme,Meter,2,1\.0 alternate=Acme,Meter,2,1\.0", output);
         }
     }
 }

@@ -465,6 +465,8 @@ namespace Agilent.TMFramework.Connectivity
 			if (td.IdnAlternateAvailable)
 			{
 				IdnAlternate = td.IdnAlternate;
+				// The base merge leaves the IDN of web identification alone; the found one's is what its web server gave.
+				if (IdentificationMethodIsWeb && td.IdnAvailable) IdnString = td.IdnString;
 			}
 			
 			if (m_lanDeviceName == sDefaultLanDeviceName)
