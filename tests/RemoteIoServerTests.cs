@@ -257,10 +257,9 @@ public class RemoteIoServerTests : IDisposable
 
     public static void VisaOpenReportScenario()
     {
-        // A resource only VISA knows (the stand-in's setting), none configured.
-        string resource = "TCPIP0::127.0.0.1::" + InstrumentPort + "::SOCKET";
-        Environment.SetEnvironmentVariable("VISA_RESOURCES", resource);
-        Start();
+        // A configured instrument: the installation's own VISA (the stand-in) lists what is configured.
+        string resource = "TCPIP0::localhost::" + InstrumentPort + "::SOCKET";
+        Configure(InstrumentPort);
         // Tools > VISA Open Report (014).
         s_explorer.ShowVisaOpenReport();
         Form report = Application.OpenForms.OfType<VisaOpenReportDialog>().Single();
