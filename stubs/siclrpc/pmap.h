@@ -1,4 +1,4 @@
-/* Port-mapper client (RFC 1833, program 100000 version 2, PMAPPROC_GETPORT) shared by the siclrpc and sicl32
+/* Port-mapper client (RFC 1833, program 100000 version 2, PMAPPROC_GETPORT) shared by the siclrpc, sicl32 and visa32
  * stand-ins. The port mapper that answers is the machine's own (Debian's rpcbind). */
 #include <arpa/inet.h>
 #include <errno.h>

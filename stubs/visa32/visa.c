@@ -6,7 +6,8 @@
  * resource. viFindRsrc lists the TCPIP instruments configured in the registry (Mono's file registry,
  * CurrentVersion\INTFn\VISADev\<device>\<address>) and those the setting VISA_RESOURCES names (an environment
  * variable, addresses separated by ';'); each configured one's resource information is what its section holds.
- * GPIB, USB, VXI, serial and the other resources answer as on a machine with no such hardware. */
+ * It answers as the installation's own VISA (its manufacturer id). GPIB, USB, VXI, serial and the other resources
+ * answer as on a machine with no such hardware. */
 #define _GNU_SOURCE
 #include <dirent.h>
 #include <netdb.h>
