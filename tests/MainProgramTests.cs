@@ -156,6 +156,32 @@ public class MainProgramTests
         RunDriver("guide");
     }
 
+    /// <summary>
+    /// Every element type the program shows (its own and the agents' in bin/intfcfg), in each display state it can
+    /// take, selects a task guide page with links: the guide definition names each state as TaskGuideStateName does.
+    /// </summary>
+    [Fact]
+    public void TaskGuideHasAPageForEveryElementTypeInEveryState()
+    {
+        IEnumerable<Type> types = Directory.GetFiles(Path.Combine(Bin, "intfcfg"), "*.dll").Select(Assembly.LoadFrom).Concat(new[] { typeof(IocElement).Assembly })
+            .SelectMany(a => a.GetTypes()).Where(t => typeof(IocElement).IsAssignableFrom(t) && !t.IsAbstract);
+        Action<IocElement>[] states = { e => { }, e => e.Disabled = true, e => e.New = true, e => e.Failed = true, e => e.Warning = true, e => e.Verified = true };
+        RunOnSta(() =>
+        {
+            TaskGuideView view = new TaskGuideView(new ApplicationServices());
+            view.AddPages(view);
+            Control page = (Control)Field(Field(view, "m_taskGuideControl"), "m_pagePanel");
+            foreach (Type type in types)
+                foreach (Action<IocElement> state in states)
+                {
+                    IocElement element = (IocElement)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
+                    state(element);
+                    ((TaskGuideController)view.ViewController).SyncContext(element);
+                    Assert.True(page.Controls.OfType<FlowLayoutPanel>().Any(), element.TaskGuideStateName + " shows no page");
+                }
+        });
+    }
+
     [Fact]
     public void ModifyInThePropertiesPaneRenamesTheInterface()
     {
