@@ -30,6 +30,8 @@ namespace Agilent.TMFramework.Connectivity {
 		// wins; so here the values are read again before each use, and each write is saved at once (one
 		// thread at a time, as reading them again replaces the entry's values).
 		private static FieldInfo s_monoKeyEntry = typeof(RegistryKey).GetField("handle", BindingFlags.NonPublic | BindingFlags.Instance);
+		private static Type s_monoKeyEntryType = typeof(RegistryKey).Assembly.GetType("Microsoft.Win32.KeyHandler");
+		private static MethodInfo s_monoKeyLoad = (s_monoKeyEntryType == null) ? null : s_monoKeyEntryType.GetMethod("Load", Type.EmptyTypes);
 
 		private static string m_baseDir = string.Empty;
 		private static string m_iolsVersion = string.Empty;
@@ -112,9 +114,8 @@ namespace Agilent.TMFramework.Connectivity {
 
 		private RegistryKey Reloaded() {
 			object entry = (s_monoKeyEntry == null) ? null : s_monoKeyEntry.GetValue(m_regKey);
-			MethodInfo load = (entry == null) ? null : entry.GetType().GetMethod("Load", Type.EmptyTypes);
-			if (load != null) {
-				load.Invoke(entry, null);
+			if (s_monoKeyLoad != null && s_monoKeyEntryType.IsInstanceOfType(entry)) {
+				s_monoKeyLoad.Invoke(entry, null);
 			}
 			return m_regKey;
 		}
