@@ -475,7 +475,8 @@ namespace Agilent.Cdf
                 AddParamsEntry();
 
                 // add new entry
-                if (genInfo.SiclInterfaceId.StartsWith("inst"))
+                if (genInfo.IntfSection == "INTF297" ||
+                    (genInfo.IntfSection != "INTF298" && genInfo.SiclInterfaceId.StartsWith("inst")))
                 {
                     rval = UpdateInterfaceEntry("INTF297", ref info);
                 }
