@@ -227,6 +227,7 @@ namespace Agilent.TMFramework.Connectivity
         SaveConfigSetItem,
         DeleteTransferFile,
         RenameTransferFile,
-        ShowTestServerStatus
+        ShowTestServerStatus,
+        ExportIoResource
     }
 }

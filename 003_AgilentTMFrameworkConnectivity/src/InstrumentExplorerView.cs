@@ -172,12 +172,11 @@ namespace Agilent.TMFramework.Connectivity
                             ApplicationEventType.TestServerReferencedIoResourcesChanged, e.EventPayload));
                         break;
                     }
-                // Export is passed on as a RefreshSelectedNode request, the same event type the
-                // refresh button sends.
+                // Export is passed on as an ExportIoResource request.
                 case IocExplorerEventType.ExportIoResource:
                     {
                         OnApplicationEvent(this, new ApplicationEventArgs(
-                            ApplicationEventType.RefreshSelectedNode, e.EventPayload));
+                            ApplicationEventType.ExportIoResource, e.EventPayload));
                         break;
                     }
                 case IocExplorerEventType.ValidateConfigSetItem:
