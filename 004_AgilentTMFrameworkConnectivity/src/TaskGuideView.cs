@@ -461,7 +461,7 @@ using Agilent.TMFramework.InternalUtils.WinForms;
         /// </summary>
         private void m_taskGuideControl_LoadPage(object sender, System.EventArgs e)
         {
-            IocElement element = this.Model.Element;
+            IocElement element = (this.Model != null) ? this.Model.Element : null;
             if (element == null)
             {
                 return;
