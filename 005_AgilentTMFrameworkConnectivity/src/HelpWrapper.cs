@@ -180,8 +180,8 @@ namespace Agilent.TMFramework.Connectivity
           
         case HelpNavigator.Topic:
 
-          // helplink is not passed here, so only the file itself is opened.
-          HelpInterop.HtmlHelp_DisplayTopic(0, helpfile);
+          // helplink is appended to the file, so a null link opens only the file itself.
+          HelpInterop.HtmlHelp_DisplayTopic(0, helpfile + helplink);
           break;
 
         default:
