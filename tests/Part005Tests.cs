@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Windows.Forms;
 using Agilent.TMFramework.Connectivity;
 using Xunit;
 
@@ -72,6 +73,16 @@ public class Part005Tests
 
         Assert.Equal(new object[] { "b", "a" }, undone);
         Assert.Equal(1, stack.Count);
+    }
+
+    [Fact]
+    public void ProgressDialogTakesARangeThatStartsAboveATenthOfItsSpan()
+    {
+        using (ProgressDialog dialog = new ProgressDialog("title", "description", 500, 10000))
+        {
+            dialog.ReceiveProgressEvent(this, new ProgressEventArgs(ProgressEventType.Progress, "half", 75, 50, 100));
+            Assert.Equal(75, ((ProgressBar)dialog.Controls["m_progressBar"]).Value);
+        }
     }
 
     [Fact]

@@ -109,15 +109,15 @@ namespace Agilent.TMFramework.Connectivity
       m_progressBar.Value = 0;
 
       // Validate the timing parameters.
-      if (minimumDisplayTime < 0)
+      if (minimumDisplayTime < 1)
       {
-        // Negative times are clamped to zero rather than rejected.
-        minimumDisplayTime = 0;
+        // Times below one millisecond are clamped to one rather than rejected.
+        minimumDisplayTime = 1;
       }
 
-      if (cancelTimeout < 0)
+      if (cancelTimeout < 1)
       {
-        cancelTimeout = 0;
+        cancelTimeout = 1;
       }
 
       // Save the adjusted timer values.
@@ -357,6 +357,7 @@ namespace Agilent.TMFramework.Connectivity
       // Disallow additional cancel requests if the client is 
       // terminating the task.
       m_cancelButton.Enabled = false;
+      m_cancelTimer.Enabled = false;
 
       // Update the UI.
       if (this.Visible)
@@ -390,6 +391,7 @@ namespace Agilent.TMFramework.Connectivity
       // This flag lets the Load handler or the display timer close the dialog later when it cannot
       // close here.
       m_progressTerminated = true;
+      m_cancelTimer.Enabled = false;
 
       // Update the UI.
       if (this.Visible)
@@ -439,7 +441,7 @@ namespace Agilent.TMFramework.Connectivity
         double rangeSpan = m_progressBar.Maximum - m_progressBar.Minimum;
         // With Minimum 0 and Maximum 200, the span is 200 and the bar starts at 0.1 * 200 + 1 =
         // 21.
-        m_progressBar.Value = ((int)(0.1 * rangeSpan)) + 1;
+        m_progressBar.Value = m_progressBar.Minimum + ((int)(0.1 * rangeSpan)) + 1;
       }
 
       // After the range has been setup, the Value property
