@@ -76,6 +76,16 @@ public class Part005Tests
     }
 
     [Fact]
+    public void UndoWithAnOpenGroupOnTopLeavesRecordingOn()
+    {
+        UndoStack stack = new UndoStack();
+        stack.RecordUndoBegin();
+        stack.Undo();
+        stack.RecordUndoAction(new UndoAction(UndoActionType.Undo, "after", null));
+        Assert.Equal(1, stack.Count);
+    }
+
+    [Fact]
     public void ProgressDialogTakesARangeThatStartsAboveATenthOfItsSpan()
     {
         using (ProgressDialog dialog = new ProgressDialog("title", "description", 500, 10000))

@@ -245,6 +245,8 @@ namespace Agilent.TMFramework.Connectivity
 
         m_disableStack = false;
       }
+
+      m_disableStack = false;
     }
 
 
