@@ -26,6 +26,9 @@ public partial class AgentTests
     public void GpibVxi_AddOnAGpibInterface_ReadBackChangeAndDelete() { RunInProgram(nameof(GpibVxiScenario)); }
 
     [Fact]
+    public void RemoteGpib_ASectionWithoutSiclNameReadsBackWithTheNameItIsGiven() { RunInProgram(nameof(RemoteGpibRepairScenario)); }
+
+    [Fact]
     public void FirewireVxi_ReadBackChangeAndDeleteWhatAnEarlierConfigurationLeft() { RunInProgram(nameof(FirewireVxiScenario)); }
 
     public static void RemoteAndVxiAgentsScenario()
@@ -124,6 +127,17 @@ public partial class AgentTests
             s_explorer.AddInterface();
         }
         Assert.Equal(Enumerable.Repeat(new[] { "False|True|True", "True|False" }, 3).SelectMany(pair => pair), seen);
+    }
+
+    public static void RemoteGpibRepairScenario()
+    {
+        string section = AddRemote("Remote GPIB", "AgilentRemoteGpib", "gpib0");
+        using (IoRegistry root = new IoRegistry())
+        using (IoRegistry key = root.OpenSubkey(section))
+            key.DeleteValue("Name");
+        IocInterface read = Rediscover(Value(section, "VISAName"));
+        Assert.NotEmpty(Value(section, "Name"));
+        Assert.Equal(Value(section, "Name"), read.SiclInterfaceId);
     }
 
     public static void GpibVxiScenario()

@@ -430,11 +430,13 @@ namespace Agilent.TMFramework.Connectivity
                         if (iocInfoGpibRemote.SiclInterfaceId == string.Empty)
                         {
                             intfSectionKey.SetValue("Name", iocUnused.SiclInterfaceId);
+                            iocInfoGpibRemote.SiclInterfaceId = iocUnused.SiclInterfaceId;
                         }
 
                         if (iocInfoGpibRemote.LogicalUnit == "0")
                         {
                             intfSectionKey.SetValue("LU", iocUnused.LogicalUnit);
+                            iocInfoGpibRemote.LogicalUnit = iocUnused.LogicalUnit;
                         }
 
                         if (iocInfoGpibRemote.Agilent488BoardNumber == -1)
@@ -442,14 +444,14 @@ namespace Agilent.TMFramework.Connectivity
                             // The board number is written as a string, the same form
                             // UpdateInterfaceEntry uses.
                             intfSectionKey.SetValue(IocInterfaceGpib.Agilent488BoardNumber_RegName, iocUnused.Agilent488BoardNumber.ToString());
+                            iocInfoGpibRemote.Agilent488BoardNumber = iocUnused.Agilent488BoardNumber;
                         }
                     }
                 }
             }
 
-            // The repaired values were written to the key but not copied into the returned object.
-            // Those fields keep what was read before the repair, and ReadValuesFromRegistry then
-            // loads the common settings.
+            // The repaired values were written to the key and copied into the returned object.
+            // ReadValuesFromRegistry then loads the common settings.
             iocInfoGpibRemote.DriverName = GetDriverName();
             iocInfoGpibRemote.AgentFound = true;
             iocInfoGpibRemote.ReadValuesFromRegistry();
