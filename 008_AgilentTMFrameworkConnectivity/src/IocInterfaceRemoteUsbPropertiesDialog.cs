@@ -160,7 +160,7 @@ namespace Agilent.TMFramework.Connectivity
                 return;
             }
 
-            if (selectedVisaName.Length >= 0)
+            if (m_tcpipNameComboBox.Items.Count > 0)
             {
                 if (selectedVisaName.Length > 0)
                 {
