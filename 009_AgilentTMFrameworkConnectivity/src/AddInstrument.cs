@@ -288,7 +288,7 @@ namespace Agilent.TMFramework.Connectivity
 
         /// <summary>
         /// OK starts disabled and is enabled here only when the preselected interface appears among
-        /// the listed ones.
+        /// the listed ones and is available for a new instrument.
         /// </summary>
         private void SetupInterfaceInfoAndFillListView(IocModel model, IocElement element)
         {
@@ -382,8 +382,11 @@ namespace Agilent.TMFramework.Connectivity
                     // need to focus before we can disply index
                     m_listView.Select();
 
-                    // seleciton exists so ok can proceed
-                    EnableOKButton();
+                    // seleciton exists so ok can proceed if the interface is available
+                    if (m_interfaceInfo[m_interfaceInfoSelectedIndex].Status == InterfaceAvailableForAddStatusEnum.Available)
+                    {
+                        EnableOKButton();
+                    }
 
                 }
             }
