@@ -742,6 +742,7 @@ namespace Agilent.TMFramework.Connectivity
         /// <summary>
         /// This class provides a way for Sicl's Vxiinfo object to be accessible from other .Net namespaces.
         /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
         public class VxiInfoClass
         {
             /// <summary>
