@@ -94,7 +94,7 @@ namespace Agilent.TMFramework.Connectivity
         {
           // A non-int return fails the cast. This and any exception from the call are logged and
           // leave the priority at 0.
-          priority = (int)mi.Invoke(this.AgentInstance, null);
+          priority = (int)mi.Invoke(this.AgentAssemblyInstance, null);
         }
       }
       catch (Exception e)
