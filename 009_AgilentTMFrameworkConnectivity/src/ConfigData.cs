@@ -243,10 +243,9 @@ namespace Agilent.TMFramework.Connectivity
             string instrVisaId = instrument.Key.ToUpperInvariant();
             foreach (AliasDataRecord sskAlias in AllAliases())
             {
-                // This is an ordinal, case-sensitive comparison against the upper-cased Key. Only
-                // an alias whose VisaId is stored in upper case matches here, even though
-                // GetAliasTarget matches regardless of case.
-                if (sskAlias.VisaId == instrVisaId)
+                // This is an ordinal, case-insensitive comparison against the upper-cased Key, so
+                // it matches regardless of case, like GetAliasTarget.
+                if (string.Equals(sskAlias.VisaId, instrVisaId, System.StringComparison.OrdinalIgnoreCase))
                 {
                     aliases.Add(sskAlias);
                 }
