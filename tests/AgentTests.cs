@@ -63,6 +63,9 @@ public partial class AgentTests
     [Fact]
     public void SilentAutoConfiguration_AddsWhatEachAgentAdds() { RunInProgram(nameof(AutoConfigurationScenario)); }
 
+    [Fact]
+    public void StoredDevice_MovedToItsCanonicalAddress_KeepsItsValues() { RunInProgram(nameof(CanonicalAddressScenario)); }
+
     // ---- what the program does (run inside AgentHost) ----
 
     private static ApplicationServices s_services;
@@ -315,6 +318,28 @@ public partial class AgentTests
         Assert.Empty(Sections("Interface", "ag232i"));
         Assert.Empty(Sections("Interface", "agusb488"));
         Assert.Contains("TCPIP0", File.ReadAllText("IoConfigurationSummary.xml"));
+    }
+
+    public static void CanonicalAddressScenario()
+    {
+        // A GPIB instrument that an earlier configuration stored under its address without the resource class.
+        using (IoRegistry root = new IoRegistry())
+        using (IoRegistry key = root.CreateSubKey("INTF50"))
+        {
+            foreach (var pair in new[] { "Name=gpib0", "VISAName=GPIB0", "VISAIntfType=GPIB" })
+                key.SetValue(pair.Split('=')[0], pair.Split('=')[1]);
+            using (IoRegistry device = key.CreateSubKey(@"VISADev\GPIB0::5\GPIB0::5"))
+            {
+                device.SetValue("SiclAddress", "gpib0,5");
+                device.SetValue("IdnString", "Maker,Meter,1234,1.0");
+            }
+        }
+        // The first read moves it under GPIB0::5::INSTR; the second reads what was stored there.
+        new ConfigDataManagerRegistry().GetConfigData();
+        InstrumentDataRecord meter = new ConfigDataManagerRegistry().GetConfigData().GetInstrument("GPIB0::5::INSTR");
+        Assert.NotNull(meter);
+        Assert.Equal("gpib0,5", meter.GetProperty("SiclAddress", ""));
+        Assert.Equal("Maker,Meter,1234,1.0", meter.GetProperty("IdnString", ""));
     }
 
 }

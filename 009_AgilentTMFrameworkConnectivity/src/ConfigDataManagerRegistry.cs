@@ -93,16 +93,17 @@ namespace Agilent.TMFramework.Connectivity
 
             IoLog.Indent();
 
+            bool saved = true;
             if (element is IocInterface)
-                this.UpdateInterfaceEntry((IocInterface)element);
+                saved = this.UpdateInterfaceEntry((IocInterface)element);
             else if (element is IocDevice)
-                this.UpdateDevice((IocDevice)element);
+                saved = this.UpdateDevice((IocDevice)element);
             else if (element is IocVisaAlias)
                 this.AddAlias((IocVisaAlias)element);
 
-            // Dirty is cleared even when the update failed, because the update methods' results
-            // are ignored here.
-            element.Dirty = false;
+            // Dirty is cleared only when the update succeeded; AddAlias reports no result.
+            if (saved)
+                element.Dirty = false;
 
             IoLog.Unindent();
 
@@ -279,12 +280,16 @@ namespace Agilent.TMFramework.Connectivity
                     if (!string.Equals(oldVisaAddress, ioDev.VisaAddress, StringComparison.OrdinalIgnoreCase))
                     {
                         IoLog.Message(string.Format("'{0}' renamed from '{1}'", aDevice.Key, oldVisaAddress), "ConfigDataManagerRegistry.ReadVisaDevices");
-                        // Write the device under its canonical address, then remove the old entry.
-                        UpdateDevice(ioDev);
-                        // The old entry is removed without touching aliases or USB488 entries,
-                        // because those still describe the same instrument and the aliases are
-                        // rewritten separately by ReadAliasesAndConvertToCanonicalForm.
-                        DeleteVisaDevDevice(sectionName, oldVisaAddress, false, false);
+                        // Write the device under its canonical address with the old entry's values,
+                        // then remove the old entry; when the write fails, the old entry stays.
+                        if (UpdateDevice(ioDev))
+                        {
+                            CopyDeviceValues(visaSection, device, oldVisaAddress, ioDev.VisaAddress);
+                            // The old entry is removed without touching aliases or USB488 entries,
+                            // because those still describe the same instrument and the aliases are
+                            // rewritten separately by ReadAliasesAndConvertToCanonicalForm.
+                            DeleteVisaDevDevice(sectionName, oldVisaAddress, false, false);
+                        }
                     }
                     // Two stored addresses can canonicalize to the same key; only the first is
                     // kept in the config, and later ones are only logged, so AddInstrument never
@@ -299,6 +304,18 @@ namespace Agilent.TMFramework.Connectivity
                         IoLog.Message(string.Format("'{0}' duplicate removed", aDevice.Key), "ConfigDataManagerRegistry.ReadVisaDevices");
                     }
                 }
+            }
+        }
+
+        private void CopyDeviceValues(IoRegistry visaSection, string oldPrefix, string oldAddress, string newAddress)
+        {
+            using (IoRegistry oldPrefixNode = visaSection.OpenSubkey(oldPrefix))
+            using (IoRegistry oldNode = oldPrefixNode.OpenSubkey(oldAddress))
+            using (IoRegistry newPrefixNode = visaSection.CreateSubKey(new VisaInfo(newAddress).VisaAddressPrefix))
+            using (IoRegistry newNode = newPrefixNode.CreateSubKey(newAddress))
+            {
+                foreach (string valueName in oldNode.GetValueNames())
+                    newNode.SetValue(valueName, oldNode.GetValue(valueName, string.Empty));
             }
         }
 
@@ -418,11 +435,20 @@ namespace Agilent.TMFramework.Connectivity
                             catch
                             {
                             }
-                            // The whole prefix subtree is removed, not just the one address node,
-                            // so every address stored under the same prefix goes with it. The SICL
-                            // address must therefore be read first, above, or it could not be used
-                            // for alias cleanup.
-                            visaDevicesNode.DeleteSubKeyTree(visaAddressPrefix);
+                            // Only this address node is removed; the prefix node goes too once no
+                            // other address remains under it. The SICL address is read first,
+                            // above, so it can still be used for alias cleanup.
+                            bool prefixEmpty = true;
+                            using (IoRegistry prefixNode = visaDevicesNode.OpenSubkey(visaAddressPrefix))
+                            {
+                                if (prefixNode != null)
+                                {
+                                    prefixNode.DeleteSubKeyTree(visaAddress);
+                                    prefixEmpty = prefixNode.GetSubKeyNames().Length == 0;
+                                }
+                            }
+                            if (prefixEmpty)
+                                visaDevicesNode.DeleteSubKeyTree(visaAddressPrefix);
                             if (alsoDeleteAliases)
                             {
                                 string[] sections = new string[] { "VisaDevices", "Devices" };
