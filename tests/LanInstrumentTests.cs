@@ -1,6 +1,10 @@
 using System;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Agilent.TMFramework.Connectivity.Discovery.WebPageProcessing;
 using Agilent.TMFramework.Connectivity;
 using Xunit;
 
@@ -64,6 +68,60 @@ public class LanInstrumentTests
             Assert.Contains("search: 127.0.0.18 ", output);
             // The row Search found is identified from the instrument's XML, which gives its socket address.
             Assert.Contains("node: TCPIP0::127.0.0.18::" + instrument.Port + "::SOCKET Verified Acme,Meter,42,2.1", output);
+        }
+    }
+
+    // An instrument's web pages as the title lookup of web identification follows them: the home page refreshes to a
+    // page whose script sends it on to the main page, by a relative path; another page refreshes to itself.
+    [Fact]
+    public void WebTitleFollowsRelativeRedirectsAndStopsOnAPageThatRefreshesToItself()
+    {
+        var pages = new System.Collections.Generic.Dictionary<string, string>
+        {
+            { "/", "<html><head><title>Home</title><meta http-equiv=\"refresh\" content=\"0; URL=/lxi/start.htm\"></head></html>" },
+            { "/lxi/start.htm", "<html><head><title>Start</title></head><body><script>window.location = \"main.htm\"; var help = \"help.htm\";</script></body></html>" },
+            { "/lxi/main.htm", "<html><head><title>Acme Meter 42 Welcome</title></head></html>" },
+            { "/lxi/help.htm", "<html><head><title>Acme Meter 42 Help</title></head></html>" },
+            { "/again.htm", "<html><head><title>Status</title><meta http-equiv=\"refresh\" content=\"5; URL=/again.htm\"></head></html>" },
+        };
+        int requests = 0;
+        TcpListener web = new TcpListener(IPAddress.Loopback, 0);
+        web.Start();
+        new Thread(() =>
+        {
+            try
+            {
+                while (true)
+                    using (TcpClient client = web.AcceptTcpClient())
+                    {
+                        Interlocked.Increment(ref requests);
+                        var reader = new System.IO.StreamReader(client.GetStream(), Encoding.ASCII);
+                        string path = (reader.ReadLine() ?? " ").Split(' ')[1];
+                        while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+                        string page;
+                        byte[] body = Encoding.ASCII.GetBytes(pages.TryGetValue(path, out page) ? page : "Not found");
+                        byte[] head = Encoding.ASCII.GetBytes(string.Format("HTTP/1.0 {0}\r\nContent-Type: text/html\r\nContent-Length: {1}\r\n\r\n",
+                            page != null ? "200 OK" : "404 Not Found", body.Length));
+                        client.GetStream().Write(head, 0, head.Length);
+                        client.GetStream().Write(body, 0, body.Length);
+                    }
+            }
+            catch (Exception)
+            {
+                // the listener was stopped
+            }
+        }) { IsBackground = true }.Start();
+        try
+        {
+            string host = "127.0.0.1:" + ((IPEndPoint)web.LocalEndpoint).Port;
+            Assert.Equal("Acme Meter 42 Welcome", new WebPageTitle().GetTitle(host, true));
+            int before = requests;
+            Assert.NotNull(new WebPageTitle().GetTitle(host + "/again.htm", true));
+            Assert.InRange(requests - before, 1, 3);
+        }
+        finally
+        {
+            web.Stop();
         }
     }
 }

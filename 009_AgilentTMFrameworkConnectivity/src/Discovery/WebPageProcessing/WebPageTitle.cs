@@ -21,6 +21,7 @@ namespace Agilent.TMFramework.Connectivity.Discovery.WebPageProcessing
         /// </summary>
         int m_timeout = 10000;
         bool m_allowRedirects = true;
+        private readonly List<string> m_redirectingUrls = new List<string>();
 
         protected delegate string RedirectToRelativePathDelegate(string originalUrl, string redirectUrl);
         /// <summary>
@@ -139,8 +140,12 @@ namespace Agilent.TMFramework.Connectivity.Discovery.WebPageProcessing
                         break;
                 }
             }
-            catch (WebException)
+            catch (WebException ex)
             {
+                if (ex.Response != null)
+                {
+                    ex.Response.Close();
+                }
                 return string.Empty;
             }
             catch (InvalidOperationException)
@@ -192,7 +197,19 @@ namespace Agilent.TMFramework.Connectivity.Discovery.WebPageProcessing
             {
                 return string.Empty;
             }
-            return this.m_redirectDelegate(originalUrl, redirectUrl);
+            if (this.m_redirectingUrls.Contains(originalUrl))
+            {
+                return string.Empty;
+            }
+            this.m_redirectingUrls.Add(originalUrl);
+            try
+            {
+                return this.m_redirectDelegate(originalUrl, redirectUrl);
+            }
+            finally
+            {
+                this.m_redirectingUrls.Remove(originalUrl);
+            }
         }
 
         /// <summary>
@@ -278,6 +295,13 @@ namespace Agilent.TMFramework.Connectivity.Discovery.WebPageProcessing
             if (relativePath.StartsWith("http://", StringComparison.InvariantCultureIgnoreCase))
             {
                 return relativePath;
+            }
+
+            Uri baseUri;
+            Uri combinedUri;
+            if (Uri.TryCreate(originalUrl, UriKind.Absolute, out baseUri) && Uri.TryCreate(baseUri, relativePath, out combinedUri))
+            {
+                return combinedUri.AbsoluteUri;
             }
 
             StringBuilder sb = new StringBuilder(originalUrl);
@@ -405,9 +429,9 @@ namespace Agilent.TMFramework.Connectivity.Discovery.WebPageProcessing
         /// <returns></returns>
         private string WindowLocationExpression(string text)
         {
-            // [\s\S]* is greedy, so the capture runs to the last ';' or '}' in the whole text. The
+            // [\s\S]*? is lazy, so the capture stops at the first ';' or '}' after the assignment. The
             // last group is the expression, because group 1 is the optional ".href".
-            Regex regex = new Regex("window\\.location(\\.href){0,1}\\s*=\\s*(\\S[\\s\\S]*)[;\\}]", RegexOptions.IgnoreCase);
+            Regex regex = new Regex("window\\.location(\\.href){0,1}\\s*=\\s*(\\S[\\s\\S]*?)[;\\}]", RegexOptions.IgnoreCase);
             Match m = regex.Match(text);
 
             if (m.Success)
