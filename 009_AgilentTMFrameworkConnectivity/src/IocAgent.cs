@@ -1492,6 +1492,9 @@ namespace Agilent.TMFramework.Connectivity {
             }
 
             InstrumentDataRecord device = config.GetInstrument(iocd.VisaAddress);
+            if (device == null) {
+                return;
+            }
             // Add the device to the model
             AddVisaDeviceToModel(iocm, ioci, intfc, device);
 
