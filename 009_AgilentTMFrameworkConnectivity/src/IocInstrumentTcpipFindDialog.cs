@@ -508,6 +508,10 @@ namespace Agilent.TMFramework.Connectivity
 			// if it's empty, don't allow the user to do anything
 			if (visaName == null || visaName == String.Empty)
 			{
+				this.m_getIdnButton.Enabled = false;
+				DisableOKButton();
+				m_displayState = IocElementDisplayState.Unknown;
+				m_failedReason = null;
 				return;
 			}
 			// Selection alone marks the state Verified without contacting the instrument; Get IDN
@@ -524,6 +528,10 @@ namespace Agilent.TMFramework.Connectivity
 			// will be invoked if user double clicks an item in the
 			// list view - the currently selected item initiates
 			// the point of the call
+			if (!this.buttonOK.Enabled)
+			{
+				return;
+			}
 
 			this.DialogResult = DialogResult.OK;
 			this.Close();
