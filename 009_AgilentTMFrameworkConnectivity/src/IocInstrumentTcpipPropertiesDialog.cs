@@ -1177,7 +1177,7 @@ namespace Agilent.TMFramework.Connectivity {
 					SetTestStatusString(instrStatusString);
 
 					// Update the IDN text box.
-					string derivedIdnString = idnTable.SafeGet("DescriptionDerived");
+					string derivedIdnString = idnTable.SafeGet("IdnDerived");
 					SetIdnStatusString(derivedIdnString);
 
 					// If we have a valid IDN string, then we have a fully verified instrument.
