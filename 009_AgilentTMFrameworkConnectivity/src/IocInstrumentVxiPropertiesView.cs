@@ -431,8 +431,8 @@ namespace Agilent.TMFramework.Connectivity
 			}
 
 			// The non-short-circuit | evaluates both properties. The IDN flag is cleared when no
-			// IDN is available or auto-identify is off. Nothing in this view sets it back to true,
-			// so otherwise it keeps the designer value of true.
+			// IDN is available or auto-identify is off; otherwise it stays true, as the IdnString
+			// setter above sets it on every update.
 			if (m_iocInstrumentVxi.IdnAvailable == false | 
 				m_iocInstrumentVxi.AutoIdentifyEnabled == false)
 			{
