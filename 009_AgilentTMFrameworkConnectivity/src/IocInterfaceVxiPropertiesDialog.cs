@@ -33,6 +33,7 @@ namespace Agilent.TMFramework.Connectivity
             : base(element, model, services)
         {
             InitializeComponent();
+            this.Load += new System.EventHandler(this.IocInterfaceVxiPropertiesDialog_Load);
             // as yields null instead of throwing when the element is an interface of another kind.
             // Elements that are not interfaces already make the base constructor's cast throw.
             m_iocInterfaceVxi = element as IocInterfaceVxi;
