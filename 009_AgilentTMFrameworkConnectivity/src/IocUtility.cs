@@ -617,9 +617,9 @@ namespace Agilent.TMFramework.Connectivity
 								break;
 							case VisaInterfaceType.TCPIP:
                                 // A TCPIP address on an interface whose driver resolves to
-                                // "rsibTcp" becomes an RSIB instrument, taking the host from the
+                                // "rsibtcp" becomes an RSIB instrument, taking the host from the
                                 // first parameter.
-                                if (driverName == "rsibTcp")
+                                if (driverName == "rsibtcp")
                                 {
                                     iocDevice = new IocInstrumentRsib();
                                     if (visaInfo.ParamArray.Length > 0)
@@ -763,7 +763,7 @@ namespace Agilent.TMFramework.Connectivity
 									// The driver name is resolved through the Aliases key with the
 									// interface type as the value name; when there is no alias,
 									// the type itself is used. Both are lower-cased, and callers
-									// compare against lower-case names such as "rsibTcp" in that
+									// compare against lower-case names such as "rsibtcp" in that
 									// light.
 									string intfTypeString = intfReg.GetValue("Interface", string.Empty);
 									if (intfTypeString != string.Empty)
