@@ -475,7 +475,7 @@ namespace Agilent.TMFramework.Connectivity
             // The rest of the remoteNames are tested in the normal way.
             for (int i = 0; i < remoteInstrNamesArray.Length; i++)
             {
-                if (CancelDiscoveryTestAndReset)
+                if (canceled || CancelDiscoveryTestAndReset)
                 {
                     canceled = true;
                     break;
@@ -494,6 +494,7 @@ namespace Agilent.TMFramework.Connectivity
                 {
                     if (canceled || CancelDiscoveryTestAndReset)
                     {
+                        canceled = true;
                         break;
                     }
 
@@ -973,8 +974,15 @@ namespace Agilent.TMFramework.Connectivity
                     ourDevAddr++;
                     ourSecAddr = -1;
                 }
-                if (ourDevAddr > 30 || CancelDiscoveryTestAndReset)
+                if (ourDevAddr > 30)
                 {
+                    break;
+                }
+                if (CancelDiscoveryTestAndReset)
+                {
+                    // The getter clears the flag. Setting it again lets the wait loop in
+                    // GetInstrumentsAsync see the cancel.
+                    m_cancelDiscovery = true;
                     break;
                 }
 
