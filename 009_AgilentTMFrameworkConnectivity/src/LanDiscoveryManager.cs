@@ -117,6 +117,8 @@ namespace Agilent.TMFramework.Connectivity
       {
         // Without threading the work runs on the caller's thread with no dialog. Progress goes
         // only to existing SendProgressEvent subscribers.
+        this.m_discoveryCancelRequested = false;
+        this.m_lanDiscovery.CancelDiscovery(false);
         this.DiscoverServersThreadProc();
       }
 
