@@ -219,8 +219,12 @@ namespace Agilent.TMFramework.Connectivity
 		public static extern int CreateSemaphore(IntPtr lpEventAttributes,int lInitialCount,int lMaximumSize,string lpName);
 		[DllImport("kernel32.dll",SetLastError=true)]
 		public static extern int OpenSemaphore(int dwDesiredAccess,bool bInheritHandle,string lpName);
-		[DllImport("kernel32.dll",SetLastError=true)]
-		public static extern bool ReleaseSemaphore(int handle);
+		[DllImport("kernel32.dll",SetLastError=true,EntryPoint="ReleaseSemaphore")]
+		private static extern bool ReleaseSemaphoreNative(int handle,int lReleaseCount,IntPtr lpPreviousCount);
+		public static bool ReleaseSemaphore(int handle)
+		{
+			return ReleaseSemaphoreNative(handle, 1, IntPtr.Zero);
+		}
 
 		#region Win32 defines
 
