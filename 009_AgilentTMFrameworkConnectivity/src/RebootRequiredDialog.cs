@@ -231,7 +231,8 @@ namespace Agilent.TMFramework.Connectivity
 
 		private void m_helpButton_Click				(object sender, System.EventArgs e)
 		{
-			m_help.ShowHelp(this, HelpNavigator.KeywordIndex, m_helpLinkName);
+			if (m_help != null)
+				m_help.ShowHelp(this, HelpNavigator.KeywordIndex, m_helpLinkName);
 		}
 
 
