@@ -231,6 +231,7 @@ namespace Agilent.TMFramework.Connectivity
             if ( index < 0 || index >= m_foundInfo.Count )
                 return;
             m_foundInfoSelectedIndex = index;            
+            EnableOKButton();
         }
 
         private void ListViewDoubleClick()
@@ -310,9 +311,10 @@ namespace Agilent.TMFramework.Connectivity
 
                 m_hostnameIpAddressListView.Data = m_foundInfo;
 
-                // OK is enabled as soon as one entry exists. Until the user selects an entry, the
-                // index stays -1 and the selection properties return null.
-                if ( m_foundInfo.Count >= 1 )
+                // OK is enabled only once an entry is selected; filling the list selects its first
+                // entry. Until an entry is selected, the index stays -1 and the selection properties
+                // return null.
+                if ( m_foundInfoSelectedIndex >= 0 )
                     EnableOKButton();
             }
             catch (Exception )
