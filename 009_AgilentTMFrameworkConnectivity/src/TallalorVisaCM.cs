@@ -488,7 +488,7 @@ namespace Agilent.TMFramework.Connectivity
                     // The first record seen for a cell wins. A later row replaces it only under
                     // the narrower test below, which compares HandlerType by enum order.
                     if (oldHandler == null ||
-                        (newHandler.Choosable && !newHandler.VisaRecord.Enabled && newHandler.HandlerType > oldHandler.HandlerType))
+                        (newHandler.Choosable && newHandler.VisaRecord.Enabled && newHandler.HandlerType > oldHandler.HandlerType))
                     {
                         m_handlerArray[mergedRow, vendorsVisas] = newHandler;
                     }
