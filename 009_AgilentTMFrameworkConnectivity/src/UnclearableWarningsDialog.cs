@@ -129,7 +129,8 @@ namespace Agilent.TMFramework.Connectivity
 		/// </summary>
 		private void m_helpButton_Click(object sender, System.EventArgs e)
 		{
-            m_help.ShowHelp(this, HelpNavigator.KeywordIndex, m_helpLinkName);
+            if (m_help != null)
+                m_help.ShowHelp(this, HelpNavigator.KeywordIndex, m_helpLinkName);
 		}
         
 		/// <summary>
@@ -137,7 +138,8 @@ namespace Agilent.TMFramework.Connectivity
 		/// </summary>
 		private void UnclearableWarningsDialog_HelpRequested(object sender, System.Windows.Forms.HelpEventArgs helpEvent)
 		{
-            m_help.ShowHelp(this, HelpNavigator.KeywordIndex, m_helpLinkName);
+            if (m_help != null)
+                m_help.ShowHelp(this, HelpNavigator.KeywordIndex, m_helpLinkName);
 			// Marking the event handled stops it from reaching parent controls.
 			helpEvent.Handled = true ;
 		}
