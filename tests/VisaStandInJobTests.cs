@@ -74,6 +74,18 @@ public class VisaStandInJobTests
             Assert.Matches(@"node: \S+ Verified .* idn=Acme,Meter,2,1\.0 alternate=Acme,Meter,2,1\.0", output);
         }
     }
+
+    // An instrument that VISA finds but the configuration lacks (not defined, discoverable) is added enabled and
+    // identified at the start.
+    [Fact]
+    public void AnInstrumentOnlyVisaFindsIsAddedEnabledAndIdentified()
+    {
+        using (Instrument found = new Instrument("Acme", "Found", "47", "1.3"))
+        {
+            string address = "TCPIP0::127.0.0.1::" + found.Port + "::SOCKET";
+            Assert.Contains("node: " + address + " New FullyVerified idn defined=True idn=Acme,Found,47,1.3", MainProgramTests.RunDriver("visa-found " + address));
+        }
+    }
 }
 
 // Interactive IO on a VISA alias that the program wrote, as "Send commands through this alias" starts it.

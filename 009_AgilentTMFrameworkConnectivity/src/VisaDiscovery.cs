@@ -463,9 +463,10 @@ namespace Agilent.TMFramework.Connectivity
                     break;
                 }
             } while (globalTimeout > DateTime.Now);
-            // EndInvoke is called only when the worker finished. Otherwise the worker is left
-            // running, the shared cancel flag tells it to stop at its next check, and the remote
-            // client is dropped so later calls reconnect.
+            // EndInvoke is called directly when the worker finished. Otherwise the shared cancel
+            // flag tells the worker to stop at its next check, this thread waits up to one more
+            // timeout for it to end, and the remote client is dropped so later calls reconnect. A
+            // worker stuck in a call past that wait is left running rather than block this thread.
             if (iar.IsCompleted)
             {
                 del.EndInvoke(iar); // discovery complete, so cleanup
@@ -473,6 +474,11 @@ namespace Agilent.TMFramework.Connectivity
             else
             {
                 CancelDiscovery(true);
+                // wait for the worker to stop before releasing the client
+                if (iar.AsyncWaitHandle.WaitOne(timeout, false))
+                {
+                    del.EndInvoke(iar);
+                }
                 // completed is true only when the wait handle was signalled, so a signalled but
                 // not yet completed call is logged as a cancel, while running out of time is
                 // logged as a timeout.
@@ -578,7 +584,7 @@ namespace Agilent.TMFramework.Connectivity
                 rsrcNumber++;
                 LogProgress(pMessage, 0, rsrcNumber, totalResources);
                 // create the device in the IocModel
-                VisaCreateDevice(iocm, testResourceName, isVisaDiscoverable, isDefined,
+                VisaCreateDevice(iocm, testResourceName, isDefined, isVisaDiscoverable,
                                    isAutoIdentify, rsrcIdentificationMethod);
 
                 // resourceCount counts down to zero; FindNext is called only while matches remain,
@@ -591,7 +597,7 @@ namespace Agilent.TMFramework.Connectivity
                     status = IORemoteClient.RemoteClient.AgViFindNext(findList, ref resourceName);
                     testResourceName = resourceName.ToString();
                 }
-            } while ((status >= 0) && (resourceCount > 0));
+            } while ((status >= 0) && (resourceCount > 0) && !m_cancelDiscovery);
 
             // The find list is closed on the normal exit path as well, matching the close on the
             // early-exit path.
@@ -604,8 +610,8 @@ namespace Agilent.TMFramework.Connectivity
 
         #region VisaCreateDevice
         /// <summary>
-        /// The parameter order here is defined, then discoverable, but the caller passes
-        /// discoverable, then defined, so each argument lands in the other's slot.
+        /// The parameter order here is defined, then discoverable, and the caller passes them in
+        /// that order.
         /// </summary>
         private void VisaCreateDevice(IocModel iocm,
                                       string deviceName,

@@ -13,7 +13,7 @@ using Xunit;
 // Test helper for MainProgramTests, in a process of its own: runs the main program (ApplicationMain.Main, no
 // arguments) on a thread of this process, so that its menus can be driven, while a timer on the program's thread
 // closes the dialogs they open (answering Cancel) and notes which ones appeared. The argument names the job
-// (menus, guide, modify, layout-set, layout-get, lan-manual <port>, lan-add, lan-again, lan-find, visa-keep, visa-again, visa-accept); the exit code is 0
+// (menus, guide, modify, layout-set, layout-get, lan-manual <port>, lan-add, lan-again, lan-find, visa-keep, visa-again, visa-found <resource>, visa-accept); the exit code is 0
 // when it works, else 1 with the failure on standard output.
 internal static class AceDriver
 {
@@ -38,6 +38,7 @@ internal static class AceDriver
                 case "lan-host": LanHost(args[1]); break;
                 case "visa-keep": VisaKeep(args.Skip(1).ToArray()); break;
                 case "visa-again": VisaAgain(); break;
+                case "visa-found": Environment.SetEnvironmentVariable("VISA_RESOURCES", args[1]); VisaAgain(); break;
                 case "visa-accept": VisaAccept(args[1]); break;
             }
         }
