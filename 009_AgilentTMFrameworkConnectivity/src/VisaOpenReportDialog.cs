@@ -157,7 +157,18 @@ namespace Agilent.TMFramework.Connectivity
 				CompleteAndShowReportDelegate method = new CompleteAndShowReportDelegate(CompleteAndShowReport);
 				// BeginInvoke through a control runs CompleteAndShowReport on the UI thread
 				// without blocking this timer thread.
-				this.dataGridView1.BeginInvoke(method);  
+				try
+				{
+					this.dataGridView1.BeginInvoke(method);  
+				}
+				catch (ObjectDisposedException)
+				{
+					// The form closed after the check above; there is nothing left to update.
+				}
+				catch (InvalidOperationException)
+				{
+					// The grid's handle is already gone because the form closed.
+				}
 			}
 		}
 
