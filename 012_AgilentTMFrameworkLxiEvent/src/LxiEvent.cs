@@ -174,19 +174,33 @@ namespace Agilent.TMFramework.Lxi.Event
 
                 // Restart this listener in case the listener was stopped due to client idle time.
                 // Use the client's listening state.
+                ILxiTcpListenerServer staleListener = m_tcpListener;
                 m_tcpListener = null;
-                if (m_listeningState == ListeningState.Listening)
+                try
                 {
-                    StartListening();
+                    if (m_listeningState == ListeningState.Listening)
+                    {
+                        StartListening();
+                    }
+                    else
+                    {
+                        m_listeningState = ListeningState.Stopped;
+                        GetLxiTcpListener();
+                        Setup(m_listenerPort);
+                    }
                 }
-                else
+                catch (ApplicationException)
                 {
-                    m_listeningState = ListeningState.Stopped;
-                    GetLxiTcpListener();
-                    Setup(m_listenerPort);
+                    // Keep the unreachable proxy so the next elapsed event retries the connection.
+                    if (m_tcpListener == null)
+                    {
+                        m_tcpListener = staleListener;
+                    }
                 }
-
-                m_serverKeepAliveTimer.Enabled = true;
+                finally
+                {
+                    m_serverKeepAliveTimer.Enabled = true;
+                }
             }
         }
         #endregion
