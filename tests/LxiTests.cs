@@ -128,6 +128,26 @@ public class LxiTests
     }
 
     [Fact]
+    public void EventsStillArriveAfterAnInstrumentResetsItsConnection()
+    {
+        int port = FreePort();
+        List<LxiMessageArrivedEventArgs> arrived = new List<LxiMessageArrivedEventArgs>();
+        using (LxiEventManager receiver = StartReceiver(port, arrived))
+        using (LxiEventManager sender = new LxiEventManager())
+        {
+            int[] pids = ServerPids();
+            TcpClient instrument = new TcpClient("127.0.0.1", port);
+            Thread.Sleep(300);
+            instrument.LingerState = new LingerOption(true, 0);
+            instrument.Close();
+            Thread.Sleep(300);
+            Assert.Equal(pids, ServerPids());
+            sender.SendEvent(LxiEventId.LAN0, new DestinationPath(new Destination("127.0.0.1", port)));
+            Assert.Equal("LAN0", WaitFor(arrived).LxiMessage.EventID);
+        }
+    }
+
+    [Fact]
     public void ServerEndsAfterLastKeepAlive()
     {
         LxiEventManager receiver = StartReceiver(FreePort(), new List<LxiMessageArrivedEventArgs>());

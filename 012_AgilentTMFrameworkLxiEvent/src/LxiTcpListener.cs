@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Net;
 using System.Net.Sockets;
+using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -152,6 +153,7 @@ namespace Agilent.TMFramework.Lxi.Event
         private void ReceiveCompleted()
         {
             LxiTcpReceiveState receiveState = null;
+            List<LxiTcpReceiveState> drainedStates = new List<LxiTcpReceiveState>();
             LxiEventTime time = LxiEventTime.Now;
 
             if (TraceReceive)
@@ -171,6 +173,7 @@ namespace Agilent.TMFramework.Lxi.Event
                         break;
                     }
                     receiveState = m_queueReceiveState.Dequeue();
+                    drainedStates.Add(receiveState);
                 }
 
                 // parse LxiEvents in received data into LxiMessages and raise events for each message
@@ -201,30 +204,33 @@ namespace Agilent.TMFramework.Lxi.Event
                 } while (length > 0);
             }
 
-            // The loop leaves receiveState set to the last item dequeued. Only that client gets a
-            // new read started below.
-            if (receiveState == null) return;
-
-            // and start a new pending read for next time
-            lock (m_syncLock)
+            // Each item dequeued by the loop gets a new read started below for its client.
+            foreach (LxiTcpReceiveState drainedState in drainedStates)
             {
-                if (!m_listening) { return; }
+                receiveState = drainedState;
+                if (receiveState == null) continue;
 
-                // A client that was closed and removed, by end of stream or by StopListening, gets
-                // no further reads.
-                if (!m_receiveClients.Contains(receiveState.TcpClient)) { return; }
+                // and start a new pending read for next time
+                lock (m_syncLock)
+                {
+                    if (!m_listening) { return; }
+
+                    // A client that was closed and removed, by end of stream or by StopListening, gets
+                    // no further reads.
+                    if (!m_receiveClients.Contains(receiveState.TcpClient)) { continue; }
+                }
+
+                // start a new pending read on the same client
+                LxiTcpReceiveState receiveStateResponse =
+                    new LxiTcpReceiveState(receiveState.TcpClient);
+                receiveStateResponse.AsyncOp = AsyncOperationManager.CreateOperation(null);
+                ReceiveWorkerEventHandler receiveAsyncWorker = 
+                    new ReceiveWorkerEventHandler(ReceiveEventWorker);
+                receiveAsyncWorker.BeginInvoke(receiveStateResponse, 
+                     null,
+                     null,
+                     null);
             }
-
-            // start a new pending read on the same client
-            LxiTcpReceiveState receiveStateResponse =
-                new LxiTcpReceiveState(receiveState.TcpClient);
-            receiveStateResponse.AsyncOp = AsyncOperationManager.CreateOperation(null);
-            ReceiveWorkerEventHandler receiveAsyncWorker = 
-                new ReceiveWorkerEventHandler(ReceiveEventWorker);
-            receiveAsyncWorker.BeginInvoke(receiveStateResponse, 
-                 null,
-                 null,
-                 null);
 
         }
 
@@ -260,13 +266,21 @@ namespace Agilent.TMFramework.Lxi.Event
                 // StopListening.
                 if (!m_listening) { return; }
 
-                receiveState.BytesRead = receiveState.TcpClient.GetStream().EndRead(result);
-                receiveState.Endpoint = receiveState.TcpClient.Client.RemoteEndPoint;
+                try
+                {
+                    receiveState.BytesRead = receiveState.TcpClient.GetStream().EndRead(result);
+                }
+                catch (IOException)
+                {
+                    receiveState.TcpClient.Close();
+                    m_receiveClients.Remove(receiveState.TcpClient);
+                    return;
+                }
                 receiveState.Timestamp = time;
 
 
-                // Zero bytes means the remote side closed cleanly. The client is closed and
-                // removed so that no further read is started for it.
+                // Zero bytes means the remote side closed the connection, cleanly or by a reset.
+                // The client is closed and removed so that no further read is started for it.
                 if (!receiveState.TcpClient.Connected ||
                     receiveState.BytesRead == 0)
                 {
@@ -277,6 +291,8 @@ namespace Agilent.TMFramework.Lxi.Event
                     // Don't raise an error when the remote side closed the connection.
                     return;
                 }
+                // A disconnected socket has no remote end point, so it is read only here.
+                receiveState.Endpoint = receiveState.TcpClient.Client.RemoteEndPoint;
             }
             lock (m_queueReceiveState)
             {
@@ -360,7 +376,27 @@ namespace Agilent.TMFramework.Lxi.Event
 
             m_asyncConnectListenOp = AsyncOperationManager.CreateOperation(null);
             ConnectionWorkerEventHandler connectionWorker = new ConnectionWorkerEventHandler(ConnectionWorker);
-            connectionWorker.BeginInvoke(PoolThreadConnectCompletedDelegate, null, null);
+            connectionWorker.BeginInvoke(PoolThreadConnectCompletedDelegate, new AsyncCallback(ConnectionWorkerEnded), connectionWorker);
+        }
+
+        private void ConnectionWorkerEnded(IAsyncResult result)
+        {
+            try
+            {
+                ((ConnectionWorkerEventHandler)result.AsyncState).EndInvoke(result);
+            }
+            catch (SocketException)
+            {
+                lock (m_syncLock)
+                {
+                    m_listening = false;
+                    if (m_connectionListener != null)
+                    {
+                        m_connectionListener.Stop();
+                        m_connectionListener = null;
+                    }
+                }
+            }
         }
 
         /// <summary>
