@@ -375,7 +375,7 @@ namespace Agilent.TMFramework.Connectivity
         {
 
             //first check to see if the IO Config application is running
-            int windowHandle = TestForApplicationAlreadyRunning(ResMgr.GetString("Application_IoConfigUtilityTitle"));
+            int windowHandle = Win32ApiWrapper.FindWindow(null, ResMgr.GetString("Application_IoConfigUtilityTitle"));
             if (windowHandle != 0)
             {
                 IoLog.Error("IO Config application is already running.", "ApplicationMain.TestSilentStartConditions");
