@@ -669,6 +669,16 @@ namespace Agilent.TMFramework.Connectivity
                             }
                             else
                             {
+                                if (IocUtility.RenameGpib32Dll((int)AsGpib32Status.MnWinTallalorActive)) // Rollback the system32 directory.
+                                {
+                                    bOperationSucceeded = false;
+                                    IoRegistry.Gpib32Status = savedGpib32Status; // Rollback the registry too.
+                                }
+                                else
+                                {
+                                    IoLog.Message("RenameGpib32SysWow64Dll enable failed, system32 directory rollback failed.", "");
+                                }
+
                                 try
                                 {
                                     m_failedEnable488Dialog.MessageStr = ResMgr.GetString("Tallalor488EnableFailure");
