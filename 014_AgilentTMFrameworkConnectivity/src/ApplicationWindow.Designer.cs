@@ -1136,8 +1136,11 @@ namespace Agilent.TMFramework.Connectivity
                     break;
                 case 46:
                     // Key is Delete
-                    this.OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.InterfaceDelete));
-                    e.Handled = true;
+                    if (!IsTextEditingFocused())
+                    {
+                        this.OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.InterfaceDelete));
+                        e.Handled = true;
+                    }
                     break;
             }
         }
@@ -1584,6 +1587,16 @@ namespace Agilent.TMFramework.Connectivity
         
         private void UpdateTallalor488Status()
         {
+        }
+
+        private bool IsTextEditingFocused()
+        {
+            System.Windows.Forms.Control c = this.ActiveControl;
+            while ((c is System.Windows.Forms.ContainerControl) && (((System.Windows.Forms.ContainerControl) c).ActiveControl != null))
+            {
+                c = ((System.Windows.Forms.ContainerControl) c).ActiveControl;
+            }
+            return c is System.Windows.Forms.TextBoxBase;
         }
 
         private bool AutoDiscoveryEnabled()
