@@ -34,7 +34,7 @@ namespace Agilent.TMFramework.Connectivity
 		/// <param name="pSacl">Optional system access control right to set.</param>
 		/// <returns>Security status (ERROR_SUCCESS if succeeded).</returns>
 		[DllImport("advapi32.dll", CharSet = CharSet.Ansi,
-			ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
+			ExactSpelling = true, CallingConvention = CallingConvention.StdCall)]
 		public static extern int SetSecurityInfo(IntPtr handle, int objectType, int securityInfo,
 			IntPtr psidOwner, IntPtr psidGroup, IntPtr pDacl, IntPtr pSacl);
 
