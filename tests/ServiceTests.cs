@@ -177,20 +177,7 @@ public class MonoServiceTests : IClassFixture<MonoServiceFixture>
         {
             try
             {
-                string reply;
-                using (var pipe = new NamedPipeClientStream(".", IOServiceControllerInterface.NkoPipeName, PipeDirection.InOut))
-                {
-                    pipe.Connect(5000);
-                    byte[] request = Encoding.UTF8.GetBytes(string.Format(
-                        "<CreateEvent procid=\"{0}\" lpName=\"{1}\" bManualReset=\"1\" bInitialState=\"1\"/>", client.Id, name));
-                    pipe.Write(BitConverter.GetBytes((uint)request.Length), 0, 4);
-                    pipe.Write(request, 0, request.Length);
-                    byte[] header = new byte[4];
-                    Assert.Equal(4, pipe.Read(header, 0, 4));
-                    byte[] answer = new byte[BitConverter.ToUInt32(header, 0)];
-                    Assert.Equal(answer.Length, pipe.Read(answer, 0, answer.Length));
-                    reply = Encoding.UTF8.GetString(answer);
-                }
+                string reply = CreateEvent(client.Id, name);
                 Assert.EndsWith(",0", reply);
                 Assert.NotEqual("0,0", reply);
 
@@ -204,15 +191,53 @@ public class MonoServiceTests : IClassFixture<MonoServiceFixture>
                 client.Kill();
                 client.WaitForExit();
             }
-            var watch = Stopwatch.StartNew();
-            int handle;
-            while ((handle = Service.OpenEvent(name, 0)) != 0 && watch.ElapsedMilliseconds < 10000)
-            {
-                GlobalObjectsNative.CloseHandle(handle);
-                Thread.Sleep(200);
-            }
-            Assert.Equal(0, handle);
+            Assert.True(EventGoes(name));
         }
+    }
+
+    [Fact]
+    public void PipeRequest_ForAClientThatHasAlreadyExited_LeavesNoEvent()
+    {
+        string name = @"Global\__ServiceTestsExitedClientEvent";
+        int pid;
+        using (Process client = Process.Start(new ProcessStartInfo("true") { UseShellExecute = false }))
+        {
+            client.WaitForExit();
+            pid = client.Id;
+        }
+        Assert.NotEqual("0,0", CreateEvent(pid, name));
+        Assert.True(EventGoes(name));
+    }
+
+    /// <summary>Asks the NKO server, over its pipe, to create a named event for the process; gives its reply.</summary>
+    private static string CreateEvent(int pid, string name)
+    {
+        using (var pipe = new NamedPipeClientStream(".", IOServiceControllerInterface.NkoPipeName, PipeDirection.InOut))
+        {
+            pipe.Connect(5000);
+            byte[] request = Encoding.UTF8.GetBytes(string.Format(
+                "<CreateEvent procid=\"{0}\" lpName=\"{1}\" bManualReset=\"1\" bInitialState=\"1\"/>", pid, name));
+            pipe.Write(BitConverter.GetBytes((uint)request.Length), 0, 4);
+            pipe.Write(request, 0, request.Length);
+            byte[] header = new byte[4];
+            Assert.Equal(4, pipe.Read(header, 0, 4));
+            byte[] answer = new byte[BitConverter.ToUInt32(header, 0)];
+            Assert.Equal(answer.Length, pipe.Read(answer, 0, answer.Length));
+            return Encoding.UTF8.GetString(answer);
+        }
+    }
+
+    /// <summary>Whether the named event ceases to exist within 10 s.</summary>
+    private static bool EventGoes(string name)
+    {
+        var watch = Stopwatch.StartNew();
+        int handle;
+        while ((handle = Service.OpenEvent(name, 0)) != 0 && watch.ElapsedMilliseconds < 10000)
+        {
+            GlobalObjectsNative.CloseHandle(handle);
+            Thread.Sleep(200);
+        }
+        return handle == 0;
     }
 }
 

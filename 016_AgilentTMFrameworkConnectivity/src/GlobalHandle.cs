@@ -571,16 +571,26 @@ namespace Agilent.TMFramework.Connectivity
         /// </summary>
         private int WaitForProcessExit(int processId)
         {
-            // If the process has already exited, this throws before any handle is closed. The
-            // exception reaches WaitForProcessExitCallback through EndInvoke.
-            System.Diagnostics.Process process = System.Diagnostics.Process.GetProcessById(processId);
-
-            string processName = process.ProcessName;
+            // If the process has already exited, there is nothing to wait for and its handles are
+            // closed straight away.
+            System.Diagnostics.Process process = null;
+            string processName = string.Empty;
+            try
+            {
+                process = System.Diagnostics.Process.GetProcessById(processId);
+                processName = process.ProcessName;
+            }
+            catch (ArgumentException)
+            {
+            }
+            catch (InvalidOperationException)
+            {
+            }
 
             NkoServerForm.NkoLogFile.WriteLine(string.Format("Waiting for process {0} (pid={1}) to exit.", processName, processId));
             // WaitForExit returns false on timeout, so a progress line is logged once per interval
             // until the process ends.
-            while (!process.WaitForExit(NkoServerForm.s_nkoWaitForExitMilliseconds))
+            while (process != null && !process.WaitForExit(NkoServerForm.s_nkoWaitForExitMilliseconds))
             {
                 // Mono returns at once from WaitForExit on a process that is not its child.
                 System.Threading.Thread.Sleep(100);
@@ -588,7 +598,10 @@ namespace Agilent.TMFramework.Connectivity
             }
 
             NkoServerForm.NkoLogFile.WriteLine(string.Format("Process {0} (pid={1}) has exited.", processName, processId));
-            process.Close();
+            if (process != null)
+            {
+                process.Close();
+            }
 
             // Pid has died.  Close and release all handles associated with it.
 
