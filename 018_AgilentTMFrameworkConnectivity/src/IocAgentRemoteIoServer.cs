@@ -606,7 +606,7 @@ namespace Agilent.TMFramework.Connectivity
 			// Nothing is reserved here; the LU is only probed. For example, with 199 and 200 taken
 			// the result is 201. UpdateInterfaceEntry reserves it.
 			info = new IocInterfaceRemoteIoServer();
-			info.DriverName = s_aliasDriverName;
+			info.DriverName = GetDriverName();
 			info.SiclInterfaceId = s_lanServerName;
 			int thisLu = s_logicalUnitDefault;
 			while (!IocUtility.LuAvailable(thisLu))
