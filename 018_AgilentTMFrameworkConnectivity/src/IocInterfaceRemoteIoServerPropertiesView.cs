@@ -258,7 +258,7 @@ namespace Agilent.TMFramework.Connectivity
             base.UpdatePropertiesView();
 
             //Strings
-            this.ViewTitle = ResMgr.GetString(ResMgr.ViewTitle);
+            this.ViewTitle = string.Format(ResMgr.GetString(ResMgr.ViewTitle), this.m_IocInterfaceRemoteIoServer.DisplayName);
 
             string viewDesc = ResMgr.GetString(ResMgr.ViewDescription);
             this.ViewDescription = viewDesc;
