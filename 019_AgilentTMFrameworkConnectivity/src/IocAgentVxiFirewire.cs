@@ -523,9 +523,9 @@ namespace Agilent.TMFramework.Connectivity
             int? dr = -4;
             try
             {
-                // The value passed is in seconds, while the native parameter is named in
-                // milliseconds; it is forwarded unchanged.
-                dr = RefreshAndWaitRaw(timeoutSeconds);
+                // The value passed is in seconds, while the native parameter is in
+                // milliseconds; it is converted before forwarding.
+                dr = RefreshAndWaitRaw(timeoutSeconds * 1000);
             }
             catch (Exception e)
             {
