@@ -26,26 +26,22 @@ namespace Agilent.TMFramework.Connectivity
             else
                 serverType = typeof(JalriLinImplementation);
 
-            try
-            {
-                BinaryServerFormatterSinkProvider serverCaps = new BinaryServerFormatterSinkProvider();
-                serverCaps.TypeFilterLevel = TypeFilterLevel.Full;
+            BinaryServerFormatterSinkProvider serverCaps = new BinaryServerFormatterSinkProvider();
+            serverCaps.TypeFilterLevel = TypeFilterLevel.Full;
 
-                IDictionary channelProps = new Hashtable();
-                channelProps["name"] = "ipc";
-                channelProps["portName"] = mPort;
-                channelProps["authorizedGroup"] = WindowsIdentity.GetCurrent().Name;
-                channelProps["exclusiveAddressUse"] = true;
+            IDictionary channelProps = new Hashtable();
+            channelProps["name"] = "ipc";
+            channelProps["portName"] = mPort;
+            channelProps["authorizedGroup"] = WindowsIdentity.GetCurrent().Name;
+            channelProps["exclusiveAddressUse"] = true;
 
-                IpcServerChannel server = new IpcServerChannel(
-                                                channelProps, serverCaps);
-                ChannelServices.RegisterChannel(server, false);
-                RemotingConfiguration.RegisterWellKnownServiceType(
-                                                (Type)serverType,
-                                                AgilentIOServerInterface.ipcURIName,
-                                                WellKnownObjectMode.SingleCall);
-            }
-            catch (Exception) { }
+            IpcServerChannel server = new IpcServerChannel(
+                                            channelProps, serverCaps);
+            ChannelServices.RegisterChannel(server, false);
+            RemotingConfiguration.RegisterWellKnownServiceType(
+                                            (Type)serverType,
+                                            AgilentIOServerInterface.ipcURIName,
+                                            WellKnownObjectMode.SingleCall);
 
             string testModeText = (testMode) ? String.Format("(Test Mode)") : String.Empty;
             if (JalriLinImplementation.VerboseLevel > 0)
