@@ -38,7 +38,7 @@ namespace Agilent.TMFramework.Connectivity
             int sicllanNum = 0;
             int intIoLen = colon.Length - 1;
             bool findInt = false;
-            while (Char.IsDigit(colon, intIoLen)) { findInt = true; intIoLen--; }
+            while (intIoLen >= 0 && Char.IsDigit(colon, intIoLen)) { findInt = true; intIoLen--; }
             if (findInt) sicllanNum = Int32.Parse(colon.Substring(intIoLen + 1));
             switch (netNum)
             {
