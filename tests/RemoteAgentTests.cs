@@ -26,6 +26,9 @@ public partial class AgentTests
     public void GpibVxi_AddOnAGpibInterface_ReadBackChangeAndDelete() { RunInProgram(nameof(GpibVxiScenario)); }
 
     [Fact]
+    public void RemoteUsbAndSerial_PropertiesOpenWithOkOffWhenNoLanInterfaceIsShown() { RunInProgram(nameof(HiddenLanScenario)); }
+
+    [Fact]
     public void RemoteGpib_ASectionWithoutSiclNameReadsBackWithTheNameItIsGiven() { RunInProgram(nameof(RemoteGpibRepairScenario)); }
 
     [Fact]
@@ -127,6 +130,24 @@ public partial class AgentTests
             s_explorer.AddInterface();
         }
         Assert.Equal(Enumerable.Repeat(new[] { "False|True|True", "True|False" }, 3).SelectMany(pair => pair), seen);
+    }
+
+    public static void HiddenLanScenario()
+    {
+        string usb = Value(AddRemote("Remote USB", "AgilentRemoteUsb", "usb0"), "VISAName");
+        AnswerDialogs(Pick("m_interfaceTypesListBox", "Remote Serial"), Connection("127.0.0.1", "COM1"));
+        s_explorer.AddInterface();
+        string serial = Value(Sections("Interface", "AgilentRemoteAsrl").Single(), "VISAName");
+        // A VXI-11 server interface is of the TCPIP type too, but is no LAN interface: the dialogs' LAN box stays empty.
+        AnswerDialogs(Pick("m_interfaceTypesListBox", "VXI-11"), Pick("m_interfaceInstancesListBox", "VXI-11.2"), Ok);
+        s_explorer.AddInterface();
+        Node("TCPIP0").Hidden = true;
+        foreach (string visaName in new[] { usb, serial })
+        {
+            bool? okEnabled = null;
+            ChangeProperties(Node(visaName), form => { okEnabled = ((Button)form.AcceptButton).Enabled; form.AcceptButton = form.CancelButton; });
+            Assert.False(okEnabled);
+        }
     }
 
     public static void RemoteGpibRepairScenario()

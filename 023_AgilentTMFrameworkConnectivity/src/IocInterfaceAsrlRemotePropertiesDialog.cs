@@ -305,7 +305,7 @@ namespace Agilent.TMFramework.Connectivity
             }
 
 			// Select the item that contains the SICL name we're looking for.
-			if (siclNameToSelect.Length >= 0)
+			if (m_tcpipNameComboBox.Items.Count > 0)
 			{
 				// A stored name with no matching visible interface falls back to index 0, the
 				// alphabetically first item, since the box is sorted.
