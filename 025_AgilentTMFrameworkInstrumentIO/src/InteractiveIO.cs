@@ -773,6 +773,10 @@ namespace Agilent.TMFramework.InstrumentIO
                     }
                 }
             }
+            catch (InteractiveIoException e)
+            {
+                HandleException(e);
+            }
             finally
             {
                 // If the OptionsDlg constructor throws, optionsDlg is still null here and this
