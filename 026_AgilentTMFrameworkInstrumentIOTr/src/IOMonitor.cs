@@ -967,9 +967,18 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 			hlpevent.Handled = true;
 
 			int selectedIndex = this.m_ioMonitorControl.GetFirstIndexOfSelectedItems();
-			if (selectedIndex >= 0)
+			int collectionIndex = -1;
+			for (int i = 0, shown = 0; i < this.m_messageCollection.Count; i++)
 			{
-				IMessage message = this.m_messageCollection[selectedIndex].Message;
+				if (this.m_messageCollection[i].IsDisplayed && shown++ == selectedIndex)
+				{
+					collectionIndex = i;
+					break;
+				}
+			}
+			if (collectionIndex >= 0)
+			{
+				IMessage message = this.m_messageCollection[collectionIndex].Message;
 				ContextHelpItem contextHelp = null;
 
 				// Matching is case-insensitive and the first match wins. "visacom" is tested
