@@ -100,6 +100,27 @@ static class IoMon
         return path;
     }
 
+    /// <summary>A hand-written log of one VISA call, viCall, with the given entry and exit parameters.</summary>
+    public static string WriteCall(string enterParameters, string exitParameters)
+    {
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, @"<?xml version=""1.0""?>
+<TraceSessionDump><TraceApp>IOMonitor</TraceApp><TraceList>
+<Method_Enter TraceSource=""Agilent VISA"" MethodName=""viCall"" Timestamp=""1000"" AppName=""demo"" ThreadID=""1"">" + enterParameters + @"</Method_Enter>
+<Method_Exit TraceSource=""Agilent VISA"" MethodName=""viCall"" Timestamp=""1000"" ThreadID=""1"" ElapsedNS=""1000"">" + exitParameters + @"</Method_Exit>
+</TraceList></TraceSessionDump>");
+        return path;
+    }
+
+    /// <summary>Selects the first row of the main list, as a click does.</summary>
+    public static void SelectFirstRow(Form form)
+    {
+        ListView list = List(form);
+        list.Items[0].Selected = true;
+        list.Items[0].Focused = true;
+        Call(Get<IOMonitorControl>(form, "m_ioMonitorControl"), "lvMain_SelectedIndexChanged", list, EventArgs.Empty);
+    }
+
     public static string Row(ListViewItem item)
     {
         return string.Join("|", item.SubItems[3].Text, item.SubItems[4].Text, item.SubItems[5].Text, item.SubItems[6].Text, item.SubItems[7].Text);
@@ -142,6 +163,21 @@ public class IoMonitorViewerTests
             Assert.Equal("0", parameters.Items[1].SubItems[3].Text);
             ListViewItem hex = IoMon.List(viewer, "lvInBuffer").Items[0];
             Assert.Equal("0000|2A 49 44 4E 3F 0A|*IDN?.", hex.Text + "|" + hex.SubItems[1].Text + "|" + hex.SubItems[2].Text);
+        }
+        finally { viewer.Close(); }
+    }
+
+    [Fact]
+    public void InOutBufferShowsItsInAndOutData()
+    {
+        IOMonitorViewer viewer = NewViewer();
+        try
+        {
+            string buf = @"<Parameter Name=""buf"" InParam=""true"" OutParam=""true"" ParamType=""array_uint8""><Element BinHexValue=""{0}""/></Parameter>";
+            IoMon.Call(viewer, "LoadFromFile", IoMon.WriteCall(string.Format(buf, "41"), string.Format(buf, "42")));
+            IoMon.SelectFirstRow(viewer);
+            Assert.Equal("41", IoMon.List(viewer, "lvInBuffer").Items[0].SubItems[1].Text);
+            Assert.Equal("42", IoMon.List(viewer, "lvOutBuffer").Items[0].SubItems[1].Text);
         }
         finally { viewer.Close(); }
     }

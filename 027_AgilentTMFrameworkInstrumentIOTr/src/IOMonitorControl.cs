@@ -18,6 +18,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
         private IOMonitorSettings m_settings;
         private bool m_Updating;
         private int m_currentSelectionIndex;
+        private string m_currentSelectionKey;
         private bool m_listviewChanged;
         private IContainer components;
         private ListView listviewMessages;
@@ -487,6 +488,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
                 {
                     this.m_currentSelectionIndex = this.listviewMessages.FocusedItem.Index;
                     string parmsListKey = this.listviewMessages.Items[this.m_currentSelectionIndex].SubItems[8].Text;
+                    this.m_currentSelectionKey = parmsListKey;
                     SelectedMessageIndexChangedEventArgs args = new SelectedMessageIndexChangedEventArgs(parmsListKey);
                     this.SelectedMessageIndexChanged(this, args);
                     this.grpFunctionDetail.Text = args.apiDetailTitle;
@@ -513,7 +515,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 
         /// <summary>
         /// Column 0 of a parameter row is the extra-data column, so the name is read from
-        /// SubItems[1]. The call key comes from the row stored at the last main-list selection.
+        /// SubItems[1]. The call key is the one stored at the last main-list selection.
         /// SelectedParameterIndexChanged must have a handler.
         /// </summary>
         private void lvParameters_SelectedIndexChanged(object sender, EventArgs e)
@@ -522,7 +524,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
             {
                 this.ClearParamBufferListViews();
                 string parmName = this.lvParameters.FocusedItem.SubItems[1].Text;
-                string fullApiCallKey = this.listviewMessages.Items[this.m_currentSelectionIndex].SubItems[8].Text;
+                string fullApiCallKey = this.m_currentSelectionKey;
                 SelectedParameterIndexChangedEventArgs args = new SelectedParameterIndexChangedEventArgs(fullApiCallKey, parmName);
                 this.SelectedParameterIndexChanged(this, args);
                 if (args.isInBuffer)
@@ -740,7 +742,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
             {
                 view = this.lvOutBuffer;
             }
-            this.ClearParamBufferListViews();
+            view.Items.Clear();
             int length = bufferData.Length;
             if (length >= 1)
             {
