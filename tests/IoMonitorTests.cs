@@ -183,6 +183,20 @@ public class IoMonitorViewerTests
     }
 
     [Fact]
+    public void ArrayParameterWithNoElementsIsListed()
+    {
+        IOMonitorViewer viewer = NewViewer();
+        try
+        {
+            IoMon.Call(viewer, "LoadFromFile", IoMon.WriteCall(@"<Parameter Name=""list"" InParam=""true"" ParamType=""array_int32""/>", ""));
+            IoMon.SelectFirstRow(viewer);
+            ListViewItem row = IoMon.List(viewer, "lvParameters").Items[0];
+            Assert.Equal("list|", row.SubItems[1].Text + "|" + row.SubItems[3].Text);
+        }
+        finally { viewer.Close(); }
+    }
+
+    [Fact]
     public void NonTraceFileListsNothing()
     {
         IOMonitorViewer viewer = NewViewer();

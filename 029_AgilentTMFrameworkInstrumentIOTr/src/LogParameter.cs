@@ -179,11 +179,10 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
         public string GetScalarValueForDisplay(bool displayOut)
         {
             bool displayIn = !displayOut;
-            // Indexes ValuesOut[0] without a length check, so it relies on an out parameter having
-            // at least one Value element.
-            if (displayOut && (IsOutParam || IsMergedOutParam) && (!IsBinHexValueOut)) return ValuesOut[0];
-            // Same single-value assumption for the in side.
-            if (displayIn && IsInParam && (!IsBinHexValueIn)) return ValuesIn[0];
+            // Returns the first out Value element when there is at least one.
+            if (displayOut && (IsOutParam || IsMergedOutParam) && (!IsBinHexValueOut) && ValuesOut.Length > 0) return ValuesOut[0];
+            // Same for the in side.
+            if (displayIn && IsInParam && (!IsBinHexValueIn) && ValuesIn.Length > 0) return ValuesIn[0];
             return "";
         }
 
