@@ -197,6 +197,26 @@ public class IoMonitorViewerTests
     }
 
     [Fact]
+    public void OpeningAFileDropsTheHiddenMessagesOfTheLastOne()
+    {
+        IOMonitorViewer viewer = NewViewer();
+        try
+        {
+            IoMon.Call(viewer, "LoadFromFile", IoMon.WriteLog());
+            IoMon.WhenShown<OptionsDialog>(d => IoMon.SetDisplayed(d, "Agilent VISA", false));
+            IoMon.Click(viewer, "mnuToolsOptions_Click");
+            string later = Path.GetTempFileName();
+            File.WriteAllText(later, File.ReadAllText(IoMon.WriteLog()).Replace(@"Timestamp=""1000""", @"Timestamp=""3000""").Replace(@"Timestamp=""2000""", @"Timestamp=""4000"""));
+            IoMon.AnswerFileDialog(later);
+            IoMon.Click(viewer, "mnuFileOpen_Click");
+            IoMon.WhenShown<OptionsDialog>(d => IoMon.SetDisplayed(d, "Agilent VISA", true));
+            IoMon.Click(viewer, "mnuToolsOptions_Click");
+            Assert.Equal(2, IoMon.List(viewer).Items.Count);
+        }
+        finally { viewer.Close(); }
+    }
+
+    [Fact]
     public void NonTraceFileListsNothing()
     {
         IOMonitorViewer viewer = NewViewer();

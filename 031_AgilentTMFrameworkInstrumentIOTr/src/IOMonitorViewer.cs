@@ -605,7 +605,26 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 			int selectedIndex = m_ioMonitorControl.GetFirstIndexOfSelectedItems();
 			if (selectedIndex >= 0)
 			{
-				IMessage captureMessage = m_messageCollection[selectedIndex].Message;
+				// The list view shows only displayed messages, so the row index counts displayed
+				// messages in collection order.
+				IMessage captureMessage = null;
+				int displayedIndex = 0;
+				foreach (CapturedMessage message in m_messageCollection)
+				{
+					if (message.IsDisplayed)
+					{
+						if (displayedIndex == selectedIndex)
+						{
+							captureMessage = message.Message;
+							break;
+						}
+						displayedIndex++;
+					}
+				}
+				if (captureMessage == null)
+				{
+					return;
+				}
 
 				// get the help item
 				if (captureMessage.MessageSource.ToLower().Contains("visacom"))
@@ -867,10 +886,11 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 		/// <returns>true if the clear was successful.  False if the clear was aborted.</returns>
 		private bool ClearDisplay() 
 		{
-            // With nothing displayed, this returns true without prompting, and the collection is
-            // not cleared.
+            // With nothing displayed, this returns true without prompting, after emptying the
+            // collection of any hidden messages.
             if (m_ioMonitorControl.IsMainListViewBlank)   // If listview isn't displaying anything
 			{
+				m_messageCollection.Clear();
 				return true;
 			}
 
