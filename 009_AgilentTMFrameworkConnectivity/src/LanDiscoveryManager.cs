@@ -164,6 +164,8 @@ namespace Agilent.TMFramework.Connectivity
       }
       else
       {
+        this.m_discoveryCancelRequested = false;
+        this.m_lanDiscovery.CancelDiscovery(false);
         this.DiscoverInstrumentsThreadProc();
       }
 
