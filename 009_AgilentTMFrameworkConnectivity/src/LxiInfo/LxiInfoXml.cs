@@ -399,11 +399,15 @@ namespace Agilent.TMFramework.Connectivity.LxiInfo
             {
                 return null;
             }
-            catch (WebException)
+            catch (WebException ex)
             {
                 if (myRes != null)
                 {
                     HttpStatusCode hsc = myRes.StatusCode;
+                }
+                if (ex.Response != null)
+                {
+                    ex.Response.Close();
                 }
 
                 return null;
