@@ -265,9 +265,10 @@ namespace Agilent.TMFramework.Connectivity
 
         private void AddInterfaceDialog_HelpRequested(object sender, HelpEventArgs helpEvent)
         {
-            m_help.ShowHelp( this
-                           , HelpNavigator.KeywordIndex
-                           , "interface: adding" );
+            if (m_help != null)
+                m_help.ShowHelp( this
+                               , HelpNavigator.KeywordIndex
+                               , "interface: adding" );
 
             // Marking the event handled stops it from being passed on to the parent control.
             helpEvent.Handled = true;

@@ -164,7 +164,8 @@ namespace Agilent.TMFramework.Connectivity
         // Main form help request
         private void InterfaceDependenciesDialog_HelpRequested(object sender, System.Windows.Forms.HelpEventArgs helpEvent)
         {
-            m_help.ShowHelp(this, HelpNavigator.KeywordIndex, "interface dependencies");
+            if (m_help != null)
+                m_help.ShowHelp(this, HelpNavigator.KeywordIndex, "interface dependencies");
             // Marking the event handled stops it from being passed on for further help processing.
             helpEvent.Handled = true;
         }

@@ -196,7 +196,8 @@ namespace Agilent.TMFramework.Connectivity
         private void m_helpButton_Click(object sender, System.EventArgs e)
         {
             // Uses the same keyword as the F1 handler, so both routes open the same topic.
-            m_help.ShowHelp(this, HelpNavigator.KeywordIndex, "Select an Interface dialog box");
+            if (m_help != null)
+                m_help.ShowHelp(this, HelpNavigator.KeywordIndex, "Select an Interface dialog box");
         }
 
         private void m_cancelButton_Click(object sender, System.EventArgs e)
@@ -241,7 +242,8 @@ namespace Agilent.TMFramework.Connectivity
         /// </summary>
         private void InterfaceInstancesDialog_HelpRequested(object sender, HelpEventArgs helpEvent)
         {
-            m_help.ShowHelp(this, HelpNavigator.KeywordIndex, "Select an Interface dialog box");
+            if (m_help != null)
+                m_help.ShowHelp(this, HelpNavigator.KeywordIndex, "Select an Interface dialog box");
 
             helpEvent.Handled = true; // don't let parent forms receive this event
         }

@@ -370,12 +370,14 @@ namespace Agilent.TMFramework.Connectivity
         /// </summary>
         private void m_helpButton_Click(object sender, System.EventArgs e)
         {
-            m_help.ShowHelp(this, HelpNavigator.KeywordIndex, HelpLinkName);
+            if (m_help != null)
+                m_help.ShowHelp(this, HelpNavigator.KeywordIndex, HelpLinkName);
         }
 
         private void IocElementPropertiesDialog_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
-            m_help.ShowHelp(this,HelpNavigator.KeywordIndex,HelpLinkName);
+            if (m_help != null)
+                m_help.ShowHelp(this,HelpNavigator.KeywordIndex,HelpLinkName);
             hlpevent.Handled = true;
         }
 

@@ -298,8 +298,9 @@ namespace Agilent.TMFramework.Connectivity
                topicName = "interface: clear warning";
             }
 
-            m_help.ShowHelp(this,
-                HelpNavigator.KeywordIndex, topicName);
+            if (m_help != null)
+                m_help.ShowHelp(this,
+                    HelpNavigator.KeywordIndex, topicName);
         }	
 
 		#endregion	// private operations
