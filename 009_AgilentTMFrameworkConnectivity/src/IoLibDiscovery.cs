@@ -551,7 +551,6 @@ namespace Agilent.TMFramework.Connectivity
                 // Runs for every non-system element, including types that match no branch above.
                 IocModelUtility.MarkModelAsIoLibDiscovered(iocm);
 
-                // This line added as the one that fixed bug CHKIO 374.
                 if (element2 is IocInterface && element2.Disabled == true)
                 {
                     // Only for a disabled interface: devices on ignored interfaces are marked

@@ -112,7 +112,7 @@ namespace Agilent.TMFramework.Connectivity {
                     int hSicl = IORemoteClient.RemoteClient.SiclOpen(SiclAddress);
                     if (hSicl != 0) {
                         byte[] kernelMfgName = new byte[256];
-                        const int SICL_DVR_MFGNAME = 524302;	//defect  95272 
+                        const int SICL_DVR_MFGNAME = 524302;
                         int status = IORemoteClient.RemoteClient.SiclIcmd(hSicl, SICL_DVR_MFGNAME, ref kernelMfgName);
                         if (status == 0) {
                             m_kernelMfgName = System.Text.Encoding.ASCII.GetString(kernelMfgName);

@@ -627,7 +627,7 @@ namespace Agilent.TMFramework.Connectivity
                         {
                             if ((detectedInterfaceType == VisaInterfaceType.RSIB) && (interfaceType == VisaInterfaceType.TCPIP))
                             {
-                                return (TestStatus.Present); //#3388: dual-interface VXI or MXI RSIB is considered BOTH an instrument and interface
+                                return (TestStatus.Present); // A dual-interface VXI or MXI RSIB is both an instrument and an interface
                             }
                             else // interfaceType mismatches
                             {
