@@ -1,4 +1,4 @@
-// Written for part 023 after the remote USB view of part 008 (IocInterfaceUsbRemotePropertiesView): the
+// Built like the remote USB interface view (IocInterfaceUsbRemotePropertiesView): the
 // interface class names this view and HelpConstants.InterfaceAsrlRemoteViewHelpLink its help topic.
 using System;
 
