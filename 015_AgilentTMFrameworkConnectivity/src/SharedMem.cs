@@ -145,15 +145,15 @@ namespace Agilent.TMFramework.Connectivity
             //create a default full security descriptor
             IntPtr fullSecAttrib = FullAccessSecurityDescriptor.SecAttr;
 
-            m_memLock = GlobalObjectsNative.CreateMutex(fullSecAttrib, 0, ShareMemConst.GloballySharedMutexName);
+            m_memLock = GlobalObjectsNative.CreateMutex(fullSecAttrib, GlobalObjectsNative.BOOL_FALSE, ShareMemConst.GloballySharedMutexName);
             // Manual-reset events created non-signaled; if another process already created one,
             // the existing event is opened instead.
-            m_eventHandle = GlobalObjectsNative.CreateEvent(fullSecAttrib, 1 /* Manual reset */,
-                0 /* Initial State */,
+            m_eventHandle = GlobalObjectsNative.CreateEvent(fullSecAttrib, GlobalObjectsNative.BOOL_TRUE /* Manual reset */,
+                GlobalObjectsNative.BOOL_FALSE /* Initial State */,
                 ShareMemConst.GloballySharedEventName);
 
-            m_eventAckHandle = GlobalObjectsNative.CreateEvent(fullSecAttrib, 1 /* Manual reset */,
-                0 /* Initial State */,
+            m_eventAckHandle = GlobalObjectsNative.CreateEvent(fullSecAttrib, GlobalObjectsNative.BOOL_TRUE /* Manual reset */,
+                GlobalObjectsNative.BOOL_FALSE /* Initial State */,
                 ShareMemConst.GloballySharedAckEventName);
 
             // High size word 0 and low word ShareMemSize give 412 bytes; an existing mapping of
@@ -190,9 +190,8 @@ namespace Agilent.TMFramework.Connectivity
                 // Waits up to 4000 ms for the cross-process mutex so no other client sees the
                 // block half written.
                 int resultMutex = WIN32API.WaitForSingleObject(m_memLock, 4000);
-                // 0 is WAIT_OBJECT_0; a timeout, an abandoned mutex or a failure leaves the memory
-                // untouched.
-                if (resultMutex != 0) //if timed-out or error, then return
+                // A timeout, an abandoned mutex or a failure leaves the memory untouched.
+                if (resultMutex != GlobalObjectsNative.WAIT_OBJECT_0) //if timed-out or error, then return
                     return;
 
                 AgilentTraceDynamicData* dynamicInfoPointer = (AgilentTraceDynamicData*)m_memPointer;
