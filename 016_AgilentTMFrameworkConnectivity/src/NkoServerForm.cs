@@ -207,9 +207,9 @@ namespace Agilent.TMFramework.Connectivity
                 // that's needed for notification the server is ready.
                 IntPtr defaultSD = FullAccessSecurityDescriptor.SecAttr; ;
 
-                // Manual-reset (1) and initially unsignaled (0). Once SignalNkoServerRunning sets
+                // Manual-reset and initially unsignaled. Once SignalNkoServerRunning sets
                 // it, the event stays signaled for every waiter until it is reset below.
-                s_nkoServerRunningEventHandle = GlobalObjectsNative.CreateEvent(defaultSD, 1, 0, IOServiceControllerInterface.NkoServerRunningEventName);
+                s_nkoServerRunningEventHandle = GlobalObjectsNative.CreateEvent(defaultSD, GlobalObjectsNative.BOOL_TRUE, GlobalObjectsNative.BOOL_FALSE, IOServiceControllerInterface.NkoServerRunningEventName);
                 if (s_nkoServerRunningEventHandle != -1)
                 {
                     // Blocks until the form closes or the watchdog calls Application.Exit.
