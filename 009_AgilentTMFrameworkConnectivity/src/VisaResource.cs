@@ -246,30 +246,30 @@ namespace Agilent.TMFramework.Connectivity
 
       // The first name component provides info about the interface type and interface number.
       char[] digits = new char[] { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9' };
-      string s0 = resourceNameComponents[0].ToUpper();
+      string firstComponent = resourceNameComponents[0].ToUpper();
       _interfaceType = string.Empty;
-      string s2 = string.Empty;
-      if (s0.IndexOfAny(digits) >= 0)
+      string numberText = string.Empty;
+      if (firstComponent.IndexOfAny(digits) >= 0)
       {
         // The interface type is the text before the first digit and the number is everything from
         // that digit on. "GPIB2" gives type "GPIB" and number text "2"; "GPIB-VXI0" gives
         // "GPIB-VXI" and "0".
-        _interfaceType = s0.Substring(0, s0.IndexOfAny(digits));
-        s2 = s0.Substring(s0.IndexOfAny(digits));
+        _interfaceType = firstComponent.Substring(0, firstComponent.IndexOfAny(digits));
+        numberText = firstComponent.Substring(firstComponent.IndexOfAny(digits));
       }
       else
       {
-        _interfaceType = s0;
+        _interfaceType = firstComponent;
         // A board with no number is numbered 0, and the first component is rewritten so the
         // canonical form carries the number ("ASRL" becomes "ASRL0").
-        s2 = "0";
+        numberText = "0";
         resourceNameComponents.RemoveAt(0);
-        resourceNameComponents.Insert(0, _interfaceType + s2);
+        resourceNameComponents.Insert(0, _interfaceType + numberText);
       }
       _interfaceName = resourceNameComponents[0].ToUpper();
       // Number text that is not a plain integer (such as "1A") leaves _interfaceNumber at -1
       // rather than failing the parse.
-      try { _interfaceNumber = Convert.ToInt32(s2); }
+      try { _interfaceNumber = Convert.ToInt32(numberText); }
       catch { } // eat it
 
       // The last name component represents the Resource Class and thus is required
