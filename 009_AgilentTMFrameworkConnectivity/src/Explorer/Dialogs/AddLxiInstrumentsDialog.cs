@@ -378,10 +378,10 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 			// increment activity, even though in thread it may not be
 			IncrementAutoFindActivityCount();
 
-			DateTime mowDnsDiscoveryStartTime = DateTime.Now;
+			DateTime mdnsDiscoveryStartTime = DateTime.Now;
 			mDNSRecord[] bonjourMutlicastDnsAdvertisements = 
 				DiscoverBonjour();
-			TimeSpan mdnsDuration = DateTime.Now - mowDnsDiscoveryStartTime;
+			TimeSpan mdnsDuration = DateTime.Now - mdnsDiscoveryStartTime;
 			// Adding .5 before the int cast rounds to the nearest millisecond. For example, 12.6
 			// ms is logged as 13.
 			IoLog.Message(string.Format("{0} mDNS devices found in {1} mSec.", 
