@@ -249,7 +249,7 @@ namespace Agilent.TMFramework.Connectivity
             // type is not USB. An object is returned either way, with Valid set from retValue.
             int retValue = 0;
 
-            IocInterfaceUsbRemote lciru = new IocInterfaceUsbRemote();
+            IocInterfaceUsbRemote iocUsbRemote = new IocInterfaceUsbRemote();
 
             using (IoRegistry configAgentKey = new IoRegistry())
             using (IoRegistry intfSubkey = configAgentKey.OpenSubkey(intfSectionName))
@@ -261,35 +261,35 @@ namespace Agilent.TMFramework.Connectivity
                     retValue = 1;
 
                     // Read VISA-specific values
-                    lciru.VisaInterfaceId = intfSubkey.GetValue("VISAName", string.Empty);
-                    if (lciru.VisaInterfaceId == string.Empty)
+                    iocUsbRemote.VisaInterfaceId = intfSubkey.GetValue("VISAName", string.Empty);
+                    if (iocUsbRemote.VisaInterfaceId == string.Empty)
                         retValue = 0;
                     tempString = intfSubkey.GetValue("VISAIntfType", "USB");
-                    lciru.VisaInterfaceType = VisaInfo.GetVisaInterfaceType(tempString);
-                    if (lciru.VisaInterfaceType != VisaInterfaceType.USB)
+                    iocUsbRemote.VisaInterfaceType = VisaInfo.GetVisaInterfaceType(tempString);
+                    if (iocUsbRemote.VisaInterfaceType != VisaInterfaceType.USB)
                         retValue = 0;
 
                     // Read driver-specific values
-                    lciru.HostName = intfSubkey.GetValue("Hostname", "hostname.net.com");
-                    if (lciru.HostName == string.Empty)
+                    iocUsbRemote.HostName = intfSubkey.GetValue("Hostname", "hostname.net.com");
+                    if (iocUsbRemote.HostName == string.Empty)
                         retValue = 0;
-                    lciru.RemoteSiclName = intfSubkey.GetValue("RemoteSiclIntf", "usb0");
-                    if (lciru.RemoteSiclName == string.Empty)
+                    iocUsbRemote.RemoteSiclName = intfSubkey.GetValue("RemoteSiclIntf", "usb0");
+                    if (iocUsbRemote.RemoteSiclName == string.Empty)
                         retValue = 0;
-                    lciru.LanInterfaceName = intfSubkey.GetValue("LocalLANName", "lan");
-                    if (lciru.LanInterfaceName == string.Empty)
+                    iocUsbRemote.LanInterfaceName = intfSubkey.GetValue("LocalLANName", "lan");
+                    if (iocUsbRemote.LanInterfaceName == string.Empty)
                         retValue = 0;
                 }
             }
 
             // These run even when the section could not be opened.
-            lciru.DriverName = GetDriverName();
-            lciru.AgentFound = true;
-            lciru.ReadValuesFromRegistry();
-            lciru.Valid = (retValue > 0);
+            iocUsbRemote.DriverName = GetDriverName();
+            iocUsbRemote.AgentFound = true;
+            iocUsbRemote.ReadValuesFromRegistry();
+            iocUsbRemote.Valid = (retValue > 0);
 
             // Return an IocInterfaceUsbRemote on this function
-            info = lciru;
+            info = iocUsbRemote;
             return retValue;
         }
 
