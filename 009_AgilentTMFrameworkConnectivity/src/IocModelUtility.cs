@@ -375,7 +375,7 @@ namespace Agilent.TMFramework.Connectivity
 			}
 
 			string visaIntfFromCatalog;
-			string outstr1, outstr2;
+			string primaryText, secondaryText;
 			
 			{
 				IocInstrumentGpib gpibInstrWalk;
@@ -388,16 +388,16 @@ namespace Agilent.TMFramework.Connectivity
 						gpibInstrWalk = (IocInstrumentGpib) elem;
 						visaIntfFromCatalog = ExtractVisaInterfaceIdFromAddress(gpibInstrWalk.VisaAddress);
 
-						outstr1 = gpibInstrWalk.PrimaryAddress.ToString();
-						outstr2 = gpibInstrWalk.SecondaryAddress.ToString();
+						primaryText = gpibInstrWalk.PrimaryAddress.ToString();
+						secondaryText = gpibInstrWalk.SecondaryAddress.ToString();
 
 						if ((visaIntfFromCatalog == intf.VisaInterfaceId) &&
-							(outstr1 != "-1") &&
-							(outstr2 == "-1"))
+							(primaryText != "-1") &&
+							(secondaryText == "-1"))
 						{
-							if (!(primaryAddressesUsed.ContainsKey(outstr1)))
+							if (!(primaryAddressesUsed.ContainsKey(primaryText)))
 							{
-								primaryAddressesUsed.Add(outstr1, gpibInstrWalk.PrimaryAddress);
+								primaryAddressesUsed.Add(primaryText, gpibInstrWalk.PrimaryAddress);
 							}
 						}
 					}
@@ -429,7 +429,7 @@ namespace Agilent.TMFramework.Connectivity
 			}
 
 			string visaIntfFromCatalog;
-			string outstr1, outstr2;
+			string primaryText, secondaryText;
 
 			{
 				IocInstrumentGpib gpibInstrWalk;
@@ -442,16 +442,16 @@ namespace Agilent.TMFramework.Connectivity
 						gpibInstrWalk = (IocInstrumentGpib) elem;
 						visaIntfFromCatalog = ExtractVisaInterfaceIdFromAddress(gpibInstrWalk.VisaAddress);
 
-						outstr1 = gpibInstrWalk.PrimaryAddress.ToString();
-						outstr2 = gpibInstrWalk.SecondaryAddress.ToString();
+						primaryText = gpibInstrWalk.PrimaryAddress.ToString();
+						secondaryText = gpibInstrWalk.SecondaryAddress.ToString();
 
 						if ((visaIntfFromCatalog == intf.VisaInterfaceId) &&
-							(outstr1 != "-1") &&
-							(outstr2 != "-1"))
+							(primaryText != "-1") &&
+							(secondaryText != "-1"))
 						{
-							if (!(primaryAddressesUsed.ContainsKey(outstr1)))
+							if (!(primaryAddressesUsed.ContainsKey(primaryText)))
 							{
-								primaryAddressesUsed.Add(outstr1, gpibInstrWalk.PrimaryAddress);
+								primaryAddressesUsed.Add(primaryText, gpibInstrWalk.PrimaryAddress);
 							}
 						}
 					}
