@@ -438,14 +438,14 @@ namespace Agilent.Cdf
             // frees slot 5 and records "7". Re-validating the same value does nothing.
             if (address != m_previousInterfaceAddress)
             {
-                int y = Convert.ToInt32(address);
+                int slot = Convert.ToInt32(address);
 
                 //make the address we're switching to busy
-                m_isAddressFree[y] = false;
+                m_isAddressFree[slot] = false;
 
                 //make the address we're switching frum free
-                y = Convert.ToInt32(m_previousInterfaceAddress);
-                m_isAddressFree[y] = true;
+                slot = Convert.ToInt32(m_previousInterfaceAddress);
+                m_isAddressFree[slot] = true;
 
                 m_previousInterfaceAddress = address;
             }
