@@ -128,11 +128,11 @@ namespace Agilent.TMFramework.Connectivity
                     {
                         // Success counts only if the reply echoes the payload byte for byte. A
                         // different length or content returns false without retrying.
-                        bool b = true;
+                        bool echoed = true;
 
                         if (reply.Buffer.Length != data.Length)
                         {
-                            b = false;
+                            echoed = false;
                         }
                         else
                         {
@@ -140,12 +140,12 @@ namespace Agilent.TMFramework.Connectivity
                             {
                                 if (reply.Buffer[i] != data[i])
                                 {
-                                    b = false;
+                                    echoed = false;
                                     break;
                                 }
                             }
                         }
-                        success = b;
+                        success = echoed;
                         success_loop = false;
                     }
                     else
