@@ -198,7 +198,7 @@ namespace Agilent.TMFramework.Connectivity
                     thisRecord.AgDiscovered = true;
                     thisRecord.AgExported = false;
                     thisRecord.AgConfigured = true;
-                    thisRecord.ComputerStandardInterface = (thisRecord.DiscoveredResource as VisaResource).OnComputerStandardInterface;
+                    thisRecord.ComputerStandardInterface = thisRecord.DiscoveredResource.OnComputerStandardInterface;
                     thisRecord.ResourceStatus = VisaRecord.StatusEnum.OK;
                     thisRecord.CollisionState = VisaRecord.CollisionStateEnum.None;
 
@@ -273,7 +273,7 @@ namespace Agilent.TMFramework.Connectivity
                     thisMainRecord.MainDiscovered = true;
                     thisMainRecord.ReachableFromMain = true;
                     thisMainRecord.VisibleInViFindRsrc = true;
-                    thisMainRecord.ComputerStandardInterface = (thisMainRecord.DiscoveredResource as VisaResource).OnComputerStandardInterface;
+                    thisMainRecord.ComputerStandardInterface = thisMainRecord.DiscoveredResource.OnComputerStandardInterface;
                     thisMainRecord.ResourceStatus = VisaRecord.StatusEnum.OK;
                     thisMainRecord.CollisionState = VisaRecord.CollisionStateEnum.None;
 
@@ -320,8 +320,8 @@ namespace Agilent.TMFramework.Connectivity
                             // Main records whose manufacturer id is the Ag id or zero take the
                             // Ag-side state. Every other manufacturer goes through the passport
                             // and exported rules below.
-                            if ((visaRecord.DiscoveredResource as VisaResource).ManufacturerId == VisaResource.AgManufacturerId || 
-                                (visaRecord.DiscoveredResource as VisaResource).ManufacturerId == 0)
+                            if (visaRecord.DiscoveredResource.ManufacturerId == VisaResource.AgManufacturerId || 
+                                visaRecord.DiscoveredResource.ManufacturerId == 0)
                             {
                                 // 
                                 // return the existing mainVisa.DiscoveredResource,
@@ -353,12 +353,12 @@ namespace Agilent.TMFramework.Connectivity
 
                                     visaRecord.ResourceStatus = VisaRecord.StatusEnum.AgHides;
                                     visaRecord.CollisionState = VisaRecord.CollisionStateEnum.DifferentHardwareSameName;
-                                    (visaRecord.DiscoveredResource as VisaResource).ManufacturerId = 0;
+                                    visaRecord.DiscoveredResource.ManufacturerId = 0;
                                     // Only the first hidden interface name of each kind is kept.
                                     // Adding the same key twice would throw from Dictionary.Add.
-                                    if (!HiddenInterfaceDictionary.ContainsKey((visaRecord.DiscoveredResource as VisaResource).InterfaceName))
+                                    if (!HiddenInterfaceDictionary.ContainsKey(visaRecord.DiscoveredResource.InterfaceName))
                                     {
-                                        HiddenInterfaceDictionary.Add((visaRecord.DiscoveredResource as VisaResource).InterfaceName, (visaRecord.PredictedResource as VisaResource).InterfaceName);
+                                        HiddenInterfaceDictionary.Add(visaRecord.DiscoveredResource.InterfaceName, visaRecord.PredictedResource.InterfaceName);
                                     }
                                 }
 
@@ -371,7 +371,7 @@ namespace Agilent.TMFramework.Connectivity
                                 //
                                 visaRecord.AgConfigured = false;
 
-                                if ((visaRecord.DiscoveredResource as VisaResource).ResourceNameMatch(thisAgRecord.PredictedResource))
+                                if (visaRecord.DiscoveredResource.ResourceNameMatch(thisAgRecord.PredictedResource))
                                 {
                                     if (visaRecord.ComputerStandardInterface)
                                     {
@@ -481,13 +481,13 @@ namespace Agilent.TMFramework.Connectivity
                         thisAgRecord.MainDiscovered = false;
                         // The swap needs the temporary. PredictedResource may be null here, and
                         // then DiscoveredResource becomes null after the swap.
-                        VisaResource temp = (VisaResource)thisAgRecord.PredictedResource;
+                        VisaResource temp = thisAgRecord.PredictedResource;
                         thisAgRecord.PredictedResource = thisAgRecord.DiscoveredResource;
                         thisAgRecord.DiscoveredResource = temp;
                         thisAgRecord.AgDiscovered = true;
                         // AgExported is read from PredictedResource because, after the swap, that
                         // field holds the Ag-discovered resource.
-                        thisAgRecord.AgExported = ((VisaResource)(thisAgRecord.PredictedResource)).Exported;
+                        thisAgRecord.AgExported = thisAgRecord.PredictedResource.Exported;
                         if (thisAgRecord.AgExported)
                         {
                             AgRecordUnreachableDevice(thisAgRecord);
@@ -529,13 +529,13 @@ namespace Agilent.TMFramework.Connectivity
                 if (vRecord.DiscoveredResource != null)
                 {
                     mainVisaString = vRecord.DiscoveredResource.ToString();
-                    mainMfgId = (vRecord.DiscoveredResource as VisaResource).ManufacturerId;
-                    idnString = (vRecord.DiscoveredResource as VisaResource).IdnString;
+                    mainMfgId = vRecord.DiscoveredResource.ManufacturerId;
+                    idnString = vRecord.DiscoveredResource.IdnString;
                 }
                 if (vRecord.PredictedResource != null)
                 {
                     agVisaString = vRecord.PredictedResource.ToString();
-                    agMfgId = (vRecord.PredictedResource as VisaResource).ManufacturerId;
+                    agMfgId = vRecord.PredictedResource.ManufacturerId;
                 }
 
                 // The new case number is logged in hexadecimal because it is a sum of bit values.
@@ -555,18 +555,18 @@ namespace Agilent.TMFramework.Connectivity
                 IoLog.Message(string.Format("     PublicVisaMfgId     = {0}", vRecord.PublicVisaManufacturerId.ToString()), string.Empty);
                 IoLog.Message(string.Format("     ManagedBy           = {0}", vRecord.ManagedBy), string.Empty);
                 IoLog.Message(string.Format("     IdnString           = {0}", idnString), string.Empty);
-                if ((vRecord.DiscoveredResource != null) && ((vRecord.DiscoveredResource as VisaResource).AliasArray.Length > 0))
+                if ((vRecord.DiscoveredResource != null) && (vRecord.DiscoveredResource.AliasArray.Length > 0))
                 {
                     IoLog.Message(string.Format("     Main Alias(s):"), string.Empty);
-                    foreach (string s in (vRecord.DiscoveredResource as VisaResource).AliasArray)
+                    foreach (string s in vRecord.DiscoveredResource.AliasArray)
                     {
                         IoLog.Message(string.Format("        '{0}'", s), string.Empty);
                     }
                 }
-                if ((vRecord.PredictedResource != null) && ((vRecord.PredictedResource as VisaResource).AliasArray.Length > 0))
+                if ((vRecord.PredictedResource != null) && (vRecord.PredictedResource.AliasArray.Length > 0))
                 {
                     IoLog.Message(string.Format("     Agilent Alias(s):"), string.Empty);
-                    foreach (string s in (vRecord.PredictedResource as VisaResource).AliasArray)
+                    foreach (string s in vRecord.PredictedResource.AliasArray)
                     {
                         IoLog.Message(string.Format("        '{0}'", s), string.Empty);
                     }
@@ -596,7 +596,7 @@ namespace Agilent.TMFramework.Connectivity
         {
             // The names are compared case-insensitively through ToLower. A difference in case only
             // counts as no name change.
-            if ((agRecord.DiscoveredResource != null) && ((agRecord.PredictedResource as VisaResource).ToString().ToLower() != (agRecord.DiscoveredResource as VisaResource).ToString().ToLower()))
+            if ((agRecord.DiscoveredResource != null) && (agRecord.PredictedResource.ToString().ToLower() != agRecord.DiscoveredResource.ToString().ToLower()))
             {
                 agRecord.ResourceStatus = VisaRecord.StatusEnum.VisaNameChanges;
                 agRecord.CollisionState = VisaRecord.CollisionStateEnum.DifferentNameSameHardware;
@@ -610,8 +610,8 @@ namespace Agilent.TMFramework.Connectivity
                     agRecord.ResourceStatus = VisaRecord.StatusEnum.OK;
                     agRecord.AgConfigured = true;
                 }
-                else if (((agRecord.PredictedResource as VisaResource).InterfaceType == "GPIB-VXI")
-                        || ((agRecord.PredictedResource as VisaResource).InterfaceType == "USB"))
+                else if ((agRecord.PredictedResource.InterfaceType == "GPIB-VXI")
+                        || (agRecord.PredictedResource.InterfaceType == "USB"))
                 {
                     agRecord.ResourceStatus = VisaRecord.StatusEnum.Unreachable;
                     agRecord.AgConfigured = true;
@@ -740,7 +740,7 @@ namespace Agilent.TMFramework.Connectivity
                 if (vRecord.DiscoveredResource != null)
                 {
                     // Windows Vista is indicated by a major version number of 6.
-                    if (((vRecord.DiscoveredResource as VisaResource).InterfaceName == "USB0")
+                    if ((vRecord.DiscoveredResource.InterfaceName == "USB0")
                         && (majorVersion == 6))
                     {
                         caseNumber = 3;
@@ -765,7 +765,7 @@ namespace Agilent.TMFramework.Connectivity
             foreach (VisaRecord agRecord in agList)
             {
                 // The cast assumes every Ag record has a non-null DiscoveredResource.
-                if ((agRecord.DiscoveredResource as VisaResource).Exported)
+                if (agRecord.DiscoveredResource.Exported)
                 {
                     PassportState = PassportStateEnum.Disabled;
                     break;
@@ -775,7 +775,7 @@ namespace Agilent.TMFramework.Connectivity
             {
                 foreach (VisaRecord mainRecord in mainList)
                 {
-                    if ((mainRecord.DiscoveredResource as VisaResource).ManufacturerId == VisaResource.AgManufacturerId)
+                    if (mainRecord.DiscoveredResource.ManufacturerId == VisaResource.AgManufacturerId)
                     {
                         PassportState = PassportStateEnum.Enabled;
                         break;
