@@ -332,7 +332,7 @@ namespace Agilent.TMFramework.Connectivity
 							// fails.
 							if (viStatus >= 0)
 							{
-								m_manufacturerId = (int)manufacturerId;
+								m_manufacturerId = manufacturerId;
 								m_manufacturerIdString = String.Format("0x{0:x}",m_manufacturerId);
 							}
 
@@ -344,7 +344,7 @@ namespace Agilent.TMFramework.Connectivity
 							
 							if (viStatus >= 0)
 							{							
-								m_modelCode = (int)modelCode;
+								m_modelCode = modelCode;
 								m_modelCodeString = String.Format("0x{0:x}",m_modelCode);
 							}
 
@@ -356,7 +356,7 @@ namespace Agilent.TMFramework.Connectivity
 							
 							// Slot and class are stored regardless of status; -1 and -2 are slot
 							// values a query can return, so they get their own display strings.
-							m_slotNumber = (int)slotNumber;
+							m_slotNumber = slotNumber;
 
 							short deviceClass;
 							
@@ -364,7 +364,7 @@ namespace Agilent.TMFramework.Connectivity
 								IORemoteClient.RemoteClient.AgViGetAttribute(vi,
 								(int)IORemoteClient.VisaAttribs.VI_ATTR_DEV_CLASS,out deviceClass);
 							
-							m_deviceClass = (int)deviceClass;
+							m_deviceClass = deviceClass;
 							
 							switch(m_slotNumber)
 							{
