@@ -910,7 +910,7 @@ namespace Agilent.TMFramework.Connectivity
       int visaStatus = ViErrorSystemError;
       // Preset to VI_NULL so a caller that ignores the status still gets an unusable session value
       // when the call throws.
-      session = (int)VisaConstants.VI_NULL;
+      session = VisaConstants.VI_NULL;
       try
       {
         // A DllNotFoundException raised in the server arrives here through remoting and is matched
@@ -951,7 +951,7 @@ namespace Agilent.TMFramework.Connectivity
     {
       int visaStatus = ViErrorSystemError;
       // Same rule as ViOpenDefaultRM: vi stays VI_NULL unless the server assigns it.
-      vi = (int)VisaConstants.VI_NULL;
+      vi = VisaConstants.VI_NULL;
       try
       {
         visaStatus = this.RemoteLibraryObject.ViOpen(sesn, viDesc, mode, timeout, out vi);
@@ -1384,7 +1384,7 @@ namespace Agilent.TMFramework.Connectivity
       // Mirrors ViOpenDefaultRM, including the separate library-not-found status, but goes through
       // the server's Ag-prefixed entry points.
       int visaStatus = ViErrorSystemError;
-      session = (int)VisaConstants.VI_NULL;
+      session = VisaConstants.VI_NULL;
       try
       {
         visaStatus = this.RemoteLibraryObject.AgViOpenDefaultRM(out session);
@@ -1420,7 +1420,7 @@ namespace Agilent.TMFramework.Connectivity
     public int AgViOpen(int sesn, string viDesc, int mode, int timeout, out int vi)
     {
       int visaStatus = ViErrorSystemError;
-      vi = (int)VisaConstants.VI_NULL;
+      vi = VisaConstants.VI_NULL;
       try
       {
         visaStatus = this.RemoteLibraryObject.AgViOpen(sesn, viDesc, mode, timeout, out vi);
