@@ -44,7 +44,7 @@ namespace Agilent.TMFramework.Connectivity {
 				// once up front.
 				if (IocUtility.LanServerRunning()) {
 					// Notify apps that our server is up
-					OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.RemoteIoState, (object)true));
+					OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.RemoteIoState, true));
 				}
 				while ((!m_stop) && (!m_fail)) {
 					// Check for Remote I/O server start up or shut down
@@ -53,11 +53,11 @@ namespace Agilent.TMFramework.Connectivity {
 						// The startup event is reset before notifying so the next wait does not
 						// see the same start again.
 						IocUtility.ResetLanServerStartupEvent();
-						OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.RemoteIoState, (object)true));
+						OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.RemoteIoState, true));
 					}
 					else if (status == waitServerStopped) {
 						IocUtility.ResetLanServerShutdownEvent();
-						OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.RemoteIoState, (object)false));
+						OnApplicationEvent(new ApplicationEventArgs(ApplicationEventType.RemoteIoState, false));
 					}
 					else if (status != waitTimedOut) {
 						// Any result other than started, stopped or timed out ends the loop; Stop
