@@ -210,7 +210,7 @@ namespace Agilent.TMFramework.Connectivity
         public override IocElementPropertiesView CreateDefaultPropertiesView(IocModel model, ApplicationServices services)
         {
             // Returned hidden; the caller decides when to show it.
-            IocInterfacePropertiesView view = new IocInterfaceGpibRemotePropertiesView((IocElement)this, model, services);
+            IocInterfacePropertiesView view = new IocInterfaceGpibRemotePropertiesView(this, model, services);
             view.Hide();
             return view;
         }
@@ -218,7 +218,7 @@ namespace Agilent.TMFramework.Connectivity
         public override IocElementPropertiesDialog CreateDefaultPropertiesDialog(IocModel model, ApplicationServices services)
         {
             // Returned hidden but already filled from the element, so it is ready to show.
-            IocInterfaceGpibRemotePropertiesDialog dialog = new IocInterfaceGpibRemotePropertiesDialog((IocElement)this, model, services);
+            IocInterfaceGpibRemotePropertiesDialog dialog = new IocInterfaceGpibRemotePropertiesDialog(this, model, services);
             dialog.Hide();
             dialog.UpdatePropertiesDialog();
             return dialog;
