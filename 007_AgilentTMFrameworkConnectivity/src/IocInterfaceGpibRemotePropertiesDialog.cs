@@ -462,7 +462,7 @@ namespace Agilent.TMFramework.Connectivity
         {
             if (m_tallalor488PropertiesDialog != null && DialogResult != DialogResult.OK)
             {
-                ((IocElementPropertiesDialog)m_tallalor488PropertiesDialog).SendPropertiesDialogEvent -= new IocElementPropertiesViewEventHandler(base.ReceiveIocElementPropertiesDialogEvent);
+                m_tallalor488PropertiesDialog.SendPropertiesDialogEvent -= new IocElementPropertiesViewEventHandler(base.ReceiveIocElementPropertiesDialogEvent);
                 m_tallalor488PropertiesDialog = null;
             }
         }
