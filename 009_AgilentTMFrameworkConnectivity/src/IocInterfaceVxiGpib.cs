@@ -152,7 +152,7 @@ namespace Agilent.TMFramework.Connectivity
 		{
 			IocInterfaceVxiGpib retval = new IocInterfaceVxiGpib();
 			CopyData(retval);
-			return (IocElement)retval;
+			return retval;
 		}
 		
 		/// <summary>
