@@ -420,7 +420,7 @@ namespace Agilent.TMFramework.Connectivity
             {
                 // A copy is used so the worker does not touch the caller's element while the model
                 // is being merged.
-                m_discoveryElement = (IocElement)element.MakeCopy();
+                m_discoveryElement = element.MakeCopy();
                 if (threaded)
                 {
                     // No null check on dialog here; PerformThreadedDiscovery returns without
