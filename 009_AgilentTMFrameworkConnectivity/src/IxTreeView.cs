@@ -664,7 +664,7 @@ namespace Agilent.TMFramework.Connectivity
             if (node == null) return;
             if (node.IocElement == null) return;
 
-            IocElement element = (IocElement) node.IocElement;
+            IocElement element = node.IocElement;
 
             node.Text = element.DisplayName;
 
