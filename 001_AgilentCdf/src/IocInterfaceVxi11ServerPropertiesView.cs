@@ -264,7 +264,7 @@ namespace Agilent.Cdf
 
 			// Setup the title
 			string viewTitle = ResMgr.GetString("ViewTitle");
-			viewTitle = FormatPropertyViewTitleWithDisplayName( viewTitle, (IocElement)m_IocInterfaceVxi11Server );
+			viewTitle = FormatPropertyViewTitleWithDisplayName( viewTitle, m_IocInterfaceVxi11Server );
 			ViewTitle = viewTitle;
 			ViewTitleVisible = true;
 			
