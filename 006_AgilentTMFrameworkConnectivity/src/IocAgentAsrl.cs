@@ -504,7 +504,7 @@ namespace Agilent.TMFramework.Connectivity
             // VALIDATE_OK is used here for its value 1. The native valid_entry flag reads 1 as
             // "intfSectionName holds a section name" and 0 as "it holds a VISA alias", so this
             // wrapper always deletes by section name.
-            return DeleteInterfaceEntryRaw(intfSectionName, (int)VALIDATE_OK);
+            return DeleteInterfaceEntryRaw(intfSectionName, VALIDATE_OK);
         }
 
         /// <summary>
