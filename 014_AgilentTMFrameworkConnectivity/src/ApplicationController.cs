@@ -349,7 +349,7 @@ namespace Agilent.TMFramework.Connectivity
 
         private void PerformInitializeDiscovery()
         {
-            m_instrumentExplorerController.ConfigureAll((IProgressDialog) SplashManager.SplashScreen);
+            m_instrumentExplorerController.ConfigureAll(SplashManager.SplashScreen);
         }
 
         /// <summary>
