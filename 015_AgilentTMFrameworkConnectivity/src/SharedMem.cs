@@ -158,15 +158,15 @@ namespace Agilent.TMFramework.Connectivity
 
             // High size word 0 and low word ShareMemSize give 412 bytes; an existing mapping of
             // this name is opened rather than replaced.
-            m_memHandle = WIN32API.CreateFileMapping((int)ShareMemConst.InvalidHandleValue, fullSecAttrib,
-                (uint)ShareMemConst.PageReadWrite, 0, ShareMemConst.ShareMemSize, ShareMemConst.GloballySharedMapName);
+            m_memHandle = WIN32API.CreateFileMapping(ShareMemConst.InvalidHandleValue, fullSecAttrib,
+                ShareMemConst.PageReadWrite, 0, ShareMemConst.ShareMemSize, ShareMemConst.GloballySharedMapName);
 
             // On failure the handle is 0 and the pointer stays 0, which turns GloballyDisableTrace
             // into a no-op.
             if (m_memHandle != 0)
             {
                 // A byte count of 0 maps the whole mapping.
-                m_memPointer = WIN32API.MapViewOfFile(m_memHandle, (uint)ShareMemConst.FileMapWrite, 0, 0, 0);
+                m_memPointer = WIN32API.MapViewOfFile(m_memHandle, ShareMemConst.FileMapWrite, 0, 0, 0);
             }
         }
         /// <summary>
