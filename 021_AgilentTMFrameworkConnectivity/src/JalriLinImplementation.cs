@@ -2632,10 +2632,10 @@ namespace Agilent.TMFramework.Connectivity
             // Returned Host Address values are ordered low order byte to high order byte,
             // e.g. 192.168.1.100 is 0x6401A8C0, as the native Sockaddr_in structure expects.
             byte[] byteData = ipAddressEX.GetAddressBytes();
-            uint rv = ((byte)(byteData[3]));
-            rv = (rv << 8) + (byte)(byteData[2]);
-            rv = (rv << 8) + (byte)(byteData[1]);
-            rv = (rv << 8) + (byte)(byteData[0]);
+            uint rv = byteData[3];
+            rv = (rv << 8) + byteData[2];
+            rv = (rv << 8) + byteData[1];
+            rv = (rv << 8) + byteData[0];
             // The uint-to-int cast keeps the bit pattern. 0xC0A80164 becomes a negative int rather
             // than throwing, as long as the project does not enable checked arithmetic.
             return (int)rv; // in unchecked context unsigned int can be cast to signed int without overflow
