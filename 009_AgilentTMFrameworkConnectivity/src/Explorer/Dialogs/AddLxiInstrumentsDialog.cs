@@ -1334,9 +1334,8 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
                 info.Description = description;
 
 			}
-			catch(System.Exception xcpt)
+			catch(System.Exception)
 			{
-				string x = xcpt.Message;
 			}
 		}
 
@@ -1414,9 +1413,8 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 				else if(data.ContainsKey("LxiVersionFromWeb"))
 					data["LxiVersionDerived"] = data["LxiVersionFromWeb"];
 			}
-			catch(System.Exception xcpt)
+			catch(System.Exception)
 			{
-				string x = xcpt.Message;
 			}
 		}
 
