@@ -272,8 +272,7 @@ namespace Agilent.TMFramework.Connectivity
             // With -1 as the file handle the mapping is backed by the paging file. Requests cannot
             // supply a file.
             int handle = INVALID_HANDLE_VALUE;
-            // Same value as PAGE_READWRITE.
-            int protect = 0x00000004;  // page readwrite
+            int protect = PAGE_READWRITE;
             // The size is (high << 32) | low. For example high=0, low=4096 gives 4096 bytes, and
             // high=1, low=0 gives 4 GiB. A paging-file mapping needs a non-zero size, so leaving
             // both at 0 makes the create fail and a BAD line is logged.
