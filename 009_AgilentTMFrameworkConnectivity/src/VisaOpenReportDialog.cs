@@ -368,8 +368,8 @@ namespace Agilent.TMFramework.Connectivity
 
 		private Bitmap GetStatusImage(int index)
 		{
-			// Accepts 0 to 4, the range of CheckIcon through AboutIcon; anything else yields null.
-			if (index < 0 || index > 4)
+			// Accepts CheckIcon through AboutIcon; anything else yields null.
+			if (index < CheckIcon || index > AboutIcon)
 			{
 				return null;
 			}
