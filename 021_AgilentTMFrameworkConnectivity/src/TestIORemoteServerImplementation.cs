@@ -245,35 +245,35 @@ namespace Agilent.TMFramework.Connectivity
             try
             {
                 char[] separators = {',', ';', '[', ':'};
-                string str2      = address;
-                int    index     = str2.IndexOfAny(separators);
+                string rest      = address;
+                int    index     = rest.IndexOfAny(separators);
 
                 if (index == -1)
                 {
-                    interfaceName = str2;
+                    interfaceName = rest;
                     return ok;
                 }
 
-                interfaceName = str2.Substring(0, index);
+                interfaceName = rest.Substring(0, index);
 
                 while (index > 0)
                 {
-                    string str3 = str2.Substring(index, 1);
+                    string separator = rest.Substring(index, 1);
                     ++index;
-                    str2 = str2.Substring(index);
+                    rest = rest.Substring(index);
 
-                    switch (str3)
+                    switch (separator)
                     {
 						case ":":
-							colon = str2;
+							colon = rest;
 							index = -1;
 							break;
 
                         case "[":
-                            index = str2.IndexOf("]");
+                            index = rest.IndexOf("]");
                             if (index >= 0)
                             {
-									bracket = str2.Substring(0, index);
+									bracket = rest.Substring(0, index);
 									++index;
                             }
                             else
@@ -281,8 +281,8 @@ namespace Agilent.TMFramework.Connectivity
                             break;
 
                         case ";":
-                            index = str2.IndexOfAny(separators, 0);
-                            string value = (index >= 0 ? str2.Substring(0, index) : str2).ToLower();
+                            index = rest.IndexOfAny(separators, 0);
+                            string value = (index >= 0 ? rest.Substring(0, index) : rest).ToLower();
 
                             if (Char.IsDigit(value, 0))
                                 protocol = int.Parse(value);
@@ -303,18 +303,18 @@ namespace Agilent.TMFramework.Connectivity
                             break;
 
                         case ",":
-                            string str4 = String.Empty;
-                            index = str2.IndexOfAny(separators, 0);
+                            string field = String.Empty;
+                            index = rest.IndexOfAny(separators, 0);
 
                             if (index == -1)
-                                str4 = str2;
+                                field = rest;
                             else
-                                str4 = str2.Substring(0, index);
+                                field = rest.Substring(0, index);
 
                             if (!primaryAddressValue)
                             {
                                 primaryAddressValue = true;
-                                switch (str4)
+                                switch (field)
                                 {
                                     case "cmdr":
                                         primaryAddress = -2;
@@ -325,12 +325,12 @@ namespace Agilent.TMFramework.Connectivity
                                         break;
 
                                     default:
-                                        primaryAddress = int.Parse(str4);
+                                        primaryAddress = int.Parse(field);
                                         break;
                                 }
                             }
                             else
-                                secondaryAddress = int.Parse(str4);
+                                secondaryAddress = int.Parse(field);
                             break;
 
                         default:
