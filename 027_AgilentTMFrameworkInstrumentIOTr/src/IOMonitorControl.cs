@@ -135,12 +135,12 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
             {
                 return 0;
             }
-            long num = long.Parse(lvItem.SubItems[8].Text);
+            long newKey = long.Parse(lvItem.SubItems[8].Text);
             for (int i = this.listviewMessages.Items.Count - 1; i >= 0; i--)
             {
                 ListViewItem item = this.listviewMessages.Items[i];
-                long num3 = long.Parse(item.SubItems[8].Text);
-                if (num >= num3)
+                long rowKey = long.Parse(item.SubItems[8].Text);
+                if (newKey >= rowKey)
                 {
                     return (i + 1);
                 }
@@ -154,12 +154,12 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
         /// </summary>
         private int FindListViewItem(ListViewItem lvItem)
         {
-            string text = lvItem.SubItems[8].Text;
+            string key = lvItem.SubItems[8].Text;
             for (int i = this.listviewMessages.Items.Count - 1; i >= 0; i--)
             {
                 ListViewItem item = this.listviewMessages.Items[i];
-                string str2 = item.SubItems[8].Text;
-                if (text == str2)
+                string rowKey = item.SubItems[8].Text;
+                if (key == rowKey)
                 {
                     return i;
                 }
