@@ -83,7 +83,7 @@ namespace Agilent.TMFramework.Connectivity
             {
                 // The interface name for the TCP/IP device is actually stored in the sicl field of its IocElement
                 string tcpipLanName = m_tcpipNameComboBox.SelectedItem.ToString();
-                IocElement ioce = (IocElement)m_IocModel.FindElement(tcpipLanName, IocElementType.Interface);
+                IocElement ioce = m_IocModel.FindElement(tcpipLanName, IocElementType.Interface);
                 if (ioce != null)
                 {
                     IocInterface lanIntf = ioce as IocInterface;
