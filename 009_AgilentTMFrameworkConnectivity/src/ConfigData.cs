@@ -241,13 +241,13 @@ namespace Agilent.TMFramework.Connectivity
             // A null instrument throws NullReferenceException here. There is no null guard like
             // the one in GetAliasTarget.
             string instrVisaId = instrument.Key.ToUpperInvariant();
-            foreach (AliasDataRecord sskAlias in AllAliases())
+            foreach (AliasDataRecord alias in AllAliases())
             {
                 // This is an ordinal, case-insensitive comparison against the upper-cased Key, so
                 // it matches regardless of case, like GetAliasTarget.
-                if (string.Equals(sskAlias.VisaId, instrVisaId, System.StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(alias.VisaId, instrVisaId, System.StringComparison.OrdinalIgnoreCase))
                 {
-                    aliases.Add(sskAlias);
+                    aliases.Add(alias);
                 }
             }
             return aliases.ToArray();
