@@ -470,7 +470,7 @@ namespace Agilent.TMFramework.Connectivity
                                                 // Comparison is exact and case-sensitive, so an
                                                 // alias whose stored value differs only in case from
                                                 // the address is left in place.
-                                                if (addresses[i] == (string)aliasesNode.GetValue(valueName, string.Empty))
+                                                if (addresses[i] == aliasesNode.GetValue(valueName, string.Empty))
                                                     aliasesNode.DeleteValue(valueName);
                                             }
                                         }
