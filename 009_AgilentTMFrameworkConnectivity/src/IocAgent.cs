@@ -604,7 +604,7 @@ namespace Agilent.TMFramework.Connectivity {
 					MethodInfo m = Agent(index).m_GetUnconfiguredInterface;
 					if (m != null) {
 						object[] obj = new object[1];
-						obj[0] = (object) intfIndex;
+						obj[0] = intfIndex;
 						returnValue = (IocInterface) m.Invoke(AssemblyInstance(index), obj);
 						returnValue.AgentIndex = index;
 						returnValue.ExplicitName = GetFriendlyNameDefault(index, returnValue);
@@ -631,7 +631,7 @@ namespace Agilent.TMFramework.Connectivity {
 					MethodInfo m = Agent(index).m_GetIocInterfaceInstanceSelection;
 					if (m != null) {
 						object[] obj = new object[1];
-						obj[0] = (object) intfIndex;
+						obj[0] = intfIndex;
 						returnValue = (IocInterfaceInstanceSelection) m.Invoke(AssemblyInstance(index), obj);
 						returnValue.AgentIndex = index;
 					}
@@ -654,7 +654,7 @@ namespace Agilent.TMFramework.Connectivity {
 			try {
 				if (AgentOk(index)) {
 					object[] objs = new object[1];
-					objs[0] = (object) ioci;
+					objs[0] = ioci;
 					MethodInfo m = Agent(index).m_GetFriendlyNameDefault;
 					if (m != null) {
 						returnValue = (string) m.Invoke(AssemblyInstance(index), objs);
