@@ -409,7 +409,7 @@ namespace Agilent.TMFramework.Connectivity
                                                         0);
                     int instrSession = 0;
                     int viStatus = IORemoteClient.RemoteClient.AgViOpen(m_defaultRmSession,
-                                                visaAddress, (int)NiVisaAccModeConstants.VI_NO_LOCK, 0, out instrSession);
+                                                visaAddress, NiVisaAccModeConstants.VI_NO_LOCK, 0, out instrSession);
                     if (viStatus >= 0)
                     {
                         // found the VXI interface
