@@ -254,16 +254,16 @@ namespace Agilent.TMFramework.Connectivity
             // Int32.Parse throws when LogicalUnit is null or not a whole number, so add and update
             // fail before reaching the native library.
             tempIntfEntryStruct.lu = Int32.Parse(info.LogicalUnit);
-            tempIntfEntryStruct.cage_id_lo = (int) info.CageIdLo;
-            tempIntfEntryStruct.cage_id_hi = (int) info.CageIdHi;
-            tempIntfEntryStruct.VmeBusReqLvl = (int) info.VmeBusReqLvl;
+            tempIntfEntryStruct.cage_id_lo = info.CageIdLo;
+            tempIntfEntryStruct.cage_id_hi = info.CageIdHi;
+            tempIntfEntryStruct.VmeBusReqLvl = info.VmeBusReqLvl;
             // This cast assumes the VmeBtoState values are numbered 0=Auto, 1=On, 2=Off, matching
             // the native encoding decoded when reading.
             tempIntfEntryStruct.VmeBTO = (int) info.VmeBto;
             tempIntfEntryStruct.TrigLevel = info.TrigLevel;
-            tempIntfEntryStruct.RsrcMngrDelay = (int) info.RsrcMngrDelay;
+            tempIntfEntryStruct.RsrcMngrDelay = info.RsrcMngrDelay;
             tempIntfEntryStruct.extClock = (info.ExtClock) ? 1 : 0;
-            tempIntfEntryStruct.haNum = (int) info.HaNum;
+            tempIntfEntryStruct.haNum = info.HaNum;
             tempIntfEntryStruct.TrigState = TrigPolarityEnumToString(info.TrigInPolarity);
             tempIntfEntryStruct.TrigOut = TrigPolarityEnumToString(info.TrigOutPolarity);
             tempIntfEntryStruct.UseAllExtendedMem = (info.UseAllExtendedMem) ? 1 : 0;
@@ -566,7 +566,7 @@ namespace Agilent.TMFramework.Connectivity
             int status = ReadInterfaceEntryRaw(intfSectionName, ref siclInfo);
             // The entry is converted even when the read fails, so callers must check Valid or the
             // status before trusting the fields.
-            info = (IocInterfaceVxiFirewire) ConvertToIocInterfaceVxiFirewire(siclInfo);
+            info = ConvertToIocInterfaceVxiFirewire(siclInfo);
             info.Valid = (status > 0) ? true : false;
             return (status);
         }
