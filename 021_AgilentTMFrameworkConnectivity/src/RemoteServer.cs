@@ -39,7 +39,7 @@ namespace Agilent.TMFramework.Connectivity
                                             channelProps, serverCaps);
             ChannelServices.RegisterChannel(server, false);
             RemotingConfiguration.RegisterWellKnownServiceType(
-                                            (Type)serverType,
+                                            serverType,
                                             AgilentIOServerInterface.ipcURIName,
                                             WellKnownObjectMode.SingleCall);
 
