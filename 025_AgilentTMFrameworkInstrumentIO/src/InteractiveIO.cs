@@ -1302,7 +1302,7 @@ namespace Agilent.TMFramework.InstrumentIO
                     {
                         // Discards data left in the read buffer so the next read does not start
                         // partway through this response.
-                        VisaInterop.viFlush(m_vi, (short)VisaInterop.VI_READ_BUF);
+                        VisaInterop.viFlush(m_vi, VisaInterop.VI_READ_BUF);
                         break;
                     }
 
