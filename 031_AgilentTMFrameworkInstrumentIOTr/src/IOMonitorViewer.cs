@@ -490,7 +490,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 		{
 			// FindMessage matches by time stamp string. A negative index means no match, and args
 			// is left unchanged.
-			int index = (int) m_messageCollection.FindMessage(args.inputTimeStampString);
+			int index = m_messageCollection.FindMessage(args.inputTimeStampString);
 			
 			if (index >= 0)
 			{
@@ -504,7 +504,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 		/// </summary>
 		private void m_ioMonitorControl_SelectedParameterChanged(object source, SelectedParameterIndexChangedEventArgs args)
 		{
-			int index = (int) m_messageCollection.FindMessage(args.inputTimeStampString);
+			int index = m_messageCollection.FindMessage(args.inputTimeStampString);
 			
 			if (index >= 0)
 			{
