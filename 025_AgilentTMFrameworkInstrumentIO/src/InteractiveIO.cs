@@ -1503,8 +1503,7 @@ namespace Agilent.TMFramework.InstrumentIO
                         if (interfaceType == 6)
                         {
                             short protocol = 0;
-                            int protocolAttribute = 0x0FFF001C;
-                            status = VisaInterop.viGetAttribute(vi, protocolAttribute, ref protocol);
+                            status = VisaInterop.viGetAttribute(vi, VisaInteropAgilentExtensions.VI_AGATTR_REMOTE_INTF_TYPE, ref protocol);
                             if (VisaInteropUtil.Succeeded(status))
                             {
                                 // For this interface type, the protocol value takes the place of
