@@ -178,8 +178,7 @@ namespace Agilent.TMFramework.Connectivity
                 if ( m_foundInfoSelectedIndex<0 || m_foundInfoSelectedIndex>= m_foundInfo.Count )
                     return null;
                 RemoteIoFindInfo info = m_foundInfo[m_foundInfoSelectedIndex];
-                string tmp = info.HostName;
-                return tmp;
+                return info.HostName;
             }
         }
         internal string IpAddress
@@ -191,8 +190,7 @@ namespace Agilent.TMFramework.Connectivity
                 if ( m_foundInfoSelectedIndex<0 || m_foundInfoSelectedIndex>= m_foundInfo.Count )
                     return null;
                 RemoteIoFindInfo info = m_foundInfo[m_foundInfoSelectedIndex];
-                string tmp = info.IpAddress;
-                return tmp;
+                return info.IpAddress;
             }
         }
         internal string RemoteInterfaceId
@@ -204,8 +202,7 @@ namespace Agilent.TMFramework.Connectivity
                 if ( m_foundInfoSelectedIndex<0 || m_foundInfoSelectedIndex>= m_foundInfo.Count )
                     return null;
                 RemoteIoFindInfo info = m_foundInfo[m_foundInfoSelectedIndex];
-                string tmp = info.RemoteSiclName;
-                return tmp;
+                return info.RemoteSiclName;
             }
         }
 
