@@ -331,8 +331,8 @@ public class IocInstrumentAsrlPropertiesView : IocInstrumentPropertiesView
       // through.
       m_instrumentIdentificationControl.IdnString = String.Empty;
     }
-    // This class never sets the control's IdnAvailable back to true, so once it is cleared it
-    // stays false for this view.
+    // The control's IdnString setter above sets IdnAvailable back to true on every update, so
+    // it is false only while this condition holds.
     if (!m_IocInstrumentAsrl.IdnAvailable || !m_IocInstrumentAsrl.AutoIdentifyEnabled)
     {
       m_instrumentIdentificationControl.IdnAvailable = false;

@@ -312,9 +312,8 @@ namespace Agilent.TMFramework.Connectivity {
 
             // If no IDN string is available, it make no sense to offer the user the possibility to force the identification being performed.
             if (!m_IocInstrumentGpib.IdnAvailable || !m_IocInstrumentGpib.AutoIdentifyEnabled) {
-                // The flag is also cleared when auto-identify is off. Nothing in this view sets it
-                // back to true, so once cleared it stays false for this control even if a later
-                // update reports an IDN.
+                // The flag is also cleared when auto-identify is off; otherwise it stays true, as
+                // the IdnString setter above sets it on every update.
                 m_instrumentIdentificationControl.IdnAvailable = false;
             }
         }
