@@ -1249,9 +1249,8 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 					return idn;
 				}
 			}
-			catch(System.Exception xcpt)
+			catch(System.Exception)
 			{
-				string msg = xcpt.Message;
 			}
 			return null;
 		}
@@ -1282,9 +1281,8 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 				// serial or firmware give "ACME,X100,,".
 				return string.Format("{0},{1},{2},{3}", manufacturer, model, serial, firmware);
 			}
-			catch(System.Exception xcpt)
+			catch(System.Exception)
 			{
-				string msg = xcpt.Message;
 			}
 			return string.Empty;
 		}
