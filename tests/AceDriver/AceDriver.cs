@@ -189,9 +189,11 @@ internal static class AceDriver
             DateTime until = DateTime.Now.AddSeconds(10);
             foreach (Control view in new[] { window.ActiveOperationalView, window.ActiveGuideView })
             {
-                // The X server tells the window its new size; the panels and views follow then.
-                while (OnUi(window, () => view.Parent.ClientSize != view.Size) && DateTime.Now < until) Thread.Sleep(100);
-                Assert.Equal(OnUi(window, () => view.Parent.ClientSize), OnUi(window, () => view.Size));
+                // The X server tells the window its new size; the panels and views follow then. Both sizes are read
+                // in one call, as a second read may come in the middle of the next resize.
+                bool fits;
+                while (!(fits = OnUi(window, () => view.Parent.ClientSize == view.Size)) && DateTime.Now < until) Thread.Sleep(100);
+                Assert.True(fits, view.Name + " does not fill its panel");
             }
         });
     }
