@@ -378,10 +378,10 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 			// increment activity, even though in thread it may not be
 			IncrementAutoFindActivityCount();
 
-			DateTime mowDnsDiscoveryStartTime = DateTime.Now;
+			DateTime mdnsDiscoveryStartTime = DateTime.Now;
 			mDNSRecord[] bonjourMutlicastDnsAdvertisements = 
 				DiscoverBonjour();
-			TimeSpan mdnsDuration = DateTime.Now - mowDnsDiscoveryStartTime;
+			TimeSpan mdnsDuration = DateTime.Now - mdnsDiscoveryStartTime;
 			// Adding .5 before the int cast rounds to the nearest millisecond. For example, 12.6
 			// ms is logged as 13.
 			IoLog.Message(string.Format("{0} mDNS devices found in {1} mSec.", 
@@ -1249,9 +1249,8 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 					return idn;
 				}
 			}
-			catch(System.Exception xcpt)
+			catch(System.Exception)
 			{
-				string msg = xcpt.Message;
 			}
 			return null;
 		}
@@ -1282,9 +1281,8 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 				// serial or firmware give "ACME,X100,,".
 				return string.Format("{0},{1},{2},{3}", manufacturer, model, serial, firmware);
 			}
-			catch(System.Exception xcpt)
+			catch(System.Exception)
 			{
-				string msg = xcpt.Message;
 			}
 			return string.Empty;
 		}
@@ -1334,9 +1332,8 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
                 info.Description = description;
 
 			}
-			catch(System.Exception xcpt)
+			catch(System.Exception)
 			{
-				string x = xcpt.Message;
 			}
 		}
 
@@ -1414,9 +1411,8 @@ namespace Agilent.TMFramework.Connectivity.Explorer.Dialogs
 				else if(data.ContainsKey("LxiVersionFromWeb"))
 					data["LxiVersionDerived"] = data["LxiVersionFromWeb"];
 			}
-			catch(System.Exception xcpt)
+			catch(System.Exception)
 			{
-				string x = xcpt.Message;
 			}
 		}
 
