@@ -967,18 +967,9 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 			hlpevent.Handled = true;
 
 			int selectedIndex = this.m_ioMonitorControl.GetFirstIndexOfSelectedItems();
-			int collectionIndex = -1;
-			for (int i = 0, shown = 0; i < this.m_messageCollection.Count; i++)
+			IMessage message = this.m_messageCollection.DisplayedMessage(selectedIndex);
+			if (message != null)
 			{
-				if (this.m_messageCollection[i].IsDisplayed && shown++ == selectedIndex)
-				{
-					collectionIndex = i;
-					break;
-				}
-			}
-			if (collectionIndex >= 0)
-			{
-				IMessage message = this.m_messageCollection[collectionIndex].Message;
 				ContextHelpItem contextHelp = null;
 
 				// Matching is case-insensitive and the first match wins. "visacom" is tested

@@ -75,6 +75,22 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
         }
 
         /// <summary>
+        /// The message of the given list row, or null. The list shows only the displayed
+        /// messages, in collection order.
+        /// </summary>
+        public IMessage DisplayedMessage(int row)
+        {
+            foreach (CapturedMessage message in m_messages)
+            {
+                if (message.IsDisplayed && row-- == 0)
+                {
+                    return message.Message;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
         /// Inserts after the last message that is not later, as the list places its row. Returns
         /// the position, or -1 when a message with the same key is already held (its row could
         /// not be told apart).

@@ -605,22 +605,7 @@ namespace Agilent.TMFramework.InstrumentIO.Tracing
 			int selectedIndex = m_ioMonitorControl.GetFirstIndexOfSelectedItems();
 			if (selectedIndex >= 0)
 			{
-				// The list view shows only displayed messages, so the row index counts displayed
-				// messages in collection order.
-				IMessage captureMessage = null;
-				int displayedIndex = 0;
-				foreach (CapturedMessage message in m_messageCollection)
-				{
-					if (message.IsDisplayed)
-					{
-						if (displayedIndex == selectedIndex)
-						{
-							captureMessage = message.Message;
-							break;
-						}
-						displayedIndex++;
-					}
-				}
+				IMessage captureMessage = m_messageCollection.DisplayedMessage(selectedIndex);
 				if (captureMessage == null)
 				{
 					return;
