@@ -242,8 +242,6 @@ namespace Agilent.TMFramework.Connectivity
             UndoStackEventType.StackEmpty,
             null));
         }
-
-        m_disableStack = false;
       }
 
       m_disableStack = false;
