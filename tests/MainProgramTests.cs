@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Agilent.TMFramework.Connectivity;
@@ -68,27 +67,18 @@ public class MainProgramTests
         }
     }
 
-    [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(IntPtr name);
-    [DllImport("libX11.so.6")] private static extern IntPtr XDefaultRootWindow(IntPtr display);
-    [DllImport("libX11.so.6")] private static extern IntPtr XCreateSimpleWindow(IntPtr display, IntPtr parent, int x, int y, uint width, uint height, uint border, UIntPtr borderColor, UIntPtr background);
-    [DllImport("libX11.so.6")] private static extern int XStoreName(IntPtr display, IntPtr window, string name);
-    [DllImport("libX11.so.6")] private static extern int XFlush(IntPtr display);
-    [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
-
     [Fact]
     public void SilentRunIsRefusedWhileTheIoConfigUtilityIsOpen()
     {
         // The IO Config utility, another program: a window with its title on this display.
-        IntPtr display = XOpenDisplay(IntPtr.Zero);
-        XStoreName(display, XCreateSimpleWindow(display, XDefaultRootWindow(display), 0, 0, 100, 100, 0, UIntPtr.Zero, UIntPtr.Zero), "IO Config");
-        XFlush(display);
+        IntPtr display = X11Windows.Open("IO Config");
         try
         {
             Assert.Equal(3, RunAce(Bin, "auto"));
         }
         finally
         {
-            XCloseDisplay(display);
+            X11Windows.CloseDisplay(display);
         }
     }
 

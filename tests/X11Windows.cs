@@ -17,12 +17,28 @@ internal static class X11Windows
     [DllImport(Lib)] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref ClientMessage e);
     [DllImport(Lib)] private static extern int XFlush(IntPtr display);
     [DllImport(Lib)] private static extern int XLowerWindow(IntPtr display, IntPtr window);
+    [DllImport(Lib)] private static extern IntPtr XCreateSimpleWindow(IntPtr display, IntPtr parent, int x, int y, uint width, uint height, uint border, UIntPtr borderColor, UIntPtr background);
+    [DllImport(Lib)] private static extern int XStoreName(IntPtr display, IntPtr window, string name);
 
     [StructLayout(LayoutKind.Sequential, Size = 192)]
     private struct ClientMessage
     {
         public int type; public IntPtr serial; public int sendEvent; public IntPtr display; public IntPtr window;
         public IntPtr messageType; public int format; public IntPtr l0, l1, l2, l3, l4;
+    }
+
+    /// <summary>Makes a bare window with this title, as another program's; it lasts until the returned display is closed.</summary>
+    internal static IntPtr Open(string title)
+    {
+        IntPtr d = XOpenDisplay(IntPtr.Zero);
+        XStoreName(d, XCreateSimpleWindow(d, XDefaultRootWindow(d), 0, 0, 100, 100, 0, UIntPtr.Zero, UIntPtr.Zero), title);
+        XFlush(d);
+        return d;
+    }
+
+    internal static void CloseDisplay(IntPtr display)
+    {
+        XCloseDisplay(display);
     }
 
     internal static List<IntPtr> Find(string title)
