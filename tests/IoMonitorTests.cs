@@ -152,10 +152,8 @@ public class IoMonitorViewerTests
             Assert.Equal(@"Agilent VISA|viWrite|*IDN?\n|VI_SUCCESS|0.012345", IoMon.Row(list.Items[0]));
             Assert.Equal("Agilent VISA|viClose||VI_ERROR_INV_OBJECT|2", IoMon.Row(list.Items[1]));
 
-            list.Items[0].Selected = true;
-            list.Items[0].Focused = true;
+            IoMon.SelectFirstRow(viewer);
             IOMonitorControl control = IoMon.Get<IOMonitorControl>(viewer, "m_ioMonitorControl");
-            IoMon.Call(control, "lvMain_SelectedIndexChanged", list, EventArgs.Empty);
             // The detail pane is laid out as opened: the buffers fill the room right of the parameters.
             Assert.True(IoMon.Get<Panel>(control, "panelBuffers").Left >= IoMon.Get<Panel>(control, "panelParameter").Right);
             ListView parameters = IoMon.List(viewer, "lvParameters");
