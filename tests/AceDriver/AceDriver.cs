@@ -450,7 +450,7 @@ internal static class AceDriver
             ((RadioButton)Field(dialog, parts.Length > 2 ? "rbIdnManual2" : "rbIdnManual1")).Checked = true;
             ((Button)Field(dialog, "btnIdentifyManual")).PerformClick();
             return 0;
-        }), dialog => OnUi(window, () => ManualState(dialog) == "unknown" ? string.Empty : "identify " + hostPort + ": " + ManualState(dialog)));
+        }), dialog => OnUi(window, () => ManualVerified(dialog) ? "identify " + hostPort + ": " + ManualState(dialog) : string.Empty));
     }
 
     private static void Select(ApplicationWindow window, IocExplorer explorer, IocElement element)
@@ -495,6 +495,14 @@ internal static class AceDriver
     }
 
     private static string s_driven;
+
+    /// <summary>Whether the manual entry's identification has ended and the dialog has shown it: the state is set
+    /// on the identification's own thread before the dialog ticks the entry's check box.</summary>
+    private static bool ManualVerified(Form dialog)
+    {
+        string state = ManualState(dialog);
+        return state != "unknown" && (!state.StartsWith("verified") || ((CheckBox)Field(dialog, "cbSelectManualDevice")).Checked);
+    }
 
     private static string ManualState(Form dialog)
     {
